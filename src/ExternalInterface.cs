@@ -1,0 +1,73 @@
+using UnityEngine;
+
+public class ExternalInterface : MonoBehaviour {
+
+	public void Pay(string sid, string subject, string body, string price, string productid, string serviceid, string showid, string out_trade_no){
+		try{
+			AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+  			AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
+			string orderprice = (float.Parse(price)).ToString ("0.00");
+			jo.Call("AliPay", jo , sid, subject, body, orderprice, productid, serviceid, showid, out_trade_no);
+		}catch(System.Exception ex){
+			Debug.Log(ex.Message);
+		}
+	}
+
+	public void InstallApk(string path){
+		Debug.Log(path);
+		try{
+			AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+  			AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
+  			jo.Call("InstallApk", path);
+		}catch(System.Exception ex){
+			Debug.Log(ex.Message);
+		}
+	}
+
+
+	public void showShare(){
+		AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+		AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
+		jo.Call("showShare");
+	}
+
+
+	public void Init() {
+		TalkingDataPlugin.SessionStarted (GlobalStaticParameter.GLOBAL_TAKINGDATA_APPID, GlobalStaticParameter.GLOBAL_CHANNELS);
+	}
+
+	void OnApplicationPause () {
+		TalkingDataPlugin.SessionStoped ();
+	}
+	
+	void OnApplicationFocus () {
+		TalkingDataPlugin.SessionStarted (GlobalStaticParameter.GLOBAL_TAKINGDATA_APPID, GlobalStaticParameter.GLOBAL_CHANNELS);
+	}
+	
+	void OnApplicationQuit () {
+		TalkingDataPlugin.SessionStoped ();
+	}
+	
+	void OnDestroy () {
+		TalkingDataPlugin.SessionStoped ();
+	}
+	public void PageBegin(string pageName){
+		TalkingDataPlugin.TrackPageBegin (pageName);
+	}
+	public void PageEnd(string pageName){
+				TalkingDataPlugin.TrackPageEnd (pageName);
+		}
+	public void TrackEventWithLabel(string eventName,string labelName){
+		TalkingDataPlugin.TrackEventWithLabel (eventName, labelName);
+	}
+	// Use this for initialization
+	void Start () {
+		Init ();
+		DontDestroyOnLoad (this.gameObject);
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+}

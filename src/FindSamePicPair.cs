@@ -1,0 +1,8 @@
+using UnityEngine;
+
+
+[System.Serializable]
+public class FindSamePicPair{
+	public Texture leftTexture;
+	public Texture rightTexture;
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public enum MegaDeformType
+{
+	Old,
+	RayCast,
+	NearPoint,
+}

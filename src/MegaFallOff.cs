@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public enum MegaFallOff
+{
+	Gauss,
+	Linear,
+	Point,
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public enum MegaHoseType
+{
+	Round,
+	Rectangle,
+	DSection,
+}

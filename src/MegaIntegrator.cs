@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public enum MegaIntegrator
+{
+	Euler,
+	Verlet,
+	VerletTimeCorrected,
+	MidPoint,
+}

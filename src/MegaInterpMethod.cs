@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public enum MegaInterpMethod
+{
+	None,
+	Linear,
+	Bez,
+}
