@@ -239,7 +239,7 @@ public class DataRequestBase : MonoBehaviour
      *	ServerType	serverType		 *
      * 
      * */
-    public virtual Coroutine PostToServer<T>(GameObject target, Hashtable data, ServerType serverType, Boolean hideLoadingWhileRet,params object[] objData)
+    public virtual Coroutine PostToServer<T>(GameObject target, Hashtable data, ServerType serverType, Boolean hideLoadingWhileRet = true,params object[] objData)
     {
         Stop();
         nowTarget = target;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using com.valtatia.data.db;
 using JsonFx.Json;
 using System;
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using com.valtatia.data.db;
 using JsonFx.Json;
 
 public class VersionDownloadWindowContral : GlobalBase

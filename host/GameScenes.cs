@@ -1,0 +1,73 @@
+// Host example: the scenes Unity would load. Every scene holds the UI camera tagged MainCamera and the
+// InitGlobalGameObject object with its tag (the global managers are made or found there).
+using UnityEngine;
+
+public static class GameScenes
+{
+    public const string First = "Start";
+
+    public static void RegisterAll()
+    {
+        StandIn.RegisterScene(First, BuildFirst);
+        StandIn.RegisterScene(GlobalStaticParameter.SCENE_MAIN, BuildMain);
+    }
+
+    /// <summary>UI root and camera, then the global managers.</summary>
+    public static GameObject BuildBase()
+    {
+        GameObject root = new GameObject("UI Root");
+        root.AddComponent<UIRoot>();
+        GameObject camera = new GameObject("Camera");
+        camera.tag = "MainCamera";
+        camera.transform.parent = root.transform;
+        camera.AddComponent<Camera>();
+        camera.AddComponent<UICamera>();
+        camera.AddComponent<QuitContral>();
+        GameObject init = new GameObject("InitGlobalGameObject");
+        init.tag = GlobalStaticParameter.GLOBAL_TAG_GLOBALINIT;
+        init.AddComponent<InitGlobalGameObject>();
+        return camera;
+    }
+
+    /// <summary>The opening story: its pages play one after another, then the main scene loads.</summary>
+    public static void BuildFirst()
+    {
+        GameObject camera = BuildBase();
+        GameObject story = new GameObject("Story");
+        story.SetActive(false);
+        story.transform.parent = camera.transform;
+        StoryControl control = story.AddComponent<StoryControl>();
+        control.totalLabel = GamePrefabs.Label(story, "Total");
+        control.pageLabel = GamePrefabs.Label(story, "Page");
+        string[] texts = { "小朋友，我们一起来认字吧！", "每天认识几个新汉字。" };
+        for (int i = 0; i < texts.Length; i++)
+        {
+            GameObject page = new GameObject("Page" + (i + 1));
+            page.transform.parent = story.transform;
+            page.AddComponent<UIPanel>();
+            StoryPage storyPage = page.AddComponent<StoryPage>();
+            storyPage.storyControl = control;
+            storyPage.clip = Resources.Load("Sound/Story/" + (i + 1)) as AudioClip;
+            GamePrefabs.Label(page, "Text", texts[i]);
+            page.SetActive(false);
+        }
+        story.SetActive(true);
+    }
+
+    /// <summary>The main scene: its own content comes with the screens that live there.</summary>
+    public static void BuildMain()
+    {
+        GameObject camera = BuildBase();
+        GameObject contralor = new GameObject("SceneContralor");
+        contralor.tag = "SceneContralor";
+        GameObject music = new GameObject("MainMusic");
+        music.tag = "MainMusic";
+        music.transform.parent = camera.transform;
+        music.AddComponent<AudioSource>().clip = Resources.Load("Sound/Music/main") as AudioClip;
+        MuteAudioSource mute = music.AddComponent<MuteAudioSource>();
+        mute.audioSource = music.GetComponent<AudioSource>();
+        mute.audioSourceFlag = "MainMusic";
+        mute.toggle = GamePrefabs.Child<UIToggle>(music, "MusicToggle");
+        mute.toggle.gameObject.AddComponent<UIButton>().onClick.Add(new EventDelegate(mute, "ChangeAudioSourceMute"));
+    }
+}

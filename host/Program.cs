@@ -1,0 +1,176 @@
+// Host example: does Unity's part. Registers the prefab assets and scenes, loads the first scene,
+// runs frames in real time and reads typed commands from standard input:
+//   click <path>          send OnClick to the object (as NGUI's camera does)
+//   press <path> / release <path>   send OnPress(true) / OnPress(false)
+//   type <path> <text>    set the text of the UIInput at path
+//   key <KeyCode>         press a key for one frame (e.g. key Escape)
+//   wait <seconds>        let the frames run
+//   tree                  print the active hierarchy with label and input texts
+//   quit
+// A path is the object names from a root, joined by '/', e.g. "UI Root/Camera/LoginWindow(Clone)/Window/Form/LoginButton".
+using System;
+using System.Collections.Concurrent;
+using System.Text;
+using System.Threading;
+using UnityEngine;
+
+public static class Program
+{
+    public static void Main(string[] args)
+    {
+        Console.OutputEncoding = Encoding.UTF8;
+        Boot();
+        BlockingCollection<string> commands = new BlockingCollection<string>();
+        new Thread(() =>
+        {
+            string line;
+            while ((line = Console.ReadLine()) != null)
+            {
+                commands.Add(line);
+            }
+            commands.Add("quit");
+        }) { IsBackground = true }.Start();
+        int shownErrors = 0;
+        while (!StandIn.QuitCalled)
+        {
+            string line;
+            if (commands.TryTake(out line, (int)(StandIn.FrameStep * 1000)))
+            {
+                if (line.Trim() == "quit")
+                {
+                    break;
+                }
+                Console.WriteLine(Run(line));
+            }
+            StandIn.Frame();
+            for (; shownErrors < StandIn.Errors.Count; shownErrors++)
+            {
+                Console.WriteLine("error: " + StandIn.Errors[shownErrors]);
+            }
+        }
+        Console.WriteLine(StandIn.QuitCalled ? "Application.Quit" : "bye");
+    }
+
+    /// <summary>Registers prefabs and scenes and loads the first scene, as the player does at start.</summary>
+    public static void Boot()
+    {
+        GamePrefabs.RegisterAll();
+        GameScenes.RegisterAll();
+        Application.LoadLevel(GameScenes.First);
+        StandIn.Frame();
+    }
+
+    public static string Run(string line)
+    {
+        string[] parts = line.Trim().Split(new[] { ' ' }, 2);
+        string arg = parts.Length > 1 ? parts[1] : "";
+        switch (parts[0])
+        {
+            case "":
+                return "";
+            case "tree":
+                return Tree();
+            case "wait":
+                StandIn.Frames((int)(float.Parse(arg) / StandIn.FrameStep));
+                return "ok";
+            case "key":
+                StandIn.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), arg, true));
+                return "ok";
+            case "type":
+                int space = arg.LastIndexOf(' ');
+                GameObject field = Find(space < 0 ? arg : arg.Substring(0, space));
+                UIInput input = field == null ? null : field.GetComponentInChildren<UIInput>();
+                if (input == null)
+                {
+                    return "no input at " + arg;
+                }
+                input.value = space < 0 ? "" : arg.Substring(space + 1);
+                return "ok";
+            case "click":
+            case "press":
+            case "release":
+                GameObject target = Find(arg);
+                if (target == null)
+                {
+                    return "not found: " + arg;
+                }
+                if (parts[0] == "click")
+                {
+                    target.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+                }
+                else
+                {
+                    target.SendMessage("OnPress", parts[0] == "press", SendMessageOptions.DontRequireReceiver);
+                }
+                return "ok";
+            default:
+                return "commands: click, press, release <path>; type <path> <text>; key <KeyCode>; wait <seconds>; tree; quit";
+        }
+    }
+
+    /// <summary>The active object at a path of names from a root.</summary>
+    public static GameObject Find(string path)
+    {
+        string[] names = path.Split('/');
+        foreach (GameObject root in StandIn.Roots())
+        {
+            if (root.name != names[0] || !root.activeInHierarchy)
+            {
+                continue;
+            }
+            Transform at = root.transform;
+            for (int i = 1; i < names.Length && at != null; i++)
+            {
+                Transform next = null;
+                foreach (Transform child in at)
+                {
+                    if (child.name == names[i] && child.gameObject.activeInHierarchy)
+                    {
+                        next = child;
+                    }
+                }
+                at = next;
+            }
+            if (at != null)
+            {
+                return at.gameObject;
+            }
+        }
+        return null;
+    }
+
+    /// <summary>The text stand-in for the renderer: active objects with their label and input texts.</summary>
+    public static string Tree()
+    {
+        StringBuilder text = new StringBuilder();
+        foreach (GameObject root in StandIn.Roots())
+        {
+            Print(root.transform, 0, text);
+        }
+        return text.ToString();
+    }
+
+    static void Print(Transform node, int depth, StringBuilder text)
+    {
+        if (!node.gameObject.activeInHierarchy)
+        {
+            return;
+        }
+        text.Append(' ', depth * 2).Append(node.name);
+        UILabel label = node.GetComponent<UILabel>();
+        if (label != null && !string.IsNullOrEmpty(label.text))
+        {
+            text.Append(" \"").Append(label.text).Append('"');
+        }
+        UIInput input = node.GetComponent<UIInput>();
+        if (input != null)
+        {
+            text.Append(" [").Append(input.value).Append(']');
+        }
+        text.AppendLine();
+        foreach (Transform child in node)
+        {
+            Print(child, depth + 1, text);
+        }
+    }
+}

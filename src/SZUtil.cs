@@ -1,0 +1,31 @@
+// The project's own static helpers for its content (local files of downloaded resources).
+using System.IO;
+using UnityEngine;
+
+public static class SZUtil
+{
+	/// <summary>
+	/// 检查下载的资源文件是否存在。url为下载日志中加密后的url；路径与DBManager.saveDownloadResource一致
+	/// </summary>
+	public static bool checkFileExistsWithUrl(string url, DownLoadBase.DownloadType type)
+	{
+		string realUrl = Util.decryptDES(GlobalStaticParameter.GLOBAL_KEY, GlobalStaticParameter.GLOBAL_IV, url);
+		string filepath = Path.Combine(Util.GetResourceSavePath(), "AssetBundle");
+		filepath = Util.GetChildPathByDownloadType(filepath, type);
+		string filename;
+		if (type == DownLoadBase.DownloadType.texture)
+		{
+			filename = Path.Combine(filepath, Util.UrlEncode(Util.getFileNameFromUrl(realUrl)));
+		}
+		else
+		{
+			filename = Path.Combine(filepath, Util.getFileNameFromUrl(realUrl));
+		}
+		string path = filename;
+		if (type != DownLoadBase.DownloadType.poemRecord && filename.LastIndexOf(".") > 0)
+		{
+			path = filename.Substring(0, filename.LastIndexOf("."));
+		}
+		return File.Exists(path);
+	}
+}
