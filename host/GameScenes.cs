@@ -61,6 +61,7 @@ public static class GameScenes
         GameObject contralor = new GameObject("SceneContralor");
         contralor.tag = "SceneContralor";
         GameObject music = new GameObject("MainMusic");
+        music.SetActive(false);
         music.tag = "MainMusic";
         music.transform.parent = camera.transform;
         music.AddComponent<AudioSource>().clip = Resources.Load("Sound/Music/main") as AudioClip;
@@ -69,5 +70,6 @@ public static class GameScenes
         mute.audioSourceFlag = "MainMusic";
         mute.toggle = GamePrefabs.Child<UIToggle>(music, "MusicToggle");
         mute.toggle.gameObject.AddComponent<UIButton>().onClick.Add(new EventDelegate(mute, "ChangeAudioSourceMute"));
+        music.SetActive(true);
     }
 }

@@ -56,6 +56,12 @@ public static class Boot
         return GlobalParameterDict.getGameObjectValueNoCheck(key).GetComponent<T>();
     }
 
+    public static T Find<T>() where T : UnityEngine.Object
+    {
+        UnityEngine.Object[] found = UnityEngine.Object.FindObjectsOfType(typeof(T));
+        return found.Length == 0 ? null : (T)found[0];
+    }
+
     public static GameObject Camera
     {
         get { return GameObject.FindGameObjectWithTag("MainCamera"); }

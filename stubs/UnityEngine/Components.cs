@@ -109,6 +109,10 @@ namespace UnityEngine
     public sealed class Rigidbody : Component
     {
         public bool isKinematic;
+        public Vector3 velocity;
+
+        /// <summary>No physics runs: a force just adds to the velocity it holds (unit mass, one step).</summary>
+        public void AddForce(Vector3 force) { if (!isKinematic) velocity += force; }
     }
 
     public sealed class Rigidbody2D : Component

@@ -26,19 +26,6 @@ namespace UnityEngine
 
         internal static List<GameObject> AllObjects() { return new List<GameObject>(objects); }
 
-        internal static Type FindType(string name)
-        {
-            foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
-                foreach (Type t in SafeTypes(a))
-                    if ((t.Name == name || t.FullName == name) && typeof(Component).IsAssignableFrom(t)) return t;
-            return null;
-        }
-
-        static Type[] SafeTypes(Assembly a)
-        {
-            try { return a.GetTypes(); } catch (ReflectionTypeLoadException e) { return Array.FindAll(e.Types, t => t != null); }
-        }
-
         // ---- script calls -------------------------------------------------------------------------------------
 
         internal static void Report(Exception e)

@@ -52,8 +52,6 @@ namespace UnityEngine
             }
         }
 
-        public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
-
         internal bool IsLive { get { return !isAsset && !isDestroyed; } }
 
         public void SetActive(bool value)
@@ -66,8 +64,6 @@ namespace UnityEngine
         }
 
         internal void SetActiveRaw(bool value) { activeSelfValue = value; }
-
-        public bool CompareTag(string tagName) { return tag == tagName; }
 
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 
@@ -86,12 +82,6 @@ namespace UnityEngine
             components.Add(c);
             if (IsLive && activeInHierarchy) Engine.ActivateComponent(c);
             return c;
-        }
-
-        public Component AddComponent(string className)
-        {
-            Type t = Engine.FindType(className);
-            return t == null ? null : AddComponent(t);
         }
 
         public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }

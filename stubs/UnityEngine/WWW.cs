@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine (not available here): WWW — a real HTTP request made in the background with
-// System.Net.Http (GET, or POST for a WWWForm / raw body); file:// URLs read the file. Error texts follow Unity's
+// System.Net.Http (GET, or POST for a WWWForm); file:// URLs read the file. Error texts follow Unity's
 // ("couldn't connect to host", "Could not resolve host: <host>", "<code> <reason>").
 using System;
 using System.Collections.Generic;
@@ -32,10 +32,6 @@ namespace UnityEngine
         public WWW(string url) { Begin(url, null, null); }
 
         public WWW(string url, WWWForm form) { Begin(url, form.data, form.headers); }
-
-        public WWW(string url, byte[] postData) { Begin(url, postData, null); }
-
-        public WWW(string url, byte[] postData, Dictionary<string, string> headers) { Begin(url, postData, headers); }
 
         void Begin(string address, byte[] postData, Dictionary<string, string> headers)
         {
