@@ -168,6 +168,9 @@ public static class GamePrefabs
         login.registerBackObj = StandIn.NewChild(body, "RegisterBack");
         login.sidLabel = Label(login.registerBackObj, "SidLabel");
         login.passwordLabel = Label(login.registerBackObj, "PasswordLabel");
+        PasswordCheck check = Child<PasswordCheck>(login.registerBackObj, "PasswordHint");
+        check.disableObject = Label(check.gameObject, "Hint", "这是初始密码，请登录后尽快修改密码").gameObject;
+        login.registerBackObj.SetActive(false);
         Button(login.registerBackObj, "OkButton", login, "Close");
         login.errorTipLabel = Label(body, "ErrorTip");
         Button(body, "CloseButton", login, "Close");
@@ -246,6 +249,87 @@ public static class GamePrefabs
         UIEventTrigger hold = Child<UIEventTrigger>(confirm.window, "HoldButton");
         hold.onPress.Add(new EventDelegate(confirm, "OnPress"));
         hold.onRelease.Add(new EventDelegate(confirm, "OnRelease"));
+        return go;
+    }
+
+    /// <summary>A text field of a form that also shows the property of the same name (ResultBase).</summary>
+    static FieldBase TextField<T>(GameObject form, string name, bool isNeed) where T : FieldBase
+    {
+        FieldBase field = Child<T>(form, name);
+        field.isNeed = isNeed;
+        field.input = field.gameObject.AddComponent<UIInput>();
+        field.tipsLabel = Label(field.gameObject, "Tips");
+        field.gameObject.AddComponent<FieldValueBase>();
+        return field;
+    }
+
+    /// <summary>A radio field whose value is the name of the checked toggle.</summary>
+    static FieldBase ToggleField(GameObject form, string name, int group, params string[] values)
+    {
+        FieldBase field = Child<FieldBase>(form, name);
+        field.type = FieldBase.FieldType.CheckBox;
+        FieldValueBase shown = field.gameObject.AddComponent<FieldValueBase>();
+        shown.valueToggles = new UIToggle[values.Length];
+        for (int i = 0; i < values.Length; i++)
+        {
+            shown.valueToggles[i] = Child<UIToggle>(field.gameObject, values[i]);
+            shown.valueToggles[i].group = group;
+        }
+        return field;
+    }
+
+    static T Content<T>(GameObject parent, string name) where T : GlobalBase
+    {
+        GameObject go = StandIn.NewChild(parent, name);
+        go.AddComponent<FormBase>();
+        T content = go.AddComponent<T>();
+        content.GetType().GetField("form").SetValue(content, go.GetComponent<FormBase>());
+        content.GetType().GetField("dataRequestBase").SetValue(content, Request(go, true));
+        Button(go, "SubmitButton", content, "Submit");
+        return content;
+    }
+
+    /// <summary>The personal centre: sid, VIP period, switch and log out, profile, password, settings, feedback.</summary>
+    public static GameObject UserCenterWindow()
+    {
+        WindowBase window;
+        GameObject go = Window("UserCenterWindow", out window);
+        GameObject body = window.window;
+        Child<ShowSidContral>(body, "Sid").label = Label(body.transform.Find("Sid").gameObject, "Label");
+        VIPTime vip = Child<VIPTime>(body, "VIP");
+        vip.des = StandIn.NewChild(vip.gameObject, "Des");
+        vip.vipTime = Label(vip.des, "Time");
+        vip.checkUpdte = true;
+
+        LoginStudentContral account = Child<LoginStudentContral>(body, "Account");
+        account.showConfirm = Child<ShowObject>(account.gameObject, "Confirm");
+        account.showConfirm.showPrefab = ConfirmWindow<ConfirmWindow>("ConfirmWindow", true);
+        Button(account.gameObject, "SwitchButton", account, "ChangeStudent");
+        Button(account.gameObject, "LogoutButton", account, "LogoutConfirm");
+
+        baseInfoContentContral baseInfo = Content<baseInfoContentContral>(body, "BaseInfo");
+        baseInfo.resultBase = baseInfo.gameObject.AddComponent<ResultBase>();
+        TextField<FieldBase>(baseInfo.gameObject, "Name", true);
+        ToggleField(baseInfo.gameObject, "Sex", 31, "M", "F");
+        TextField<FieldBase>(baseInfo.gameObject, "Contact", false);
+
+        setPasswordContentContral password = Content<setPasswordContentContral>(body, "Password");
+        PasswordFieldBase old = (PasswordFieldBase)TextField<PasswordFieldBase>(password.gameObject, "OldPassword", true);
+        old.passwordType = PasswordFieldBase.PasswordType.OldPassword;
+        PasswordFieldBase repeat = (PasswordFieldBase)TextField<PasswordFieldBase>(password.gameObject, "RepeatPassword", true);
+        repeat.passwordType = PasswordFieldBase.PasswordType.RepeatPassword;
+        repeat.compareField = TextField<PasswordFieldBase>(password.gameObject, "NewPassword", true);
+
+        studyConfigContentContral config = Content<studyConfigContentContral>(body, "StudyConfig");
+        config.resultBase = config.gameObject.AddComponent<ResultBase>();
+        TextField<FieldBase>(config.gameObject, "StudyNum", true);
+        TextField<FieldBase>(config.gameObject, "StudyTime", true);
+        ToggleField(config.gameObject, "HasTips", 32, "1", "0");
+
+        feedBackContentContral feedBack = Content<feedBackContentContral>(body, "FeedBack");
+        TextField<FieldBase>(feedBack.gameObject, "Content", true);
+        TextField<FieldBase>(feedBack.gameObject, "Contact", false);
+        Button(body, "CloseButton", window, "Close");
         return go;
     }
 }

@@ -71,5 +71,9 @@ public static class GameScenes
         mute.toggle = GamePrefabs.Child<UIToggle>(music, "MusicToggle");
         mute.toggle.gameObject.AddComponent<UIButton>().onClick.Add(new EventDelegate(mute, "ChangeAudioSourceMute"));
         music.SetActive(true);
+        ShowObject user = GamePrefabs.Child<ShowObject>(camera, "UserButton");
+        user.showPrefab = GamePrefabs.UserCenterWindow();
+        user.checkLogin = true;
+        user.gameObject.AddComponent<UIButton>().onClick.Add(new EventDelegate(user, "ShowNoRet"));
     }
 }

@@ -5,7 +5,7 @@
 //   type <path> <text>    set the text of the UIInput at path
 //   key <KeyCode>         press a key for one frame (e.g. key Escape)
 //   wait <seconds>        let the frames run
-//   tree                  print the active hierarchy with label and input texts
+//   tree                  print the visible hierarchy with label and input texts
 //   quit
 // A path is the object names from a root, joined by '/', e.g. "UI Root/Camera/LoginWindow(Clone)/Window/Form/LoginButton".
 using System;
@@ -152,7 +152,8 @@ public static class Program
 
     static void Print(Transform node, int depth, StringBuilder text)
     {
-        if (!node.gameObject.activeInHierarchy)
+        UIPanel panel = node.GetComponent<UIPanel>();
+        if (!node.gameObject.activeInHierarchy || node.localScale == Vector3.zero || (panel != null && panel.alpha == 0))
         {
             return;
         }

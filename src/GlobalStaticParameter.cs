@@ -42,7 +42,7 @@ public static class GlobalStaticParameter
 
 	// product
 	public const string GLOBAL_PRODUCTCODE = "1";
-	public const string GLOBAL_PRODUCT_VIPCODE = "1";
+	public const string GLOBAL_PRODUCT_VIPCODE = "SZ01";
 	public const string GLOBAL_VERSION = "1.0.0";
 	public const string GLOBAL_INIT_PASSWORD = "123456";
 

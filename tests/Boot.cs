@@ -70,7 +70,7 @@ public static class Boot
     /// <summary>Runs frames until done, failing when it never comes.</summary>
     public static void Until(Func<bool> done, string what)
     {
-        Assert.True(StandIn.RunUntil(done, 3000), "timed out waiting for " + what);
+        Assert.True(StandIn.RunUntil(done, 3000), "timed out waiting for " + what + "; " + string.Join("; ", StandIn.Errors));
     }
 
     public static void NoErrors()

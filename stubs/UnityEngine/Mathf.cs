@@ -39,8 +39,6 @@ namespace UnityEngine
         public static int Range(int min, int max) { return max <= min ? min : rng.Next(min, max); }
 
         public static float Range(float min, float max) { return min + (float)rng.NextDouble() * (max - min); }
-
-        public static float value { get { return (float)rng.NextDouble(); } }
     }
 
     [Serializable]
@@ -58,7 +56,7 @@ namespace UnityEngine
     [Serializable]
     public class AnimationCurve
     {
-        readonly List<Keyframe> keyList = new List<Keyframe>();
+        [SerializeField] List<Keyframe> keyList = new List<Keyframe>();
 
         public AnimationCurve() { }
 
@@ -68,8 +66,6 @@ namespace UnityEngine
         {
             return new AnimationCurve(new Keyframe(timeStart, valueStart), new Keyframe(timeEnd, valueEnd));
         }
-
-        public Keyframe[] keys { get { return keyList.ToArray(); } set { keyList.Clear(); keyList.AddRange(value); Sort(); } }
 
         public int length { get { return keyList.Count; } }
 
