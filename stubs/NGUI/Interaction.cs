@@ -261,22 +261,6 @@ public class UICamera : MonoBehaviour
 	}
 }
 
-public class UIPlaySound : MonoBehaviour
-{
-	public enum Trigger { OnClick, OnMouseOver, OnMouseOut, OnPress, OnRelease, Custom }
-
-	public AudioClip audioClip;
-	public Trigger trigger = Trigger.OnClick;
-	public float volume = 1f;
-	public float pitch = 1f;
-
-	void OnClick() { if (enabled && trigger == Trigger.OnClick) Play(); }
-	void OnHover(bool isOver) { if (enabled && trigger == (isOver ? Trigger.OnMouseOver : Trigger.OnMouseOut)) Play(); }
-	void OnPress(bool isPressed) { if (enabled && trigger == (isPressed ? Trigger.OnPress : Trigger.OnRelease)) Play(); }
-
-	public void Play() { NGUITools.PlaySound(audioClip, volume, pitch); }
-}
-
 // Keeps an object at a side of the screen; here it only holds its settings.
 public class UIAnchor : MonoBehaviour
 {

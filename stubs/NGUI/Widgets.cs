@@ -50,17 +50,9 @@ public abstract class UIBasicSprite : UIWidget
 
 public class UISprite : UIBasicSprite
 {
-	[SerializeField] UIAtlas mAtlas;
 	[SerializeField] string mSpriteName = "";
 
-	public UIAtlas atlas { get { return mAtlas; } set { mAtlas = value; } }
 	public string spriteName { get { return mSpriteName; } set { mSpriteName = value; } }
-
-	public override void MakePixelPerfect()
-	{
-		UISpriteData data = mAtlas != null ? mAtlas.GetSprite(mSpriteName) : null;
-		if (data != null && data.width > 0 && data.height > 0) SetDimensions(data.width, data.height);
-	}
 }
 
 public class UITexture : UIBasicSprite
@@ -79,11 +71,9 @@ public class UILabel : UIWidget
 {
 	[SerializeField] string mText = "";
 	[SerializeField] int mFontSize = 16;
-	[SerializeField] UIFont mFont;
 
 	public string text { get { return mText; } set { mText = value ?? ""; } }
 	public int fontSize { get { return mFontSize; } set { mFontSize = value; } }
-	public UIFont bitmapFont { get { return mFont; } set { mFont = value; } }
 }
 
 public class UIPanel : UIRect
@@ -105,50 +95,4 @@ public class UIRoot : MonoBehaviour
 	public int manualHeight = 720;
 	public int minimumHeight = 320;
 	public int maximumHeight = 1536;
-}
-
-[Serializable]
-public class UISpriteData
-{
-	public string name = "Sprite";
-	public int x = 0;
-	public int y = 0;
-	public int width = 0;
-	public int height = 0;
-}
-
-public class UIAtlas : MonoBehaviour
-{
-	[SerializeField] List<UISpriteData> mSprites = new List<UISpriteData>();
-
-	public List<UISpriteData> spriteList { get { return mSprites; } set { mSprites = value; } }
-
-	public UISpriteData GetSprite(string name)
-	{
-		if (mSprites == null || string.IsNullOrEmpty(name)) return null;
-		foreach (UISpriteData s in mSprites) if (s != null && s.name == name) return s;
-		return null;
-	}
-}
-
-public class UIFont : MonoBehaviour
-{
-}
-
-public class UI2DSprite : UIBasicSprite
-{
-	[SerializeField] Sprite mSprite;
-
-	public Sprite sprite2D { get { return mSprite; } set { mSprite = value; } }
-	public override Texture mainTexture { get { return mSprite != null ? mSprite.texture : null; } set { } }
-}
-
-// Drag and drop: nothing is dragged here; the scripts only look these components up.
-public class UIDragDropItem : MonoBehaviour
-{
-}
-
-public class UIDragDropContainer : MonoBehaviour
-{
-	public Transform reparentTarget;
 }

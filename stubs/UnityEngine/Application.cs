@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine (not available here): Application (paths under StandIn.DataFolder, scene loading,
-// Quit, OpenURL, a desktop platform), Screen, SleepTimeout and Resolution.
+// Quit, OpenURL, a desktop platform), Screen and SleepTimeout.
 using System;
 using System.IO;
 
@@ -48,16 +48,10 @@ namespace UnityEngine
         public const int SystemSetting = -2;
     }
 
-    public struct Resolution
-    {
-        public int width, height;
-    }
-
     public static class Screen
     {
         public static int width { get; set; } = 1024;
         public static int height { get; set; } = 768;
         public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
-        public static Resolution currentResolution { get { return new Resolution { width = width, height = height }; } }
     }
 }

@@ -77,13 +77,6 @@ namespace UnityEngine
         internal override Vector3 Size { get { return size; } }
     }
 
-    public sealed class SphereCollider : Collider
-    {
-        public Vector3 center = Vector3.zero;
-        public float radius = 0.5f;
-        internal override Vector3 Size { get { return Vector3.one * radius * 2f; } }
-    }
-
     public class Collider2D : Behaviour
     {
         public bool isTrigger;
@@ -118,16 +111,5 @@ namespace UnityEngine
     public sealed class Rigidbody2D : Component
     {
         public bool isKinematic;
-    }
-}
-
-namespace UnityEngine
-{
-    /// <summary>Contact data of a 3D collision (no physics runs here, so none is ever reported).</summary>
-    public class Collision
-    {
-        public GameObject gameObject { get { return collider != null ? collider.gameObject : null; } }
-        public Collider collider { get; internal set; }
-        public Transform transform { get { return collider != null ? collider.transform : null; } }
     }
 }
