@@ -1,5 +1,5 @@
 // Downloads resources (saved on the device and logged through DBManager) and loads asset bundles into
-// AssetBundleManager; reports to a target by SendMessage. For now the texture download and the bundle load.
+// AssetBundleManager; reports to a target by SendMessage. For now the texture download.
 using System.Collections;
 using UnityEngine;
 
@@ -60,33 +60,6 @@ public class DownLoadBase : GlobalBase {
 		if (target != null)
 		{
 			target.SendMessage(callback, www.texture, SendMessageOptions.DontRequireReceiver);
-		}
-	}
-
-	/// <summary>
-	/// 加载AssetBundle（已下载则读本地文件）并放入AssetBundleManager，完成后通知target的callback
-	/// </summary>
-	public IEnumerator LoadAssetbundleByUrlCoroutine(string url, GameObject target, string callback)
-	{
-		AssetBundleManager assetBundleManager = getAssetBundleManager();
-		if (assetBundleManager != null && assetBundleManager.getAssetBundle(url) == null)
-		{
-			isLoading = true;
-			DBManager db = getDBManager();
-			string path = db != null ? db.getAssetPath(url) : string.Empty;
-			WWW www = new WWW(path != string.Empty ? "file://" + path : url);
-			yield return www;
-			isLoading = false;
-			if (www.error != null)
-			{
-				Debug.Log(url + " " + www.error);
-				yield break;
-			}
-			assetBundleManager.addAssetBundle(url, www.assetBundle);
-		}
-		if (target != null)
-		{
-			target.SendMessage(callback, SendMessageOptions.DontRequireReceiver);
 		}
 	}
 }
