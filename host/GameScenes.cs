@@ -74,6 +74,7 @@ public static class GameScenes
         ShowObject user = GamePrefabs.Child<ShowObject>(camera, "UserButton");
         user.showPrefab = GamePrefabs.UserCenterWindow();
         user.checkLogin = true;
+        GamePrefabs.Label(user.gameObject, "Label", "个人中心");
         user.gameObject.AddComponent<UIButton>().onClick.Add(new EventDelegate(user, "ShowNoRet"));
     }
 }

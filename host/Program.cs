@@ -5,7 +5,7 @@
 //   type <path> <text>    set the text of the UIInput at path
 //   key <KeyCode>         press a key for one frame (e.g. key Escape)
 //   wait <seconds>        let the frames run
-//   tree                  print the visible hierarchy with label and input texts
+//   tree                  print the visible hierarchy with label texts, [input values] and checked toggles
 //   quit
 // A path is the object names from a root, joined by '/', e.g. "UI Root/Camera/LoginWindow(Clone)/Window/Form/LoginButton".
 using System;
@@ -167,6 +167,11 @@ public static class Program
         if (input != null)
         {
             text.Append(" [").Append(input.value).Append(']');
+        }
+        UIToggle toggle = node.GetComponent<UIToggle>();
+        if (toggle != null && toggle.value)
+        {
+            text.Append(" (checked)");
         }
         text.AppendLine();
         foreach (Transform child in node)

@@ -11,7 +11,7 @@ namespace Server
     {
         const string InitPassword = "123456";      // GlobalStaticParameter.GLOBAL_INIT_PASSWORD
         const string ProductCode = "1";            // GLOBAL_PRODUCTCODE
-        const string VipCode = "SZ01";               // GLOBAL_PRODUCT_VIPCODE
+        const string VipCode = "SZ01";             // GLOBAL_PRODUCT_VIPCODE
         static readonly string[] JuniorBooks = { "2", "3", "4", "5" };
 
         State state = new State();
