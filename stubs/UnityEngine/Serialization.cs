@@ -50,7 +50,7 @@ namespace UnityEngine
         static bool IsSerializableClass(Type t)
         {
             return t.IsClass && !t.IsAbstract && !t.IsGenericTypeDefinition && t.IsDefined(typeof(SerializableAttribute), false)
-                && !typeof(Object).IsAssignableFrom(t) && t != typeof(string);
+                && !typeof(Object).IsAssignableFrom(t) && t.Assembly != typeof(object).Assembly; // not Hashtable, string
         }
 
         static bool IsList(Type t) { return t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>); }
