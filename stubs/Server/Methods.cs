@@ -68,6 +68,8 @@ namespace Server
                         case "submitFeedback": return SubmitFeedback(f);
                         case "updateMission": return UpdateMission(f);
                         case "getTask": return GetTask(f);
+                        case "getMiniGameDayList": return GetMiniGameDayList();
+                        case "saveAbilityStatistics": return SaveAbilityStatistics(f);
                         default: return Fail("未知的请求方法：" + method);
                     }
                 }

@@ -128,7 +128,7 @@ namespace Server
     }
 
     // One student's stored state.
-    public class Account
+    public partial class Account
     {
         public Student Student { get; set; }
         public StudyTask StudyTask { get; set; }
