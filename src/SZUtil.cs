@@ -1,9 +1,62 @@
-// The project's own static helpers for its content (local files of downloaded resources).
+// The project's own static helpers for its content (mini-game names and abilities, local files of downloaded resources).
 using System.IO;
 using UnityEngine;
 
 public static class SZUtil
 {
+	/// <summary>
+	/// 小游戏类型（MiniGameMainContral.Type 的名称）对应的游戏名
+	/// </summary>
+	public static string getGameNameByType(string type)
+	{
+		switch (type)
+		{
+			case "CharacterJigsaw": return "识字拼图";
+			case "ColorGraphics": return "按色绘图";
+			case "Connection": return "连一连";
+			case "DailySort": return "排序";
+			case "DescriptionCorrespondence": return "找一找";
+			case "FindDifferent": return "找不同";
+			case "FindSame": return "找相同";
+			case "Grouping": return "分一分";
+			case "InterestingLiteracy": return "趣味识字";
+			case "LookingShadow": return "找影子";
+			case "Memoryflop": return "记忆力翻牌";
+			case "MemorySort": return "记忆力排序";
+			default: return type;
+		}
+	}
+
+	/// <summary>
+	/// 小游戏类型锻炼的能力
+	/// </summary>
+	public static AbilityValueObject.AbilityValueType getAbilityValueTypeByType(string type)
+	{
+		switch (type)
+		{
+			case "Memoryflop":
+			case "MemorySort":
+				return AbilityValueObject.AbilityValueType.记忆力;
+			case "Connection":
+			case "FindSame":
+				return AbilityValueObject.AbilityValueType.对应能力;
+			case "ColorGraphics":
+			case "Grouping":
+				return AbilityValueObject.AbilityValueType.辨别能力;
+			case "CharacterJigsaw":
+			case "InterestingLiteracy":
+				return AbilityValueObject.AbilityValueType.识字能力;
+			case "DescriptionCorrespondence":
+				return AbilityValueObject.AbilityValueType.理解能力;
+			case "DailySort":
+				return AbilityValueObject.AbilityValueType.分析能力;
+			case "FindDifferent":
+			case "LookingShadow":
+			default:
+				return AbilityValueObject.AbilityValueType.观察力;
+		}
+	}
+
 	/// <summary>
 	/// 检查下载的资源文件是否存在。url为下载日志中加密后的url；路径与DBManager.saveDownloadResource一致
 	/// </summary>

@@ -229,6 +229,65 @@ public static class Util
 	}
 
 	/// <summary>
+	/// 秒数显示为"1小时2分3秒"（不足1小时不显示小时，不足1分不显示分）
+	/// </summary>
+	public static string transSecondsToShow(int seconds)
+	{
+		string show = string.Empty;
+		if (seconds >= 3600)
+		{
+			show += seconds / 3600 + "小时";
+		}
+		if (seconds >= 60)
+		{
+			show += seconds % 3600 / 60 + "分";
+		}
+		return show + seconds % 60 + "秒";
+	}
+
+	/// <summary>
+	/// 秒数适合的显示单位：0 小时，1 分钟，2 秒
+	/// </summary>
+	public static int transSecondsToType(int seconds)
+	{
+		if (seconds >= 3600)
+		{
+			return 0;
+		}
+		if (seconds >= 60)
+		{
+			return 1;
+		}
+		return 2;
+	}
+
+	/// <summary>
+	/// 游戏统计排序（从大到小）：0 游戏时间，1 正确率，2 游戏次数
+	/// </summary>
+	public static List<AbilityStatistics> sortAbilityList(List<AbilityStatistics> list, int sort)
+	{
+		List<AbilityStatistics> sorted = new List<AbilityStatistics>(list);
+		switch (sort)
+		{
+			case 0:
+				sorted.Sort((a, b) => b.GameTime.CompareTo(a.GameTime));
+				break;
+			case 1:
+				sorted.Sort((a, b) => Accuracy(b).CompareTo(Accuracy(a)));
+				break;
+			case 2:
+				sorted.Sort((a, b) => b.GameCount.CompareTo(a.GameCount));
+				break;
+		}
+		return sorted;
+	}
+
+	static float Accuracy(AbilityStatistics item)
+	{
+		return item.AnswerCount == 0 ? 0 : (float)item.RightCount / item.AnswerCount;
+	}
+
+	/// <summary>
 	/// 按格式显示日期（日期文本或Unix时间），无法解析时原样返回
 	/// </summary>
 	public static string GetDateDisplay(string date, string format)

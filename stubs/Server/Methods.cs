@@ -70,6 +70,7 @@ namespace Server
                         case "getTask": return GetTask(f);
                         case "getMiniGameDayList": return GetMiniGameDayList();
                         case "saveAbilityStatistics": return SaveAbilityStatistics(f);
+                        case "getDayMiniGameAccuracy": return GetDayMiniGameAccuracy(f);
                         default: return Fail("未知的请求方法：" + method);
                     }
                 }
