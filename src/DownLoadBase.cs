@@ -1,6 +1,8 @@
 // Downloads resources (saved on the device and logged through DBManager) and loads asset bundles into
-// AssetBundleManager; reports to a target by SendMessage. For now the texture download.
+// AssetBundleManager; reports to a target by SendMessage.
 using System.Collections;
+using System.Collections.Generic;
+using System.IO;
 using UnityEngine;
 
 public class DownLoadBase : GlobalBase {
@@ -8,7 +10,9 @@ public class DownLoadBase : GlobalBase {
 	public enum DownloadType {
 		texture,
 		productShow,
-		poemRecord
+		poemRecord,
+		character,
+		read
 	}
 
 	public bool isDownloading;
@@ -60,6 +64,117 @@ public class DownLoadBase : GlobalBase {
 		if (target != null)
 		{
 			target.SendMessage(callback, www.texture, SendMessageOptions.DontRequireReceiver);
+		}
+	}
+
+	/// <summary>
+	/// 缓存多天的资源（字、字的情景、阅读），已下载的跳过；全部完成后调用target的callback，Stop()则中止
+	/// </summary>
+	public IEnumerator downloadDaysAllResource(DownloadObj data, GameObject target, string callback, bool isShowLoading)
+	{
+		this.isShowLoading = isShowLoading;
+		isDownloading = true;
+		List<DownloadUrl> urls = new List<DownloadUrl>();
+		if (data.Characters != null)
+		{
+			foreach (Character c in data.Characters)
+			{
+				AddUrl(urls, PlatformUrl(c.AssetBundlePcUrl, c.AssetBundleAndroidUrl, c.AssetBundleIOSUrl), c.AssetBundleVersion, "1");
+				AddUrl(urls, PlatformUrl(c.AssetBundleExPcUrl, c.AssetBundleExAndroidUrl, c.AssetBundleExIOSUrl), c.AssetBundleExVersion, "1");
+				AddUrl(urls, PlatformUrl(c.AssetBundleWritePcUrl, c.AssetBundleWriteAndroidUrl, c.AssetBundleWriteIOSUrl), c.AssetBundleWriteVersion, "1");
+			}
+		}
+		if (data.SiCharacters != null)
+		{
+			foreach (Character c in data.SiCharacters)
+			{
+				AddUrl(urls, PlatformUrl(c.AssetBundleSiPcUrl, c.AssetBundleSiAndroidUrl, c.AssetBundleSiIOSUrl), c.AssetBundleSiVersion, "1");
+			}
+		}
+		if (data.Reads != null)
+		{
+			foreach (DownloadUrl read in data.Reads)
+			{
+				AddUrl(urls, read.Url, read.Version, "2");
+			}
+		}
+		DBManager db = getDBManager();
+		foreach (DownloadUrl url in urls)
+		{
+			DownloadType type = url.SourceType == "1" ? DownloadType.character : DownloadType.read;
+			if (db.checkIsDownload(url.Url, type, url.Version))
+			{
+				continue;
+			}
+			WWW www = new WWW(url.Url);
+			yield return www;
+			if (!isDownloading)
+			{
+				yield break;
+			}
+			if (www.error == null)
+			{
+				db.saveDownloadResource(url.Url, www, url.Version, null, type);
+			}
+			else
+			{
+				Debug.Log(url.Url + " " + www.error);
+			}
+		}
+		isDownloading = false;
+		if (target != null)
+		{
+			target.SendMessage(callback, SendMessageOptions.DontRequireReceiver);
+		}
+	}
+
+	static void AddUrl(List<DownloadUrl> urls, string url, int version, string sourceType)
+	{
+		if (url != null && url != string.Empty)
+		{
+			DownloadUrl item = new DownloadUrl();
+			item.Url = url;
+			item.Version = version;
+			item.SourceType = sourceType;
+			urls.Add(item);
+		}
+	}
+
+	/// <summary>
+	/// 按平台取资源地址："1" iOS，"2" Android，其他PC
+	/// </summary>
+	static string PlatformUrl(string pcUrl, string androidUrl, string iosUrl)
+	{
+		switch (Util.getSystemType())
+		{
+			case "1":
+				return iosUrl;
+			case "2":
+				return androidUrl;
+			default:
+				return pcUrl;
+		}
+	}
+
+	/// <summary>
+	/// 下载安装包到缓存目录，完成后将本地路径发给target的callback
+	/// </summary>
+	public IEnumerator downloadApk(string url, GameObject target, string callback)
+	{
+		isDownloading = true;
+		WWW www = new WWW(url);
+		yield return www;
+		isDownloading = false;
+		if (www.error != null)
+		{
+			Debug.Log(url + " " + www.error);
+			yield break;
+		}
+		string path = Path.Combine(Application.temporaryCachePath, Util.getFileNameFromUrl(url));
+		File.WriteAllBytes(path, www.bytes);
+		if (target != null)
+		{
+			target.SendMessage(callback, path, SendMessageOptions.DontRequireReceiver);
 		}
 	}
 }

@@ -15,7 +15,7 @@ namespace Server
 {
     public partial class ApiServer
     {
-        // A 1x1 transparent PNG, served for every /files/*.png.
+        // A 1x1 transparent PNG, served for every /files/*.png; any other file is its own path as text (a placeholder).
         static readonly byte[] BlankPng = Convert.FromBase64String(
             "iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAAC0lEQVR4nGNgAAIAAAUAAXpeqz8AAAAASUVORK5CYII=");
 
@@ -70,7 +70,7 @@ namespace Server
                 string path = ctx.Request.Url.AbsolutePath;
                 Match m = Regex.Match(path, "^/v1/(login|api)/([^/]+)$");
                 if (ctx.Request.HttpMethod == "GET" && path.StartsWith("/files/"))
-                    Write(ctx, 200, "application/octet-stream", path.EndsWith(".png") ? BlankPng : new byte[0]);
+                    Write(ctx, 200, "application/octet-stream", path.EndsWith(".png") ? BlankPng : Encoding.UTF8.GetBytes(path));
                 else if (ctx.Request.HttpMethod == "POST" && m.Success)
                 {
                     byte[] files;

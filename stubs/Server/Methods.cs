@@ -30,6 +30,7 @@ namespace Server
             advertisement = ReadJson<List<Advertisement>>("advertisement.json").FirstOrDefault();
             courseDays = ReadJson<List<CourseDay>>("courseDays.json");
             achievements = ReadJson<List<Achievement>>("achievements.json");
+            LoadInfoSeeds();
         }
 
         static Answer Ok(object info, string message = "成功")
@@ -61,6 +62,10 @@ namespace Server
                         case "getMoreProducts": return Ok(moreProducts);
                         case "getAdvertisement": return advertisement != null ? Ok(advertisement) : Fail("暂无广告");
                         case "getTableTimestamp": return Ok(tables);
+                        case "getProductInfoList": return GetProductInfoList(f);
+                        case "getVersionList": return GetVersionList(f);
+                        case "getCacheDownloadList":
+                        case "getCacheDownloadListByDayId": return GetCacheDownloadList(f);
                         case "login": return Login(f);
                         case "autoRegister": return AutoRegister();
                         case "saveStudent": return SaveStudent(f);
