@@ -65,6 +65,36 @@ public class AnimBase : MonoBehaviour {
 		isPlaying = true;
 	}
 
+	/// <summary>
+	/// 播放tweenGroup为group的动画（如循环提示动画）
+	/// </summary>
+	public void PlayAnimByGroup(int group)
+	{
+		foreach (UITweener tween in GetComponentsInChildren<UITweener>(true))
+		{
+			if (tween.tweenGroup == group)
+			{
+				tween.PlayForward();
+			}
+		}
+	}
+
+	/// <summary>
+	/// 停止tweenGroup为group的动画并回到起始状态
+	/// </summary>
+	public void StopAnimByGroup(int group)
+	{
+		foreach (UITweener tween in GetComponentsInChildren<UITweener>(true))
+		{
+			if (tween.tweenGroup == group)
+			{
+				tween.enabled = false;
+				tween.tweenFactor = 0f;
+				tween.Sample(0f, false);
+			}
+		}
+	}
+
 	void Update()
 	{
 		if (!isPlaying)

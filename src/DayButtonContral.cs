@@ -126,6 +126,7 @@ public class DayButtonContral : GlobalBase {
                 {
                     //打开vip窗口
                     this.GetComponent<StudyButtonContral>().showVipOnly.ShowNoRet();
+                    return;
                 }
             }
         }

@@ -107,6 +107,8 @@ public class DayContentObjectContral : MonoBehaviour
 		StudentInfoManager studentInfoManager = GlobalParameterDict.getGameObjectValue (GlobalStaticParameter.GLOBAL_GAMEOBJECT_STUDENTINFO).GetComponent<StudentInfoManager> ();
 		studentInfoManager.StudyTask = loginReturnObj.StudyTask;
 		studentInfoManager.CharacterAmount = loginReturnObj.CharacterAmount;
+		DayContent nowDay = (DayContent)GlobalParameterDict.getValue (GlobalStaticParameter.GLOBAL_PARAMER_NOWDAY);
+		GlobalParameterDict.getGameObjectValue (GlobalStaticParameter.GLOBAL_GAMEOBJECT_MISSION).GetComponent<MissionManager> ().UpdateMission (MissionManager.Type.day, new string[] { nowDay.DayId });
 		
 		GlobalParameterDict.setValue ("PinyinStudied", null);
 		
@@ -156,8 +158,23 @@ public class DayContentObjectContral : MonoBehaviour
 
 	public void ShowDayContent (string dayId)
 	{
+		StartCoroutine (RequestDayContent (dayId));
+	}
+
+	private IEnumerator RequestDayContent (string dayId)
+	{
 		StudentInfoManager studentInfoManager = GlobalParameterDict 
 			.getGameObjectValue (GlobalStaticParameter.GLOBAL_GAMEOBJECT_STUDENTINFO).GetComponent<StudentInfoManager> ();
+		DataRequestBase dataRequest = GetComponent<DataRequestBase> ();
+		while (dataRequest.IsRequesting) {
+			yield return null;
+		}
+		Hashtable ht = new Hashtable ();
+		ht.Add ("method", "getDayContent");
+		ht.Add ("callBack", "ShowDayContentCallBack");
+		ht.Add ("sid", studentInfoManager.Student.Sid);
+		ht.Add ("dayId", dayId);
+		dataRequest.PostToServer<DayContent> (gameObject, ht, DataRequestBase.ServerType.API);
 	}
 
 	private void ShowDayContentCallBack (Hashtable ret)

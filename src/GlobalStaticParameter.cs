@@ -22,6 +22,7 @@ public static class GlobalStaticParameter
 	// GlobalParameterDict value keys
 	public const string GLOBAL_PARAMER_NOWDAY = "GLOBAL_PARAMER_NOWDAY";
 	public const string GLOBAL_APIURL = "GLOBAL_APIURL";
+	public const string GLOBAL_NOWREADID = "GLOBAL_NOWREADID";
 
 	// tags
 	public const string GLOBAL_TAG_GLOBALINIT = "GlobalInit";
@@ -29,6 +30,14 @@ public static class GlobalStaticParameter
 
 	// scenes
 	public const string SCENE_MAIN = "Main";
+	public const string SCENE_STUDY_CARD = "StudyCard";
+	public const string SCENE_ASSOCIATE_CARD = "AssociateCard";
+	public const string SCENE_STRUCTURE_CARD = "StructureCard";
+	public const string SCENE_SITUATION_CARD = "SituationCard";
+	public const string SCENE_GAME = "Game";
+	public const string SCENE_INTELLECT_GAME = "IntellectGame";
+	public const string SCENE_READ = "Read";
+	public const string SCENE_PINYIN_STUDY = "PinyinStudy";
 
 	// servers: login server host[:port] from the setting GAME_LOGINSERVERIP; the API host comes in the login answer
 	public static readonly string GLOBAL_LOGINSERVERIP = LoginServerIp();

@@ -28,4 +28,20 @@ public static class SZUtil
 		}
 		return File.Exists(path);
 	}
+
+	/// <summary>
+	/// 汉字基础资源包（读音、卡片）本平台的下载地址
+	/// </summary>
+	public static string getCharacterVoiceUrl(Character character)
+	{
+		switch (Util.getSystemType())
+		{
+			case "1":
+				return character.AssetBundleIOSUrl;
+			case "2":
+				return character.AssetBundleAndroidUrl;
+			default:
+				return character.AssetBundlePcUrl;
+		}
+	}
 }

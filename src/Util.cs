@@ -284,5 +284,37 @@ public static class Util
 		}
 		return s.Substring(0, 1).ToUpper() + s.Substring(1);
 	}
+	/// <summary>
+	/// 整数转中文数字加单位，如 12,"天" → 十二天
+	/// </summary>
+	public static string CmycurD(double num, string unit)
+	{
+		const string digits = "零一二三四五六七八九";
+		string[] places = { "", "十", "百", "千" };
+		string text = num.ToString("0");
+		string result = string.Empty;
+		bool zero = false;
+		for (int i = 0; i < text.Length; i++)
+		{
+			int d = text[i] - '0';
+			int place = text.Length - 1 - i;
+			if (d == 0)
+			{
+				zero = true;
+				continue;
+			}
+			if (zero && result != string.Empty)
+			{
+				result += "零";
+			}
+			zero = false;
+			if (!(d == 1 && place == 1 && result == string.Empty))
+			{
+				result += digits[d];
+			}
+			result += places[place];
+		}
+		return (result == string.Empty ? "零" : result) + unit;
+	}
 	#endregion
 }

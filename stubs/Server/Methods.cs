@@ -31,6 +31,7 @@ namespace Server
             courseDays = ReadJson<List<CourseDay>>("courseDays.json");
             achievements = ReadJson<List<Achievement>>("achievements.json");
             LoadInfoSeeds();
+            LoadCourseSeeds();
         }
 
         static Answer Ok(object info, string message = "成功")
@@ -73,7 +74,7 @@ namespace Server
                         case "submitFeedback": return SubmitFeedback(f);
                         case "updateMission": return UpdateMission(f);
                         case "getTask": return GetTask(f);
-                        default: return Fail("未知的请求方法：" + method);
+                        default: return CourseCall(method, f) ?? Fail("未知的请求方法：" + method);
                     }
                 }
                 catch (Exception e)

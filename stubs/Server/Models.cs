@@ -141,6 +141,10 @@ namespace Server
         public PinyinStudyTask PinyinStudyTask { get; set; }
         public Dictionary<string, List<string>> Missions { get; set; } = new Dictionary<string, List<string>>();
         public List<MissionRewards> Rewards { get; set; } = new List<MissionRewards>();
+        public Dictionary<string, CharacterTotal> CharacterStatistics { get; set; } = new Dictionary<string, CharacterTotal>();
+        public int CharacterStatisticTime { get; set; }
+        public Dictionary<string, AbilityTotal> AbilityStatistics { get; set; } = new Dictionary<string, AbilityTotal>();
+        public int AbilityStatisticTime { get; set; }
     }
 
     // Everything that changes at run time (written to state.json when persisting).
