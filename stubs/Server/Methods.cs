@@ -30,6 +30,8 @@ namespace Server
             advertisement = ReadJson<List<Advertisement>>("advertisement.json").FirstOrDefault();
             courseDays = ReadJson<List<CourseDay>>("courseDays.json");
             achievements = ReadJson<List<Achievement>>("achievements.json");
+            LoadInfoSeeds();
+            LoadCourseSeeds();
         }
 
         static Answer Ok(object info, string message = "成功")
@@ -61,6 +63,10 @@ namespace Server
                         case "getMoreProducts": return Ok(moreProducts);
                         case "getAdvertisement": return advertisement != null ? Ok(advertisement) : Fail("暂无广告");
                         case "getTableTimestamp": return Ok(tables);
+                        case "getProductInfoList": return GetProductInfoList(f);
+                        case "getVersionList": return GetVersionList(f);
+                        case "getCacheDownloadList":
+                        case "getCacheDownloadListByDayId": return GetCacheDownloadList(f);
                         case "login": return Login(f);
                         case "autoRegister": return AutoRegister();
                         case "saveStudent": return SaveStudent(f);
@@ -71,7 +77,7 @@ namespace Server
                         case "getMiniGameDayList": return GetMiniGameDayList();
                         case "saveAbilityStatistics": return SaveAbilityStatistics(f);
                         case "getDayMiniGameAccuracy": return GetDayMiniGameAccuracy(f);
-                        default: return Fail("未知的请求方法：" + method);
+                        default: return CourseCall(method, f) ?? Fail("未知的请求方法：" + method);
                     }
                 }
                 catch (Exception e)
