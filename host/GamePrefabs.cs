@@ -332,4 +332,111 @@ public static class GamePrefabs
         Button(body, "CloseButton", window, "Close");
         return go;
     }
+    /// <summary>A value bar (ProcessBarShowContral) whose label shows the value.</summary>
+    static ProcessBarShowContral Bar(GameObject parent, string name)
+    {
+        ProcessBarShowContral bar = Child<ProcessBarShowContral>(parent, name);
+        bar.slider = bar.gameObject.AddComponent<UISlider>();
+        bar.valueLabel = bar.gameObject.AddComponent<UILabel>();
+        return bar;
+    }
+
+    /// <summary>A scrolled grid: the scroll view with its scroll bar, the grid inside.</summary>
+    static UIGrid ScrollGrid(GameObject parent)
+    {
+        UIScrollView view = Child<UIScrollView>(parent, "ScrollView");
+        view.verticalScrollBar = Child<UIScrollBar>(parent, "ScrollBar");
+        return Child<UIGrid>(view.gameObject, "Grid");
+    }
+
+    /// <summary>A chart: its two axes with their scale labels and the prefab of one value.</summary>
+    static T Chart<T>(GameObject parent, string name, ChartItem item) where T : ChartContral
+    {
+        T chart = Child<T>(parent, name);
+        GameObject scale = StandIn.NewPrefab("Scale");
+        scale.AddComponent<ChartScaleItem>().scaleNameLabel = scale.AddComponent<UILabel>();
+        chart.xLine = Child<ChartLine>(chart.gameObject, "XAxis");
+        chart.yLine = Child<ChartLine>(chart.gameObject, "YAxis");
+        chart.xLine.axis = ChartLine.Axis.X;
+        chart.yLine.axis = ChartLine.Axis.Y;
+        foreach (ChartLine line in new[] { chart.xLine, chart.yLine })
+        {
+            line.gameObject.AddComponent<UISprite>();
+            line.scaleItem = scale;
+        }
+        chart.itemPrefab = item.gameObject;
+        return chart;
+    }
+
+    /// <summary>The games of one ability: each game's time, accuracy and count, sorted by the checked toggle (group 66).</summary>
+    static GameObject AbilityDetailWindow()
+    {
+        WindowBase window;
+        GameObject go = Window("AbilityDetailWindow", out window);
+        MiniGameDetailStatisticsWindowContral detail = go.AddComponent<MiniGameDetailStatisticsWindowContral>();
+        GameObject sort = StandIn.NewChild(window.window, "Sort");
+        string[] sorts = { "按时间", "按正确率", "按次数" };
+        for (int i = 0; i < sorts.Length; i++)
+        {
+            UIToggle toggle = Child<UIToggle>(sort, i.ToString());
+            toggle.group = 66;
+            toggle.startsActive = i == 0;
+            toggle.onChange.Add(new EventDelegate(detail, "ChangeSort"));
+            Label(toggle.gameObject, "Label", sorts[i]);
+        }
+        detail.grid = ScrollGrid(window.window);
+        GameObject item = StandIn.NewPrefab("Game");
+        gameStatisticsItemContral game = item.AddComponent<gameStatisticsItemContral>();
+        game.gameType = Label(item, "Name");
+        game.timeShow = Bar(item, "Time");
+        game.accuracyShow = Bar(item, "Accuracy");
+        game.countShow = Bar(item, "Count");
+        detail.itemPrefab = item;
+        Button(window.window, "CloseButton", window, "Close");
+        return go;
+    }
+
+    /// <summary>The statistics: mini-game summary, abilities (each opens its games), accuracy charts of the
+    /// last days, learned and mastered characters.</summary>
+    public static GameObject StatisticsWindow()
+    {
+        WindowBase window;
+        GameObject go = Window("StatisticsWindow", out window);
+        GameObject body = window.window;
+
+        MiniGameMaintContral summary = Child<MiniGameMaintContral>(body, "Summary");
+        summary.remoteDataManager = RemoteData(summary.gameObject);
+        summary.timeLabel = Label(summary.gameObject, "Time");
+        summary.accuracyLabel = Label(summary.gameObject, "Accuracy");
+        summary.countLabel = Label(summary.gameObject, "Count");
+        summary.recentLabel = Label(summary.gameObject, "Recent");
+
+        MiniGameTypeStatisticsChartControl abilities = Child<MiniGameTypeStatisticsChartControl>(body, "Abilities");
+        abilities.remoteDataManager = RemoteData(abilities.gameObject);
+        abilities.grid = ScrollGrid(abilities.gameObject);
+        GameObject ability = StandIn.NewPrefab("Ability");
+        gameTypeStatisticsItemControl abilityItem = ability.AddComponent<gameTypeStatisticsItemControl>();
+        abilityItem.desLabel = Label(ability, "Name");
+        abilityItem.valueShow = Bar(ability, "Value");
+        abilityItem.showObj = ability.AddComponent<ShowObject>();
+        abilityItem.showObj.showPrefab = AbilityDetailWindow();
+        Button(ability, "DetailButton", abilityItem, "ShowDetail");
+        abilities.itemPrefab = ability;
+
+        ChartItemPoint point = StandIn.NewPrefab("Point").AddComponent<ChartItemPoint>();
+        point.sprite = point.gameObject.AddComponent<UISprite>();
+        point.valueLabel = Label(point.gameObject, "Value");
+        point.unit = "%";
+        DayCharacterAccuracyChartContral character = Chart<DayCharacterAccuracyChartContral>(body, "CharacterAccuracy", point);
+        character.dataRequestBase = Request(character.gameObject, false);
+        DayMiniGameAccuracyChartContral miniGame = Chart<DayMiniGameAccuracyChartContral>(body, "MiniGameAccuracy", point);
+        miniGame.dataRequestBase = Request(miniGame.gameObject, false);
+        ChartItemPrismatical bar = StandIn.NewPrefab("Bar").AddComponent<ChartItemPrismatical>();
+        bar.sprite = bar.gameObject.AddComponent<UISprite>();
+        bar.valueLabel = Label(bar.gameObject, "Value");
+        MasteryCharacterChartContral mastery = Chart<MasteryCharacterChartContral>(body, "Mastery", bar);
+        mastery.remoteDataManager = RemoteData(mastery.gameObject);
+        Button(body, "CloseButton", window, "Close");
+        return go;
+    }
 }

@@ -76,5 +76,10 @@ public static class GameScenes
         user.checkLogin = true;
         GamePrefabs.Label(user.gameObject, "Label", "个人中心");
         user.gameObject.AddComponent<UIButton>().onClick.Add(new EventDelegate(user, "ShowNoRet"));
+        ShowObject statistics = GamePrefabs.Child<ShowObject>(camera, "StatisticsButton");
+        statistics.showPrefab = GamePrefabs.StatisticsWindow();
+        statistics.checkLogin = true;
+        GamePrefabs.Label(statistics.gameObject, "Label", "学习统计");
+        statistics.gameObject.AddComponent<UIButton>().onClick.Add(new EventDelegate(statistics, "ShowNoRet"));
     }
 }

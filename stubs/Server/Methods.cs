@@ -77,6 +77,7 @@ namespace Server
                         case "getMiniGameDayList": return GetMiniGameDayList();
                         case "saveAbilityStatistics": return SaveAbilityStatistics(f);
                         case "getDayMiniGameAccuracy": return GetDayMiniGameAccuracy(f);
+                        case "getDayCharacterGameAccuracy": return GetDayCharacterGameAccuracy(f);
                         default: return CourseCall(method, f) ?? Fail("未知的请求方法：" + method);
                     }
                 }
