@@ -332,4 +332,122 @@ public static class GamePrefabs
         Button(body, "CloseButton", window, "Close");
         return go;
     }
+    /// <summary>A message window (WindowBase) with a text and a close button.</summary>
+    static GameObject Notice(string name, string text)
+    {
+        WindowBase window;
+        GameObject go = Window(name, out window);
+        Label(window.window, "Message", text);
+        Button(window.window, "CloseButton", window, "Close");
+        return go;
+    }
+
+    /// <summary>What starts a study: the day's content request and the VIP popup.</summary>
+    static StudyButtonContral Study(GameObject go, StudyButtonContral.StudyType type)
+    {
+        StudyButtonContral study = go.AddComponent<StudyButtonContral>();
+        study.studyType = type;
+        study.dataRequestBase = Request(go, true);
+        study.showVipOnly = Child<ShowObject>(go, "VipOnly");
+        study.showVipOnly.showPrefab = Notice("VIPOnlyWindow", "开通会员后才能学习这一课");
+        return study;
+    }
+
+    /// <summary>The course: six days a page with their stars; a day starts its study or opens its content.</summary>
+    public static GameObject DayListWindow()
+    {
+        WindowBase window;
+        GameObject go = Window("DayListWindow", out window);
+        DayListWindowContral list = go.AddComponent<DayListWindowContral>();
+        list.remoteDataManager = RemoteData(go);
+        list.grid = Child<UIGrid>(window.window, "Grid");
+        list.pageBase = Child<PageBase>(window.window, "Pages");
+        list.pageBase.grid = Child<UIGrid>(list.pageBase.gameObject, "Grid");
+        list.pageBase.pageItemPrefab = StandIn.NewPrefab("Page");
+        list.pageBase.pageItemPrefab.AddComponent<UIToggle>();
+        list.preButton = Button(window.window, "PreButton", list, "PrePage").gameObject;
+        list.nextButton = Button(window.window, "NextButton", list, "NextPage").gameObject;
+        Button(window.window, "CloseButton", window, "Close");
+
+        GameObject item = StandIn.NewPrefab("DayButton");
+        DayButtonContral day = item.AddComponent<DayButtonContral>();
+        day.num = Label(item, "Num");
+        day.hanNum = Label(item, "HanNum");
+        day.background = Child<UISprite>(item, "Background");
+        day.dayStar = Child<DayStarContral>(item, "Stars");
+        day.dayStar.starSpriteList = new System.Collections.Generic.List<UISprite>();
+        for (int i = 1; i <= 3; i++)
+        {
+            day.dayStar.starSpriteList.Add(Child<UISprite>(day.dayStar.gameObject, "Star" + i));
+        }
+        day.lockObj = StandIn.NewChild(item, "Lock");
+        day.showUnStudyObj = Child<ShowObject>(item, "UnStudy");
+        day.showUnStudyObj.showPrefab = Notice("UnStudyWindow", "还没到这一课哦，先学好今天的吧");
+        day.showAllStudyFinishObj = Child<ShowObject>(item, "AllFinish");
+        day.showAllStudyFinishObj.showPrefab = Notice("AllStudyFinishWindow", "课程已经全部学完了");
+        day.showContentObj = Child<ShowObject>(item, "Content");
+        day.showContentObj.showPrefab = DayContentWindow();
+        Study(item, StudyButtonContral.StudyType.Card);
+        item.AddComponent<UIButton>().onClick.Add(new EventDelegate(day, "StartDayStudy"));
+        list.itemPrefab = item;
+        return go;
+    }
+
+    /// <summary>A learned day: its title and one button for each kind of study.</summary>
+    static GameObject DayContentWindow()
+    {
+        WindowBase window;
+        GameObject go = Window("DayContentWindow", out window);
+        DayContentWindowContral content = go.AddComponent<DayContentWindowContral>();
+        content.title = Label(window.window, "Title");
+        string[,] buttons = {
+            { "CardButton", "StudyCharacter" }, { "AssociateButton", "StudyCharacter" }, { "SituationButton", "StudyCharacter" },
+            { "WriteButton", "StudyFollowCharacter" }, { "GameButton", "StudyGame" }, { "MiniGameButton", "StudyMiniGame" } };
+        StudyButtonContral.StudyType[] types = {
+            StudyButtonContral.StudyType.Card, StudyButtonContral.StudyType.Associate, StudyButtonContral.StudyType.Situation,
+            StudyButtonContral.StudyType.Structure, StudyButtonContral.StudyType.Game, StudyButtonContral.StudyType.IntellectGame };
+        for (int i = 0; i < types.Length; i++)
+        {
+            DayContentButtonContral button = Child<DayContentButtonContral>(window.window, buttons[i, 0]);
+            Study(button.gameObject, types[i]);
+            button.gameObject.AddComponent<UIButton>().onClick.Add(new EventDelegate(button, buttons[i, 1]));
+        }
+        Button(window.window, "CloseButton", window, "Close");
+        return go;
+    }
+
+    /// <summary>Progress: learned count, today's and mastered characters, study day, and the proficiency list.</summary>
+    public static GameObject ProgressWindow()
+    {
+        WindowBase window;
+        GameObject go = Window("ProgressWindow", out window);
+        GameObject body = window.window;
+        Child<learnedShow>(body, "Learned").showLabel = Label(body.transform.Find("Learned").gameObject, "Label");
+        learningShow learning = Child<learningShow>(body, "Learning");
+        learning.showLabel = Label(learning.gameObject, "Label");
+        learning.remoteDataManager = RemoteData(learning.gameObject);
+        masteryCharacterShow mastery = Child<masteryCharacterShow>(body, "Mastery");
+        mastery.showLabel = Label(mastery.gameObject, "Label");
+        mastery.remoteDataManager = RemoteData(mastery.gameObject);
+        Child<studyDayShow>(body, "StudyDay").showLabel = Label(body.transform.Find("StudyDay").gameObject, "Label");
+
+        CharacterProficiencyContral proficiency = Child<CharacterProficiencyContral>(body, "Proficiency");
+        proficiency.remoteDataManager = RemoteData(proficiency.gameObject);
+        proficiency.grid = Child<UIGrid>(proficiency.gameObject, "Grid");
+        proficiency.pageLabel = Label(proficiency.gameObject, "Page");
+        proficiency.preButton = Button(proficiency.gameObject, "PreButton", proficiency, "PrePage").gameObject;
+        proficiency.nextButton = Button(proficiency.gameObject, "NextButton", proficiency, "NextPage").gameObject;
+        proficiency.toggle = Child<UIToggle>(proficiency.gameObject, "AscToggle");
+        proficiency.toggle.value = true;
+        proficiency.toggle.onChange.Add(new EventDelegate(proficiency, "ChangeSort"));
+        GameObject item = StandIn.NewPrefab("Proficiency");
+        CharacterProficiencyShowItem show = item.AddComponent<CharacterProficiencyShowItem>();
+        show.remoteDataManager = RemoteData(item);
+        show.label = Label(item, "Label");
+        show.slider = Child<UISlider>(item, "Slider");
+        show.slider.foregroundWidget = Child<UISprite>(show.slider.gameObject, "Foreground");
+        proficiency.itemPrefab = item;
+        Button(body, "CloseButton", window, "Close");
+        return go;
+    }
 }

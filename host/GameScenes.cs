@@ -10,6 +10,12 @@ public static class GameScenes
     {
         StandIn.RegisterScene(First, BuildFirst);
         StandIn.RegisterScene(GlobalStaticParameter.SCENE_MAIN, BuildMain);
+        foreach (string scene in new[] { GlobalStaticParameter.SCENE_STUDY_CARD, GlobalStaticParameter.SCENE_ASSOCIATE_CARD,
+            GlobalStaticParameter.SCENE_STRUCTURE_CARD, GlobalStaticParameter.SCENE_SITUATION_CARD, GlobalStaticParameter.SCENE_GAME,
+            GlobalStaticParameter.SCENE_INTELLECT_GAME })
+        {
+            StandIn.RegisterScene(scene, BuildStudy);
+        }
     }
 
     /// <summary>UI root and camera, then the global managers.</summary>
@@ -60,6 +66,8 @@ public static class GameScenes
         GameObject camera = BuildBase();
         GameObject contralor = new GameObject("SceneContralor");
         contralor.tag = "SceneContralor";
+        contralor.AddComponent<DataRequestBase>();
+        DayContentObjectContral dayContent = contralor.AddComponent<DayContentObjectContral>();
         GameObject music = new GameObject("MainMusic");
         music.SetActive(false);
         music.tag = "MainMusic";
@@ -76,5 +84,36 @@ public static class GameScenes
         user.checkLogin = true;
         GamePrefabs.Label(user.gameObject, "Label", "个人中心");
         user.gameObject.AddComponent<UIButton>().onClick.Add(new EventDelegate(user, "ShowNoRet"));
+
+        ShowObject start = GamePrefabs.Child<ShowObject>(camera, "StartButton");
+        start.showPrefab = GamePrefabs.DayListWindow();
+        start.checkLogin = true;
+        GamePrefabs.Label(start.gameObject, "Label", "开始学习");
+        start.gameObject.AddComponent<UIButton>().onClick.Add(new EventDelegate(start, "ShowNoRet"));
+        StartButtonContral reminder = start.gameObject.AddComponent<StartButtonContral>();
+        reminder.anim = start.gameObject.AddComponent<AnimBase>();
+        TweenScale beat = start.gameObject.AddComponent<TweenScale>();
+        beat.enabled = false;
+        beat.tweenGroup = 99;
+        beat.style = UITweener.Style.PingPong;
+        reminder.unStudyFlag = GamePrefabs.Label(start.gameObject, "UnStudyFlag", "今天还没学哦").gameObject;
+        reminder.unStudyFlag.SetActive(false);
+
+        ShowObject progress = GamePrefabs.Child<ShowObject>(camera, "ProgressButton");
+        progress.showPrefab = GamePrefabs.ProgressWindow();
+        progress.checkLogin = true;
+        GamePrefabs.Label(progress.gameObject, "Label", "学习报告");
+        progress.gameObject.AddComponent<UIButton>().onClick.Add(new EventDelegate(progress, "ShowNoRet"));
+        dayContent.buttonList.Add(start.gameObject);
+        dayContent.buttonList.Add(progress.gameObject);
+    }
+
+    /// <summary>A study scene: the study itself comes with its screens; Escape returns to the main scene.</summary>
+    public static void BuildStudy()
+    {
+        GameObject camera = BuildBase();
+        LoadSceneByESC back = GamePrefabs.Child<LoadSceneByESC>(camera, "Back");
+        back.loadScene = GlobalStaticParameter.SCENE_MAIN;
+        back.showLoadingScene = true;
     }
 }

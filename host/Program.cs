@@ -8,6 +8,7 @@
 //   tree                  print the visible hierarchy with label texts, [input values] and checked toggles
 //   quit
 // A path is the object names from a root, joined by '/', e.g. "UI Root/Camera/LoginWindow(Clone)/Window/Form/LoginButton".
+// "Name#n" picks the n-th active child of that name, e.g. ".../Grid/DayButton(Clone)#2".
 using System;
 using System.Collections.Concurrent;
 using System.Text;
@@ -121,12 +122,17 @@ public static class Program
             Transform at = root.transform;
             for (int i = 1; i < names.Length && at != null; i++)
             {
+                // "Name#n": the n-th active child of that name (items of a list share their name)
+                int hash = names[i].LastIndexOf('#');
+                int nth = hash > 0 ? int.Parse(names[i].Substring(hash + 1)) : 0;
+                string name = hash > 0 ? names[i].Substring(0, hash) : names[i];
                 Transform next = null;
                 foreach (Transform child in at)
                 {
-                    if (child.name == names[i] && child.gameObject.activeInHierarchy)
+                    if (child.name == name && child.gameObject.activeInHierarchy && (nth == 0 || --nth == 0))
                     {
                         next = child;
+                        if (hash > 0) break;
                     }
                 }
                 at = next;

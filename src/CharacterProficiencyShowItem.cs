@@ -49,7 +49,7 @@ public class CharacterProficiencyShowItem : GlobalBase {
 		set {				
 			characterStatistics = value;
 			if(value != null) {
-				sliderValue = float.Parse((characterStatistics.StudyCount * 5 + float.Parse(characterStatistics.RightCount.ToString()) * 150f/float.Parse(characterStatistics.AnswerCount.ToString())).ToString()) / GlobalStaticParameter.GLOBAL_MASTERY_SCORE;
+				sliderValue = float.Parse((characterStatistics.StudyCount * 5 + (characterStatistics.AnswerCount == 0 ? 0f : float.Parse(characterStatistics.RightCount.ToString()) * 150f/float.Parse(characterStatistics.AnswerCount.ToString()))).ToString()) / GlobalStaticParameter.GLOBAL_MASTERY_SCORE;
 				if(sliderValue > 1f) {
 					sliderValue = 1f;
 				}

@@ -448,7 +448,7 @@ public class StudentInfoManager: GlobalBase {
 			List<CharacterStatistics> cslist = getDBManager().QueryCharacterStatistcsListByIds(student.Sid, characters);
 			float score = 0;
 			foreach (CharacterStatistics cs in cslist) {
-				score += (float.Parse(((cs.StudyCount*5) + float.Parse(cs.RightCount.ToString())*150f/float.Parse(cs.AnswerCount.ToString())).ToString()))/GlobalStaticParameter.GLOBAL_MASTERY_SCORE;
+				score += (float.Parse(((cs.StudyCount*5) + (cs.AnswerCount == 0 ? 0f : float.Parse(cs.RightCount.ToString())*150f/float.Parse(cs.AnswerCount.ToString()))).ToString()))/GlobalStaticParameter.GLOBAL_MASTERY_SCORE;
 			}
 			score /= float.Parse(cslist.Count.ToString());
 			if (score > 1) {

@@ -23,6 +23,10 @@ public class StudentStatisticsManager : GlobalBase {
 	}
 
 	public void SubmitCharacterStatics() {
+		// 上次提交未返回时不重复提交（请求对象的启用会再次触发提交）
+		if (dataRequestAPIImp.IsRequesting) {
+			return;
+		}
 
 		AddCharacterScore();
 

@@ -97,9 +97,9 @@ namespace Server
                 a.StudyTask.StudyState = "1";
                 List<string> ids = CharacterIds(dayId);
                 CharacterAmount amount = a.CharacterAmount;
-                amount.Learned = Packed(amount.Learned.Split('|', StringSplitOptions.RemoveEmptyEntries).Concat(ids.Select(c => c + ":" + dayId))) ?? "";
+                amount.Learned = Packed((amount.Learned ?? "").Split('|', StringSplitOptions.RemoveEmptyEntries).Concat(ids.Select(c => c + ":" + dayId)));
                 CourseDay next = courseDays.SkipWhile(x => x.DayId != dayId).Skip(1).FirstOrDefault();
-                amount.Learning = next == null ? "" : string.Join("|", CharacterIds(next.DayId).Select(c => c + ":" + next.DayId));
+                amount.Learning = next == null ? null : Packed(CharacterIds(next.DayId).Select(c => c + ":" + next.DayId));
                 if (next != null)
                 {
                     a.StudyTask = new StudyTask { DayId = next.DayId, TodayTask = next.Characters, StudyState = "0" };

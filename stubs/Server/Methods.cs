@@ -128,7 +128,7 @@ namespace Server
                 StudyTask = new StudyTask { DayId = first, TodayTask = DayCharacters(first), StudyState = "0" },
                 CharacterAmount = new CharacterAmount
                 {
-                    Id = sid, Sid = sid, Learned = "", Reject = "", Stand = "",
+                    Id = sid, Sid = sid, Learned = null, Reject = null, Stand = "",  // none: null, as the client splits any text
                     Learning = string.Join("|", DayCharacters(first).Split(',', StringSplitOptions.RemoveEmptyEntries).Select(c => c + ":" + first)),
                 },
                 StudentConfig = new StudentConfig
@@ -187,7 +187,7 @@ namespace Server
             foreach (string id in (Get(f, "id") ?? "").Split(',', StringSplitOptions.RemoveEmptyEntries))
                 if (!done.Contains(id)) done.Add(id);
             int count = type == "character"
-                ? a.CharacterAmount.Learned.Split('|', StringSplitOptions.RemoveEmptyEntries).Length
+                ? (a.CharacterAmount.Learned ?? "").Split('|', StringSplitOptions.RemoveEmptyEntries).Length
                 : done.Count;
             var earned = achievements
                 .Where(x => x.Type == type && count >= x.Count && !a.Rewards.Any(r => r.Id == x.Id))
