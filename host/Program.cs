@@ -5,7 +5,7 @@
 //   type <path> <text>    set the text of the UIInput at path
 //   key <KeyCode>         press a key for one frame (e.g. key Escape)
 //   wait <seconds>        let the frames run
-//   tree                  print the visible hierarchy with label texts, [input values] and checked toggles
+//   tree                  print the visible hierarchy with label texts, [input values], checked toggles, <sprite fill> and =slider values
 //   quit
 // A path is the object names from a root, joined by '/', e.g. "UI Root/Camera/LoginWindow(Clone)/Window/Form/LoginButton".
 // "Name#n" picks the n-th active child of that name, e.g. ".../Grid/DayButton(Clone)#2".
@@ -173,6 +173,16 @@ public static class Program
         if (input != null)
         {
             text.Append(" [").Append(input.value).Append(']');
+        }
+        UISprite sprite = node.GetComponent<UISprite>();
+        if (sprite != null && (!string.IsNullOrEmpty(sprite.spriteName) || sprite.fillAmount < 1f))
+        {
+            text.Append(" <").Append(sprite.spriteName).Append(sprite.fillAmount < 1f ? " " + sprite.fillAmount.ToString("0.##") : "").Append('>');
+        }
+        UISlider slider = node.GetComponent<UISlider>();
+        if (slider != null)
+        {
+            text.Append(" =").Append(slider.value.ToString("0.##"));
         }
         UIToggle toggle = node.GetComponent<UIToggle>();
         if (toggle != null && toggle.value)
