@@ -127,6 +127,10 @@ public class CourseTests
     public void TodayStartsItsStudyAndLaterDaysDoNot()
     {
         MainScene();
+        // the start button reminds of today's unfinished study
+        Transform start = Boot.Camera.transform.Find("StartButton");
+        Boot.Until(() => start.Find("UnStudyFlag").gameObject.activeSelf, "the reminder");
+        Assert.True(start.GetComponent<TweenScale>().enabled);
         List<DayButtonContral> days = OpenDayList();
         Click(days[1].transform);
         StandIn.Frames(3);
