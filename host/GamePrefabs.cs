@@ -24,6 +24,7 @@ public static class GamePrefabs
         Register("Prefabs/Windows/LoadingScence", LoadingScence());
         Register("Prefabs/Windows/ConfirmWindow", ConfirmWindow<ConfirmWindow>("ConfirmWindow", true));
         Register("Prefabs/Windows/PressToConfirmWindow", PressToConfirmWindow());
+        Register("Prefabs/Games/items/rightMark", RightMark());
     }
 
     static void Register(string path, GameObject prefab)
@@ -330,6 +331,68 @@ public static class GamePrefabs
         TextField<FieldBase>(feedBack.gameObject, "Content", true);
         TextField<FieldBase>(feedBack.gameObject, "Contact", false);
         Button(body, "CloseButton", window, "Close");
+        return go;
+    }
+
+    /// <summary>The mark a found difference gets (ClickItem sizes its sprite).</summary>
+    static GameObject RightMark()
+    {
+        GameObject go = StandIn.NewPrefab("rightMark");
+        go.AddComponent<UISprite>().spriteName = "对";
+        return go;
+    }
+
+    /// <summary>A message window with a close button (ConfirmWindow shows its message).</summary>
+    static GameObject MessageWindow(string name, string message)
+    {
+        GameObject go = ConfirmWindow<ConfirmWindow>(name, false);
+        go.GetComponent<ConfirmWindow>().message = message;
+        return go;
+    }
+
+    /// <summary>The mini-game day list: the days five a page, previous and next page.</summary>
+    public static GameObject MiniGameListWindow()
+    {
+        WindowBase window;
+        GameObject go = Window("MiniGameListWindow", out window);
+        GameObject body = window.window;
+        MiniGameListWindowControl list = go.AddComponent<MiniGameListWindowControl>();
+        list.dataRequestBase = Request(go, true);
+        list.grid = Child<UIGrid>(body, "Grid");
+        list.pageBase = Child<PageBase>(body, "Pages");
+        list.pageBase.grid = list.pageBase.gameObject.AddComponent<UIGrid>();
+        list.pageBase.pageItemPrefab = Single<UIToggle>("Page");
+        list.preButton = Button(body, "PreButton", list, "PrePage").gameObject;
+        list.nextButton = Button(body, "NextButton", list, "NextPage").gameObject;
+        list.itemPrefab = MiniGameDayButton();
+        Button(body, "CloseButton", window, "Close");
+        return go;
+    }
+
+    /// <summary>A day of the list: its number on the state's background, the VIP lock; a click starts its games.</summary>
+    static GameObject MiniGameDayButton()
+    {
+        GameObject go = StandIn.NewPrefab("Day");
+        MiniGameDayButtonControl day = go.AddComponent<MiniGameDayButtonControl>();
+        StudyButtonContral study = go.AddComponent<StudyButtonContral>();
+        study.studyType = StudyButtonContral.StudyType.IntellectGame;
+        study.dataRequestBase = Request(go, true);
+        study.showVipOnly = Child<ShowObject>(go, "VipOnly");
+        study.showVipOnly.showPrefab = MessageWindow("VIPOnlyWindow", "开通VIP后才能玩这一天的游戏");
+        day.background = go.AddComponent<UISprite>();
+        day.num = Label(go, "Num");
+        day.unstudyColor = Color.grey;
+        day.studyingColor = Color.red;
+        day.studyedColor = Color.white;
+        day.lockObj = Child<UISprite>(go, "Lock").gameObject;
+        day.lockObj.GetComponent<UISprite>().spriteName = "锁";
+        day.showUnStudyObj = Child<ShowObject>(go, "UnStudy");
+        day.showUnStudyObj.showPrefab = MessageWindow("UnStudyWindow", "还没有学到这一天，先学习今天的内容吧");
+        day.showContentObj = Child<ShowObject>(go, "Content");
+        day.showAllStudyFinishObj = Child<ShowObject>(go, "AllFinish");
+        day.showAllStudyFinishObj.showPrefab = MessageWindow("AllFinishWindow", "今天的内容都学完了");
+        go.AddComponent<BoxCollider>();
+        go.AddComponent<UIButton>().onClick.Add(new EventDelegate(day, "StartDayStudy"));
         return go;
     }
 }

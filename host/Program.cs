@@ -3,11 +3,12 @@
 //   click <path>          send OnClick to the object (as NGUI's camera does)
 //   press <path> / release <path>   send OnPress(true) / OnPress(false)
 //   type <path> <text>    set the text of the UIInput at path
+//   drag <path> > <path>  drag the first object and drop it on the second (OnDragStart, then OnDragEnd over it)
 //   key <KeyCode>         press a key for one frame (e.g. key Escape)
 //   wait <seconds>        let the frames run
-//   tree                  print the visible hierarchy with label texts, [input values] and checked toggles
+//   tree                  print the visible hierarchy with label texts, <picture names>, [input values] and checked toggles
 //   quit
-// A path is the object names from a root, joined by '/', e.g. "UI Root/Camera/LoginWindow(Clone)/Window/Form/LoginButton".
+// A path is the object names from a root, joined by '/' (name#n: the n-th active child of that name), e.g. "UI Root/Camera/LoginWindow(Clone)/Window/Form/LoginButton".
 using System;
 using System.Collections.Concurrent;
 using System.Text;
@@ -86,6 +87,19 @@ public static class Program
                 }
                 input.value = space < 0 ? "" : arg.Substring(space + 1);
                 return "ok";
+            case "drag":
+                string[] ends = arg.Split(new[] { " > " }, 2, StringSplitOptions.None);
+                GameObject item = Find(ends[0]);
+                GameObject drop = ends.Length > 1 ? Find(ends[1]) : null;
+                if (item == null || drop == null)
+                {
+                    return "not found: " + arg;
+                }
+                item.SendMessage("OnDragStart", SendMessageOptions.DontRequireReceiver);
+                UICamera.hoveredObject = drop;
+                item.SendMessage("OnDragEnd", SendMessageOptions.DontRequireReceiver);
+                UICamera.hoveredObject = null;
+                return "ok";
             case "click":
             case "press":
             case "release":
@@ -104,7 +118,7 @@ public static class Program
                 }
                 return "ok";
             default:
-                return "commands: click, press, release <path>; type <path> <text>; key <KeyCode>; wait <seconds>; tree; quit";
+                return "commands: click, press, release <path>; type <path> <text>; drag <path> > <path>; key <KeyCode>; wait <seconds>; tree; quit";
         }
     }
 
@@ -122,11 +136,15 @@ public static class Program
             for (int i = 1; i < names.Length && at != null; i++)
             {
                 Transform next = null;
+                int hash = names[i].LastIndexOf('#');
+                string name = hash < 0 ? names[i] : names[i].Substring(0, hash);
+                int nth = hash < 0 ? 0 : int.Parse(names[i].Substring(hash + 1));
                 foreach (Transform child in at)
                 {
-                    if (child.name == names[i] && child.gameObject.activeInHierarchy)
+                    if (child.name == name && child.gameObject.activeInHierarchy && (nth == 0 || --nth == 0))
                     {
                         next = child;
+                        if (hash >= 0) break;
                     }
                 }
                 at = next;
@@ -162,6 +180,16 @@ public static class Program
         if (label != null && !string.IsNullOrEmpty(label.text))
         {
             text.Append(" \"").Append(label.text).Append('"');
+        }
+        UISprite sprite = node.GetComponent<UISprite>();
+        UITexture texture = node.GetComponent<UITexture>();
+        UI2DSprite sprite2D = node.GetComponent<UI2DSprite>();
+        string picture = sprite != null ? sprite.spriteName
+            : texture != null && texture.mainTexture != null ? texture.mainTexture.name
+            : sprite2D != null && sprite2D.sprite2D != null ? sprite2D.sprite2D.name : "";
+        if (!string.IsNullOrEmpty(picture))
+        {
+            text.Append(" <").Append(picture).Append('>');
         }
         UIInput input = node.GetComponent<UIInput>();
         if (input != null)

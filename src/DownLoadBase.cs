@@ -177,4 +177,26 @@ public class DownLoadBase : GlobalBase {
 			target.SendMessage(callback, path, SendMessageOptions.DontRequireReceiver);
 		}
 	}
+
+	/// <summary>
+	/// 加载小游戏的AssetBundle，存入AssetBundleManager（key为SZUtil.getIntellectGameUrl），完成后通知target的callback
+	/// </summary>
+	public IEnumerator LoadMiniGameCoroutine(MiniGame game, GameObject target, string callback)
+	{
+		string url = SZUtil.getIntellectGameUrl(game);
+		isLoading = true;
+		WWW www = new WWW(url);
+		yield return www;
+		isLoading = false;
+		if (www.error != null)
+		{
+			Debug.Log(url + " " + www.error);
+			yield break;
+		}
+		getAssetBundleManager().addAssetBundle(url, www.assetBundle);
+		if (target != null)
+		{
+			target.SendMessage(callback, SendMessageOptions.DontRequireReceiver);
+		}
+	}
 }

@@ -22,8 +22,6 @@ public class FindDifferentMainContral :GameBaseContral {
 		isRight = CheckIsRight ();
 		if(isRight){
 			Right();
-		}else{
-			Wrong();
 		}
 	}
 

@@ -23,6 +23,7 @@ public static class GlobalStaticParameter
 	public const string GLOBAL_PARAMER_NOWDAY = "GLOBAL_PARAMER_NOWDAY";
 	public const string GLOBAL_APIURL = "GLOBAL_APIURL";
 	public const string GLOBAL_NOWREADID = "GLOBAL_NOWREADID";
+	public const string GLOBAL_MINIGAMEDAY = "GLOBAL_MINIGAMEDAY";
 
 	// tags
 	public const string GLOBAL_TAG_GLOBALINIT = "GlobalInit";

@@ -88,7 +88,7 @@ public class MiniGameListWindowControl : GlobalBase
 	void OnEnable ()
 	{
 		
-		nowPage = Mathf.CeilToInt (float.Parse (getStudentInfoManager ().StudyTask.DayId) / 6f);
+		nowPage = Mathf.CeilToInt (float.Parse (getStudentInfoManager ().StudyTask.DayId) / pageLimit);
 		
 		
 		InitDayList ();

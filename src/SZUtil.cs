@@ -44,4 +44,12 @@ public static class SZUtil
 				return character.AssetBundlePcUrl;
 		}
 	}
+
+	/// <summary>
+	/// 小游戏AssetBundle的地址（也是它在AssetBundleManager中的key）
+	/// </summary>
+	public static string getIntellectGameUrl(MiniGame game)
+	{
+		return game.Url;
+	}
 }

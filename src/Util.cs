@@ -317,4 +317,20 @@ public static class Util
 		return (result == string.Empty ? "零" : result) + unit;
 	}
 	#endregion
+
+	/// <summary>
+	/// 打乱顺序（返回新列表）
+	/// </summary>
+	public static List<T> randomList<T>(List<T> list)
+	{
+		List<T> result = new List<T>(list);
+		for (int i = result.Count - 1; i > 0; i--)
+		{
+			int j = UnityEngine.Random.Range(0, i + 1);
+			T tmp = result[i];
+			result[i] = result[j];
+			result[j] = tmp;
+		}
+		return result;
+	}
 }

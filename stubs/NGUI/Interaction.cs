@@ -272,3 +272,47 @@ public class UIAnchor : MonoBehaviour
 	public Vector2 relativeOffset = Vector2.zero;
 	public Vector2 pixelOffset = Vector2.zero;
 }
+
+// Sends functionName to target (its own object when none) with the clicked object as the argument.
+public class UIButtonMessage : MonoBehaviour
+{
+	public GameObject target;
+	public string functionName;
+
+	void OnClick()
+	{
+		Collider col = GetComponent<Collider>();
+		if (!enabled || (col != null && !col.enabled)) return;
+		(target != null ? target : gameObject).SendMessage(functionName, gameObject, SendMessageOptions.DontRequireReceiver);
+	}
+}
+
+// A place items can be dropped on: they move under reparentTarget (this object when none).
+public class UIDragDropContainer : MonoBehaviour
+{
+	public Transform reparentTarget;
+}
+
+// An item dragged between OnDragStart and OnDragEnd: released over a container (UICamera.hoveredObject or one of its
+// parents) it moves under it, else it goes back where it came from.
+public class UIDragDropItem : MonoBehaviour
+{
+	Transform mParent;
+
+	void OnDragStart()
+	{
+		Collider col = GetComponent<Collider>();
+		if (!enabled || (col != null && !col.enabled)) return;
+		mParent = transform.parent;
+	}
+
+	void OnDragEnd()
+	{
+		if (mParent == null) return;
+		GameObject surface = UICamera.hoveredObject;
+		UIDragDropContainer container = surface != null ? surface.GetComponentInParent<UIDragDropContainer>() : null;
+		transform.parent = container == null ? mParent : (container.reparentTarget != null ? container.reparentTarget : container.transform);
+		transform.localPosition = Vector3.zero;
+		mParent = null;
+	}
+}

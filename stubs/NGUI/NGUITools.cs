@@ -32,4 +32,16 @@ public static class NGUITools
 		}
 		return box;
 	}
+
+	// Plays a UI sound on an AudioSource of the main camera (NGUI plays it where the listener is).
+	public static AudioSource PlaySound(AudioClip clip)
+	{
+		Camera cam = Camera.main;
+		if (clip == null || cam == null) return null;
+		AudioSource source = cam.GetComponent<AudioSource>();
+		if (source == null) source = cam.gameObject.AddComponent<AudioSource>();
+		source.clip = clip;
+		source.Play();
+		return source;
+	}
 }

@@ -67,6 +67,18 @@ public class UITexture : UIBasicSprite
 	}
 }
 
+public class UI2DSprite : UIBasicSprite
+{
+	[SerializeField] Sprite mSprite;
+
+	public Sprite sprite2D { get { return mSprite; } set { mSprite = value; } }
+
+	public override void MakePixelPerfect()
+	{
+		if (mSprite != null && mSprite.texture != null) SetDimensions(mSprite.texture.width, mSprite.texture.height);
+	}
+}
+
 public class UILabel : UIWidget
 {
 	[SerializeField] string mText = "";

@@ -70,7 +70,7 @@ namespace Server
             return DayCharacters(dayId).Split(',', StringSplitOptions.RemoveEmptyEntries).ToList();
         }
 
-        // What a day teaches: its characters (with their bundle files) and whether the student has finished it.
+        // What a day teaches: its characters (with their bundle files), its mini games and whether the student has finished it.
         Answer GetDayContent(Dictionary<string, string> f)
         {
             Account a = Find(Get(f, "sid"));
@@ -82,6 +82,7 @@ namespace Server
                 DayId = dayId,
                 Stage = "1",
                 TodayTask = CharacterIds(dayId).Select(DayCharacter).ToList(),
+                GameList = DayGames(dayId),
                 IsFinished = a.Tasks.Any(x => x.DayId == dayId && x.StudyState == "1"),
             });
         }

@@ -25,7 +25,7 @@ namespace Server
             return Ok(MiniGameDays.Select(d => new { d.Id, d.Name, d.Sort, d.IsCharge }).ToList());
         }
 
-        // Adds each game type's time and answers to the student's totals (one more game played) and to the day's
+        // Adds each game type's time and answers to the student's totals (AbilityStatistics, one more game played) and to the day's
         // totals, and bumps the student's ability timestamp so the client reloads its statistics.
         Answer SaveAbilityStatistics(Dictionary<string, string> f)
         {
@@ -37,21 +37,30 @@ namespace Server
             if (!a.DayMiniGames.TryGetValue(dayId, out day)) a.DayMiniGames[dayId] = day = new DayMiniGameAccuracy { DayId = dayId, Sid = a.Student.Sid };
             foreach (AbilityStatistics s in list)
             {
-                AbilityStatistics total;
-                if (!a.Abilities.TryGetValue(s.AbilityType, out total))
-                    a.Abilities[s.AbilityType] = total = new AbilityStatistics { Sid = a.Student.Sid, AbilityType = s.AbilityType };
+                AbilityTotal total;
+                if (!a.AbilityStatistics.TryGetValue(s.AbilityType, out total)) a.AbilityStatistics[s.AbilityType] = total = new AbilityTotal();
                 total.GameTime += s.GameTime;
                 total.AnswerCount += s.AnswerCount;
                 total.RightCount += s.RightCount;
                 total.GameCount += 1;
-                total.CreateTime = (int)DateTimeOffset.Now.ToUnixTimeSeconds();
                 day.AnswerCount += s.AnswerCount;
                 day.RightCount += s.RightCount;
                 day.AnswerTime += s.GameTime;
             }
-            a.AbilityTimestamp++;
+            a.AbilityStatisticTime++;
             SaveState();
             return Ok("保存成功", "保存成功");
+        }
+
+        // For in-process tests: a copy of the student's per-game totals.
+        public Dictionary<string, AbilityTotal> AbilityTotals(string sid)
+        {
+            lock (gate)
+            {
+                Account a = Find(sid);
+                return a == null ? null : a.AbilityStatistics.ToDictionary(x => x.Key, x => new AbilityTotal
+                    { GameTime = x.Value.GameTime, AnswerCount = x.Value.AnswerCount, RightCount = x.Value.RightCount, GameCount = x.Value.GameCount });
+            }
         }
     }
 
@@ -68,17 +77,8 @@ namespace Server
         public List<MiniGame> Games { get; set; } = new List<MiniGame>();
     }
 
-    // The client's AbilityStatistics: one game type's totals (GameTime in seconds).
-    public class AbilityStatistics
-    {
-        public string Sid { get; set; }
-        public string AbilityType { get; set; }
-        public float GameTime { get; set; }
-        public int AnswerCount { get; set; }
-        public int RightCount { get; set; }
-        public int GameCount { get; set; }
-        public int CreateTime { get; set; }
-    }
+    // A row the client sends (its AbilityStatistics): one game type's counts of this play.
+    public class AbilityStatistics : AbilityTotal { public string AbilityType { get; set; } }
 
     // The client's DayMiniGameAccuracy: a day's mini-game totals.
     public class DayMiniGameAccuracy
@@ -92,8 +92,6 @@ namespace Server
 
     public partial class Account
     {
-        public Dictionary<string, AbilityStatistics> Abilities { get; set; } = new Dictionary<string, AbilityStatistics>();  // by AbilityType
-        public int AbilityTimestamp { get; set; }                                                                          // bumped by every save
         public Dictionary<string, DayMiniGameAccuracy> DayMiniGames { get; set; } = new Dictionary<string, DayMiniGameAccuracy>();  // by DayId
     }
 }

@@ -48,6 +48,7 @@ namespace UnityEngine
 
         // Unity 4 shortcuts.
         public AudioSource audio { get { return GetComponent<AudioSource>(); } }
+        public Collider collider { get { return GetComponent<Collider>(); } }
     }
 
     public class Behaviour : Component

@@ -77,6 +77,18 @@ namespace UnityEngine
         internal override Vector3 Size { get { return size; } }
     }
 
+    public sealed class SphereCollider : Collider
+    {
+        public float radius = 0.5f;
+        internal override Vector3 Size { get { return Vector3.one * (radius * 2); } }
+    }
+
+    /// <summary>What OnCollisionEnter receives; no physics runs, so only a host or test sends it.</summary>
+    public sealed class Collision
+    {
+        public Collider collider;
+    }
+
     public class Collider2D : Behaviour
     {
         public bool isTrigger;
