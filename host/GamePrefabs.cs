@@ -24,6 +24,11 @@ public static class GamePrefabs
         Register("Prefabs/Windows/LoadingScence", LoadingScence());
         Register("Prefabs/Windows/ConfirmWindow", ConfirmWindow<ConfirmWindow>("ConfirmWindow", true));
         Register("Prefabs/Windows/PressToConfirmWindow", PressToConfirmWindow());
+        RegisterStudy();
+        for (int id = 1; id <= 40; id++)
+        {
+            RegisterCharacterBundles(id.ToString());
+        }
     }
 
     static void Register(string path, GameObject prefab)
@@ -330,6 +335,185 @@ public static class GamePrefabs
         TextField<FieldBase>(feedBack.gameObject, "Content", true);
         TextField<FieldBase>(feedBack.gameObject, "Contact", false);
         Button(body, "CloseButton", window, "Close");
+        return go;
+    }
+
+    // ---- The study scene: its steps' items and character windows ----
+
+    /// <summary>A character button of a study step: clicking loads its bundles (UIButton → LoadCharacter).</summary>
+    public static GameObject StudyButton(CharacterStudyButtonContral.StudyType type)
+    {
+        GameObject go = StandIn.NewPrefab("CharacterStudyButton");
+        CharacterStudyButtonContral button = go.AddComponent<CharacterStudyButtonContral>();
+        button.studyType = type;
+        button.label = Child<UILabel>(go, "Label");
+        button.anim = go.AddComponent<AnimBase>();
+        button.downloadBase = go.AddComponent<DownLoadBase>();
+        Child<UIToggle>(go, "Toggle");
+        go.AddComponent<UIButton>().onClick.Add(new EventDelegate(button, "LoadCharacter"));
+        return go;
+    }
+
+    public static GameObject Arrow(string name)
+    {
+        GameObject go = StandIn.NewPrefab(name);
+        go.AddComponent<UIButton>();
+        return go;
+    }
+
+    static T Voiced<T>(GameObject parent, string name) where T : Component
+    {
+        GameObject go = parent == null ? StandIn.NewPrefab(name) : StandIn.NewChild(parent, name);
+        go.AddComponent<AudioSource>();
+        return go.AddComponent<T>();
+    }
+
+    static CharacterCard Card(GameObject parent)
+    {
+        CharacterCard card = Voiced<CharacterCard>(parent, "CharacterCard");
+        card.ziLabel = Label(card.gameObject, "Zi");
+        card.spellLabel = Label(card.gameObject, "Spell");
+        card.gameObject.AddComponent<AnimBase>();
+        return card;
+    }
+
+    static PhraseGrid Phrases(GameObject parent, SentenceButton sentence)
+    {
+        PhraseGrid phrases = Child<PhraseGrid>(parent, "PhraseGrid");
+        phrases.grid = Child<UIGrid>(phrases.gameObject, "Grid");
+        PhraseButton item = Voiced<PhraseButton>(null, "PhraseButton");
+        item.text = Label(item.gameObject, "Text");
+        item.gameObject.AddComponent<UIButton>().onClick.Add(new EventDelegate(item, "Click"));
+        phrases.itemPrefab = item.gameObject;
+        phrases.sentenceButton = sentence;
+        return phrases;
+    }
+
+    static SentenceButton Sentence(GameObject parent)
+    {
+        SentenceButton sentence = Voiced<SentenceButton>(parent, "SentenceButton");
+        sentence.sentenceLabel = Label(sentence.gameObject, "Sentence");
+        sentence.gameObject.AddComponent<UIButton>().onClick.Add(new EventDelegate(sentence, "Click"));
+        return sentence;
+    }
+
+    /// <summary>卡片识字: the card, its phrases one by one, then the sentence.</summary>
+    public static GameObject CardWindow()
+    {
+        GameObject go = StandIn.NewPrefab("CharacterCardWindow");
+        CharacterCardWindowContral window = go.AddComponent<CharacterCardWindowContral>();
+        window.characterCard = Card(go);
+        window.phraseGrid = Phrases(go, Sentence(go));
+        return go;
+    }
+
+    /// <summary>联想识字: the card, the associate picture sequence, phrases and sentence; 字/词 switch.</summary>
+    public static GameObject AssociateWindow()
+    {
+        GameObject go = StandIn.NewPrefab("CharacterAssociateWindow");
+        go.AddComponent<WindowBase>();
+        CharacterAssociateWindowContral window = go.AddComponent<CharacterAssociateWindowContral>();
+        window.characterCard = Card(go);
+        window.sentenceButton = Sentence(go);
+        window.phraseGrid = Phrases(go, window.sentenceButton);
+        window.imgsAnim = Child<AnimBase>(go, "Images");
+        window.associateAnimPlay = Voiced<AssociateAnimPlay>(window.imgsAnim.gameObject, "AssociateAnim");
+        window.associateAnimPlay.spriteRenderer = Child<SpriteRenderer>(window.associateAnimPlay.gameObject, "Sprite");
+        window.associateAnimPlay.whiteRenderer = Child<SpriteRenderer>(window.associateAnimPlay.gameObject, "White");
+        phraseShowButtonContral toggle = Child<phraseShowButtonContral>(go, "PhraseShowButton");
+        toggle.target = go;
+        toggle.method = "ShowPhraseOrCharacter";
+        toggle.text = Child<UISprite>(toggle.gameObject, "Sprite");
+        toggle.gameObject.AddComponent<UIButton>().onClick.Add(new EventDelegate(toggle, "ChangeContent"));
+        return go;
+    }
+
+    /// <summary>语境识字: the card; when its animation ends the situation is shown and its sentence read.</summary>
+    public static GameObject SituationWindow()
+    {
+        GameObject go = StandIn.NewPrefab("CharacterSituationWindow");
+        go.AddComponent<WindowBase>();
+        CharacterSituationWindowContral window = go.AddComponent<CharacterSituationWindowContral>();
+        window.characterCard = Card(go);
+        AnimBase cardAnim = window.characterCard.GetComponent<AnimBase>();
+        cardAnim.callList.Add(new EventDelegate(window, "ShowSituation"));
+        cardAnim.callList.Add(new EventDelegate(window, "PlaySentence"));
+        window.content = StandIn.NewChild(go, "Content");
+        window.playButton = Button(go, "PlayButton", window, "PlaySentence").gameObject;
+        return go;
+    }
+
+    /// <summary>A read-step button: clicking reads its character (UIButton → Play).</summary>
+    public static GameObject ReadButton()
+    {
+        CharacterReadButtonContral button = Voiced<CharacterReadButtonContral>(null, "CharacterReadButton");
+        GameObject go = button.gameObject;
+        button.ziLabel = Label(go, "Zi");
+        button.spellLabel = Label(go, "Spell");
+        button.growUpAnim = go.AddComponent<AnimBase>();
+        button.checkObj = StandIn.NewChild(go, "Check");
+        go.AddComponent<UIButton>().onClick.Add(new EventDelegate(button, "Play"));
+        return go;
+    }
+
+    public static GameObject AnswerItem()
+    {
+        GameObject go = StandIn.NewPrefab("CharacterAnswer");
+        go.AddComponent<CharacterAnswerBase>().label = Label(go, "Label");
+        return go;
+    }
+
+    /// <summary>What the study scene loads from Resources: the situation's font, pointer and zoom window.</summary>
+    public static void RegisterStudy()
+    {
+        Register("Fonts/FZKT_FIX", Single<UIFont>("FZKT_FIX"));
+        Register("Prefabs/Items/point", StandIn.NewPrefab("point"));
+        SituationShowWindow zoom = Voiced<SituationShowWindow>(null, "SituationShowWindow");
+        zoom.label = Label(zoom.gameObject, "Label");
+        zoom.animObj = StandIn.NewChild(zoom.gameObject, "Anim");
+        zoom.animObj.AddComponent<GrowUpAnimation>();
+        Register("Prefabs/Items/Character/SituationShowWindow", zoom.gameObject);
+    }
+
+    /// <summary>A character's bundles (engine content): voice, associate pictures, situation, phrase and sentence voices.</summary>
+    public static void RegisterCharacterBundles(string id)
+    {
+        CharacterExtend voice = Single<CharacterExtend>("voice_" + id).GetComponent<CharacterExtend>();
+        voice.voice = new AudioClip { name = "voice_" + id };
+        StandIn.RegisterBundle("character_" + id + ".unity3d", voice.gameObject);
+        AssociateResource gifs = Single<AssociateResource>("gifs_" + id).GetComponent<AssociateResource>();
+        gifs.voice = new AudioClip { name = "associate_" + id };
+        gifs.timeConfig.Add(0.5f);
+        gifs.backSpriteList.Add(new Sprite());
+        gifs.blackSprite = gifs.whiteSprite = gifs.colorSprite = new Sprite();
+        StandIn.RegisterBundle("character_" + id + "_ex.unity3d", gifs.gameObject);
+        StandIn.RegisterBundle("character_" + id + "_si.unity3d", Situation(id));
+        for (int i = 1; i <= 2; i++)
+        {
+            GameObject phrase = Single<PhraseParam>("phrase_" + id + "_" + i);
+            phrase.GetComponent<PhraseParam>().voice = new AudioClip { name = "phrase_" + id + "_" + i };
+            StandIn.RegisterBundle("phrase_" + id + "_" + i + ".unity3d", phrase);
+        }
+        GameObject sentence = Single<SentenceParam>("sentence_" + id);
+        sentence.GetComponent<SentenceParam>().voice = new AudioClip { name = "sentence_" + id };
+        StandIn.RegisterBundle("sentence_" + id + ".unity3d", sentence);
+    }
+
+    /// <summary>A situation prefab: a sentence with one key word (its voice, its zoom window on click).</summary>
+    static GameObject Situation(string id)
+    {
+        GameObject go = Single<SituationContral>("situation_" + id);
+        textAnim text = Voiced<textAnim>(go, "Sentence");
+        text.gameObject.AddComponent<GrowUpAnimation>();
+        text.backLabel = Label(text.gameObject, "Back", "情景句子" + id);
+        text.voice = new AudioClip { name = "situation_" + id };
+        text.target = go;
+        text.method = "ShowButton";
+        keyTextAnim key = Voiced<keyTextAnim>(text.gameObject, "Key");
+        key.keyLabel = Label(key.gameObject, "Label", "句子");
+        key.voice = new AudioClip { name = "key_" + id };
+        key.gameObject.AddComponent<UIButton>().onClick.Add(new EventDelegate(key, "ShowZoom"));
+        text.keyLabels.Add(key);
         return go;
     }
 }

@@ -10,6 +10,10 @@ public static class GameScenes
     {
         StandIn.RegisterScene(First, BuildFirst);
         StandIn.RegisterScene(GlobalStaticParameter.SCENE_MAIN, BuildMain);
+        StandIn.RegisterScene(GlobalStaticParameter.SCENE_STUDY_CARD, () => BuildStudy(CardStep, ReadStep, SentenceGameStep));
+        StandIn.RegisterScene(GlobalStaticParameter.SCENE_ASSOCIATE_CARD, () => BuildStudy(AssociateStep, ReadStep, SentenceGameStep));
+        StandIn.RegisterScene(GlobalStaticParameter.SCENE_SITUATION_CARD, () => BuildStudy(SituationStep));
+        StandIn.RegisterScene(GlobalStaticParameter.SCENE_GAME, () => BuildStudy(SentenceGameStep));
     }
 
     /// <summary>UI root and camera, then the global managers.</summary>
@@ -76,5 +80,105 @@ public static class GameScenes
         user.checkLogin = true;
         GamePrefabs.Label(user.gameObject, "Label", "个人中心");
         user.gameObject.AddComponent<UIButton>().onClick.Add(new EventDelegate(user, "ShowNoRet"));
+    }
+
+    /// <summary>A study scene: the process controller with its steps in order, Next/Pre, and the score window.</summary>
+    public static void BuildStudy(params System.Func<GameObject, InitDataBase>[] steps)
+    {
+        GameObject camera = BuildBase();
+        ProcessContralBase process = GamePrefabs.Child<ProcessContralBase>(camera, "Process");
+        foreach (System.Func<GameObject, InitDataBase> step in steps)
+        {
+            process.steps.Add(step(process.gameObject));
+        }
+        process.nextButton = GamePrefabs.Button(process.gameObject, "NextButton", process, "Next").gameObject;
+        process.preButton = GamePrefabs.Button(process.gameObject, "PreButton", process, "Pre").gameObject;
+        process.scoresContral = GamePrefabs.Child<ScoresContral>(process.gameObject, "Scores");
+        GameObject window = StandIn.NewChild(process.scoresContral.gameObject, "ScoreWindow");
+        window.SetActive(false);
+        process.scoresContral.scoreWindow = window;
+        process.scoresContral.scoreLabel = GamePrefabs.Label(window, "Score");
+        for (int i = 1; i <= 3; i++)
+        {
+            process.scoresContral.stars.Add(GamePrefabs.Child<UISprite>(window, "Star" + i).gameObject);
+        }
+        GamePrefabs.Button(window, "FinishButton", process, "Finish");
+    }
+
+    /// <summary>A step object, inactive until the process controller shows it.</summary>
+    static T Step<T>(GameObject process, string name) where T : InitDataBase
+    {
+        GameObject go = StandIn.NewChild(process, name);
+        go.SetActive(false);
+        return go.AddComponent<T>();
+    }
+
+    static InitDataBase CardStep(GameObject process)
+    {
+        return CharacterButtons(Step<CharacterCardStudyWindowContral>(process, "CardStep"), GamePrefabs.CardWindow(), CharacterStudyButtonContral.StudyType.Card);
+    }
+
+    static InitDataBase SituationStep(GameObject process)
+    {
+        return CharacterButtons(Step<CharacterCardStudyWindowContral>(process, "SituationStep"), GamePrefabs.SituationWindow(), CharacterStudyButtonContral.StudyType.Situation);
+    }
+
+    static CharacterCardStudyWindowContral CharacterButtons(CharacterCardStudyWindowContral step, GameObject window, CharacterStudyButtonContral.StudyType type)
+    {
+        step.showObject = GamePrefabs.Child<ShowObject>(step.gameObject, "Show");
+        step.showObject.showPrefab = window;
+        step.showObject.parentObj = step.gameObject;
+        step.grid = GamePrefabs.Child<UIGrid>(step.gameObject, "Grid");
+        step.itemPrefab = GamePrefabs.StudyButton(type);
+        step.prePrefab = GamePrefabs.Arrow("Pre");
+        step.nextPrefab = GamePrefabs.Arrow("Next");
+        return step;
+    }
+
+    static InitDataBase AssociateStep(GameObject process)
+    {
+        CharacterAssociateStudyWindowContral step = Step<CharacterAssociateStudyWindowContral>(process, "AssociateStep");
+        step.showObject = GamePrefabs.Child<ShowObject>(step.gameObject, "Show");
+        step.showObject.showPrefab = GamePrefabs.AssociateWindow();
+        step.showObject.parentObj = step.gameObject;
+        step.grid = GamePrefabs.Child<UIGrid>(step.gameObject, "Grid");
+        step.itemPrefab = GamePrefabs.StudyButton(CharacterStudyButtonContral.StudyType.Assicuate);
+        step.prePrefab = GamePrefabs.Arrow("Pre");
+        step.nextPrefab = GamePrefabs.Arrow("Next");
+        return step;
+    }
+
+    static InitDataBase ReadStep(GameObject process)
+    {
+        CharacterReadStudyWindowContral step = Step<CharacterReadStudyWindowContral>(process, "ReadStep");
+        step.grid = GamePrefabs.Child<UIGrid>(step.gameObject, "Grid");
+        step.itemPrefab = GamePrefabs.ReadButton();
+        step.downloadBase = GamePrefabs.Child<DownLoadBase>(step.gameObject, "Download");
+        return step;
+    }
+
+    /// <summary>组句: the question (a sentence with one section blank) and the answer options.</summary>
+    static InitDataBase SentenceGameStep(GameObject process)
+    {
+        SentenceGameWindowContral step = Step<SentenceGameWindowContral>(process, "SentenceGameStep");
+        step.gameObject.AddComponent<AudioSource>();
+        step.downloadBase = GamePrefabs.Child<DownLoadBase>(step.gameObject, "Download");
+        CharacterQuestionBase question = GamePrefabs.Child<CharacterQuestionBase>(step.gameObject, "Question");
+        question.audioSource = question.gameObject.AddComponent<AudioSource>();
+        question.stepLabel = GamePrefabs.Label(question.gameObject, "Step");
+        UILabel[] sections = new UILabel[4];
+        for (int i = 0; i < 4; i++)
+        {
+            sections[i] = GamePrefabs.Label(GamePrefabs.Child<UISprite>(question.gameObject, "Section" + (i + 1)).gameObject, "Label");
+        }
+        question.sentenceSect1Label = sections[0];
+        question.sentenceSect2Label = sections[1];
+        question.sentenceSect3Label = sections[2];
+        question.sentenceSect4Label = sections[3];
+        step.nowQuestion = question;
+        step.answersBase = GamePrefabs.Child<CharacterAnswersBase>(step.gameObject, "Answers");
+        step.answersBase.grid = GamePrefabs.Child<UIGrid>(step.answersBase.gameObject, "Grid");
+        step.answersBase.itemPrefab = GamePrefabs.AnswerItem();
+        return step;
     }
 }

@@ -53,6 +53,14 @@ public class AnimBase : MonoBehaviour {
 	}
 
 	/// <summary>
+	/// 从当前状态继续正向播放
+	/// </summary>
+	public void PlayAnimFromNow()
+	{
+		PlayAnim();
+	}
+
+	/// <summary>
 	/// 反向播放，结束后通知eventReciver
 	/// </summary>
 	public void PlayBackAnim()

@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 
 public class CharacterCardStudyWindowContral : InitDataBase {
-	public CharacterCardWindowContral cardWindow;
+	public CharacterWindowBase cardWindow;
 	public ShowObject showObject;
 	
 	public UIGrid grid;
@@ -70,7 +70,7 @@ public class CharacterCardStudyWindowContral : InitDataBase {
 	}
 	
 	void Init(){
-		cardWindow = showObject.Show().GetComponent<CharacterCardWindowContral>();
+		cardWindow = showObject.Show().GetComponent<CharacterWindowBase>();
 	}
 
 	CharacterStudyButtonContral.State getCharacterState( Character character){

@@ -27,6 +27,7 @@ public class CharacterCardWindowContral : CharacterWindowBase {
 			phraseGrid.Reset();
 			characterCard.Character = character;
 			phraseGrid.Character = character;
+			phraseGrid.sentenceButton.Character = character;
 			GlobalBase[] gbs = GetComponents<GlobalBase>();
 			if(gbs != null) {
 				foreach(GlobalBase g in gbs) {

@@ -119,6 +119,7 @@ public class CharacterStudyButtonContral : GlobalBase {
                 StartCoroutine(downloadBase.LoadCharacterInStructureCoroutine(data, this.gameObject, "LoadFinsh"));
                 break;
             case StudyType.Situation:
+                StartCoroutine(downloadBase.LoadCharacterInSituationCoroutine(data, this.gameObject, "LoadFinsh"));
                 break;
         }
 

@@ -177,4 +177,155 @@ public class DownLoadBase : GlobalBase {
 			target.SendMessage(callback, path, SendMessageOptions.DontRequireReceiver);
 		}
 	}
+
+	/// <summary>
+	/// 下载资源包（已下载且版本不旧则跳过），记入下载日志
+	/// </summary>
+	IEnumerator DownloadBundleCoroutine(string url, int version)
+	{
+		DBManager db = getDBManager();
+		if (url == null || url == string.Empty || db.checkIsDownload(url, DownloadType.character, version))
+		{
+			yield break;
+		}
+		isDownloading = true;
+		WWW www = new WWW(url);
+		yield return www;
+		isDownloading = false;
+		if (www.error != null)
+		{
+			Debug.Log(url + " " + www.error);
+			yield break;
+		}
+		db.saveDownloadResource(url, www, version, null, DownloadType.character);
+	}
+
+	/// <summary>
+	/// 下载并从本地文件加载资源包到AssetBundleManager（以url为键），已加载的跳过
+	/// </summary>
+	IEnumerator LoadBundleCoroutine(string url, int version)
+	{
+		AssetBundleManager manager = getAssetBundleManager();
+		if (url == null || url == string.Empty || manager.getAssetBundle(url) != null)
+		{
+			yield break;
+		}
+		yield return StartCoroutine(DownloadBundleCoroutine(url, version));
+		string path = getDBManager().getAssetPath(url);
+		if (path == string.Empty)
+		{
+			yield break;
+		}
+		isLoading = true;
+		WWW www = new WWW("file://" + path);
+		yield return www;
+		isLoading = false;
+		manager.addAssetBundle(url, www.assetBundle);
+	}
+
+	IEnumerator LoadPhrasesAndSentenceCoroutine(Character character)
+	{
+		if (character.Phrases != null)
+		{
+			foreach (Phrase phrase in character.Phrases)
+			{
+				yield return StartCoroutine(LoadBundleCoroutine(SZUtil.getPhraseVoiceUrl(phrase), phrase.AssetBundleVersion));
+			}
+		}
+		if (character.Sentence != null)
+		{
+			yield return StartCoroutine(LoadBundleCoroutine(SZUtil.getSentenceVoiceUrl(character.Sentence), character.Sentence.AssetBundleVersion));
+		}
+	}
+
+	static void Callback(GameObject target, string callback)
+	{
+		if (target != null)
+		{
+			target.SendMessage(callback, SendMessageOptions.DontRequireReceiver);
+		}
+	}
+
+	/// <summary>
+	/// 只下载汉字读音资源包
+	/// </summary>
+	public IEnumerator DownloadCharacterVoiceCoroutine(Character character, GameObject target, string callback, bool isShowLoading)
+	{
+		this.isShowLoading = isShowLoading;
+		yield return StartCoroutine(DownloadBundleCoroutine(SZUtil.getCharacterVoiceUrl(character), character.AssetBundleVersion));
+		Callback(target, callback);
+	}
+
+	/// <summary>
+	/// 加载资源包到AssetBundleManager（以url为键，优先读本地文件）
+	/// </summary>
+	public IEnumerator LoadAssetbundleByUrlCoroutine(string url, GameObject target, string callback)
+	{
+		yield return StartCoroutine(LoadBundleCoroutine(url, 0));
+		Callback(target, callback);
+	}
+
+	public IEnumerator LoadCharacterVoiceCoroutine(Character character, GameObject target, string callback)
+	{
+		yield return StartCoroutine(LoadBundleCoroutine(SZUtil.getCharacterVoiceUrl(character), character.AssetBundleVersion));
+		Callback(target, callback);
+	}
+
+	/// <summary>
+	/// 卡片识字：读音、词语和句子
+	/// </summary>
+	public IEnumerator LoadCharacterInCardCoroutine(Character character, GameObject target, string callback)
+	{
+		yield return StartCoroutine(LoadBundleCoroutine(SZUtil.getCharacterVoiceUrl(character), character.AssetBundleVersion));
+		yield return StartCoroutine(LoadPhrasesAndSentenceCoroutine(character));
+		Callback(target, callback);
+	}
+
+	/// <summary>
+	/// 联想识字：读音、联想动画、词语和句子
+	/// </summary>
+	public IEnumerator LoadCharacterInAssociateCoroutine(Character character, GameObject target, string callback)
+	{
+		yield return StartCoroutine(LoadBundleCoroutine(SZUtil.getCharacterVoiceUrl(character), character.AssetBundleVersion));
+		yield return StartCoroutine(LoadBundleCoroutine(SZUtil.getCharacterGifsUrl(character), character.AssetBundleExVersion));
+		yield return StartCoroutine(LoadPhrasesAndSentenceCoroutine(character));
+		Callback(target, callback);
+	}
+
+	/// <summary>
+	/// 结构识字：读音、书写和词语
+	/// </summary>
+	public IEnumerator LoadCharacterInStructureCoroutine(Character character, GameObject target, string callback)
+	{
+		yield return StartCoroutine(LoadBundleCoroutine(SZUtil.getCharacterVoiceUrl(character), character.AssetBundleVersion));
+		yield return StartCoroutine(LoadBundleCoroutine(SZUtil.getCharacterWriteUrl(character), character.AssetBundleWriteVersion));
+		yield return StartCoroutine(LoadPhrasesAndSentenceCoroutine(character));
+		Callback(target, callback);
+	}
+
+	/// <summary>
+	/// 语境识字：读音和情景
+	/// </summary>
+	public IEnumerator LoadCharacterInSituationCoroutine(Character character, GameObject target, string callback)
+	{
+		yield return StartCoroutine(LoadBundleCoroutine(SZUtil.getCharacterVoiceUrl(character), character.AssetBundleVersion));
+		yield return StartCoroutine(LoadBundleCoroutine(SZUtil.getCharacterSituationUrl(character), character.AssetBundleSiVersion));
+		Callback(target, callback);
+	}
+
+	/// <summary>
+	/// 多个汉字的读音和句子（组句游戏、朗读）
+	/// </summary>
+	public IEnumerator LoadCharactersAndSentenceVoiceCoroutine(List<Character> characters, GameObject target, string callback)
+	{
+		foreach (Character character in characters)
+		{
+			yield return StartCoroutine(LoadBundleCoroutine(SZUtil.getCharacterVoiceUrl(character), character.AssetBundleVersion));
+			if (character.Sentence != null)
+			{
+				yield return StartCoroutine(LoadBundleCoroutine(SZUtil.getSentenceVoiceUrl(character.Sentence), character.Sentence.AssetBundleVersion));
+			}
+		}
+		Callback(target, callback);
+	}
 }

@@ -6,4 +6,8 @@ public class Phrase{
 	private string text;
 
 	public string Text{get{return text;}set{text = value;}}
+	public string AssetBundlePcUrl{get;set;}
+	public string AssetBundleAndroidUrl{get;set;}
+	public string AssetBundleIOSUrl{get;set;}
+	public int AssetBundleVersion{get;set;}
 }

@@ -44,4 +44,67 @@ public static class SZUtil
 				return character.AssetBundlePcUrl;
 		}
 	}
+
+	/// <summary>
+	/// 按平台取地址："1" iOS，"2" Android，其他PC
+	/// </summary>
+	static string PlatformUrl(string pcUrl, string androidUrl, string iosUrl)
+	{
+		switch (Util.getSystemType())
+		{
+			case "1":
+				return iosUrl;
+			case "2":
+				return androidUrl;
+			default:
+				return pcUrl;
+		}
+	}
+
+	/// <summary>
+	/// 汉字联想动画资源包本平台的下载地址
+	/// </summary>
+	public static string getCharacterGifsUrl(Character character)
+	{
+		return PlatformUrl(character.AssetBundleExPcUrl, character.AssetBundleExAndroidUrl, character.AssetBundleExIOSUrl);
+	}
+
+	/// <summary>
+	/// 汉字情景资源包本平台的下载地址
+	/// </summary>
+	public static string getCharacterSituationUrl(Character character)
+	{
+		return PlatformUrl(character.AssetBundleSiPcUrl, character.AssetBundleSiAndroidUrl, character.AssetBundleSiIOSUrl);
+	}
+
+	/// <summary>
+	/// 汉字书写资源包本平台的下载地址
+	/// </summary>
+	public static string getCharacterWriteUrl(Character character)
+	{
+		return PlatformUrl(character.AssetBundleWritePcUrl, character.AssetBundleWriteAndroidUrl, character.AssetBundleWriteIOSUrl);
+	}
+
+	public static string getPhraseVoiceUrl(Phrase phrase)
+	{
+		return phrase == null ? null : PlatformUrl(phrase.AssetBundlePcUrl, phrase.AssetBundleAndroidUrl, phrase.AssetBundleIOSUrl);
+	}
+
+	public static string getSentenceVoiceUrl(Sentence sentence)
+	{
+		return sentence == null ? null : PlatformUrl(sentence.AssetBundlePcUrl, sentence.AssetBundleAndroidUrl, sentence.AssetBundleIOSUrl);
+	}
+
+	/// <summary>
+	/// 答对、答错的音效
+	/// </summary>
+	public static void PlayRight()
+	{
+		NGUITools.PlaySound((AudioClip)Resources.Load("Sound/Effects/right"));
+	}
+
+	public static void PlayWrong()
+	{
+		NGUITools.PlaySound((AudioClip)Resources.Load("Sound/Effects/wrong"));
+	}
 }

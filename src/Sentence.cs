@@ -14,4 +14,8 @@ public class Sentence{
 	public string Section2{get{return section2;}set{section2 = value;}}
 	public string Section3{get{return section3;}set{section3 = value;}}
 	public string Section4{get{return section4;}set{section4 = value;}}
+	public string AssetBundlePcUrl{get;set;}
+	public string AssetBundleAndroidUrl{get;set;}
+	public string AssetBundleIOSUrl{get;set;}
+	public int AssetBundleVersion{get;set;}
 }

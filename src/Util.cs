@@ -317,4 +317,25 @@ public static class Util
 		return (result == string.Empty ? "零" : result) + unit;
 	}
 	#endregion
+
+	/// <summary>
+	/// 打乱顺序的新列表
+	/// </summary>
+	public static List<T> randomList<T>(List<T> list)
+	{
+		List<T> source = new List<T>(list);
+		List<T> result = new List<T>();
+		while (source.Count > 0)
+		{
+			int i = UnityEngine.Random.Range(0, source.Count);
+			result.Add(source[i]);
+			source.RemoveAt(i);
+		}
+		return result;
+	}
+
+	public static void SetFont(this UILabel label, UIFont font)
+	{
+		label.bitmapFont = font;
+	}
 }

@@ -272,3 +272,23 @@ public class UIAnchor : MonoBehaviour
 	public Vector2 relativeOffset = Vector2.zero;
 	public Vector2 pixelOffset = Vector2.zero;
 }
+
+// Plays a clip when the object is clicked.
+public class UIPlaySound : MonoBehaviour
+{
+	public AudioClip audioClip;
+	public float volume = 1f;
+
+	void OnClick() { NGUITools.PlaySound(audioClip, volume); }
+}
+
+// An item the user drags; here the host or a test moves it.
+public class UIDragDropItem : MonoBehaviour
+{
+}
+
+// A place a dragged item is dropped into.
+public class UIDragDropContainer : MonoBehaviour
+{
+	public Transform reparentTarget;
+}

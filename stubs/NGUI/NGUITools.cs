@@ -3,6 +3,20 @@ using UnityEngine;
 
 public static class NGUITools
 {
+	// Plays a clip on the main camera's audio source, as NGUI plays it at the listener.
+	public static AudioSource PlaySound(AudioClip clip, float volume = 1f)
+	{
+		Camera cam = Camera.main;
+		if (clip == null || cam == null) return null;
+		AudioSource source = cam.GetComponent<AudioSource>() ?? cam.gameObject.AddComponent<AudioSource>();
+		source.clip = clip;
+		source.volume = volume;
+		source.Play();
+		return source;
+	}
+
+	public static void MakePixelPerfect(Transform t) { }
+
 	public static bool GetActive(GameObject go) { return go != null && go.activeInHierarchy; }
 
 	public static bool GetActive(Behaviour mb) { return mb != null && mb.enabled && mb.gameObject.activeInHierarchy; }

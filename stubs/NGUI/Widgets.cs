@@ -74,6 +74,12 @@ public class UILabel : UIWidget
 
 	public string text { get { return mText; } set { mText = value ?? ""; } }
 	public int fontSize { get { return mFontSize; } set { mFontSize = value; } }
+	public UIFont bitmapFont;
+}
+
+// A bitmap font; nothing is drawn, so it holds nothing.
+public class UIFont : MonoBehaviour
+{
 }
 
 public class UIPanel : UIRect

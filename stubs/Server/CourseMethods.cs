@@ -82,6 +82,7 @@ namespace Server
                 DayId = dayId,
                 Stage = "1",
                 TodayTask = CharacterIds(dayId).Select(DayCharacter).ToList(),
+                SituationTask = CharacterIds(dayId).Select(DayCharacter).ToList(),
                 IsFinished = a.Tasks.Any(x => x.DayId == dayId && x.StudyState == "1"),
             });
         }

@@ -74,6 +74,7 @@ namespace Server
                         case "submitFeedback": return SubmitFeedback(f);
                         case "updateMission": return UpdateMission(f);
                         case "getTask": return GetTask(f);
+                        case "getCharacter": return GetCharacter(f);
                         default: return CourseCall(method, f) ?? Fail("未知的请求方法：" + method);
                     }
                 }

@@ -14,13 +14,13 @@ namespace UnityEngine
         internal AssetBundle(Object main) { mainAsset = main; }
 
         /// <summary>The bundle for a URL: the registered one, else one registered under the same file name
-        /// (a bundle read back from its local copy with file://), else a blank one.</summary>
+        /// without its extension (a bundle read back from its local copy with file://, saved without one), else a blank one.</summary>
         internal static AssetBundle ForUrl(string url)
         {
             if (registered.TryGetValue(url, out Object main)) return new AssetBundle(main) { name = url };
             string file = LastSegment(url);
             foreach (KeyValuePair<string, Object> pair in registered)
-                if (LastSegment(pair.Key) == file) return new AssetBundle(pair.Value) { name = url };
+                if (System.IO.Path.GetFileNameWithoutExtension(LastSegment(pair.Key)) == System.IO.Path.GetFileNameWithoutExtension(file)) return new AssetBundle(pair.Value) { name = url };
             return new AssetBundle(new TextAsset { name = file }) { name = url };
         }
 

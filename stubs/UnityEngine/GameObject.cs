@@ -194,5 +194,6 @@ namespace UnityEngine
 
         // Unity 4 shortcuts.
         public Rigidbody2D rigidbody2D { get { return GetComponent<Rigidbody2D>(); } }
+        public AudioSource audio { get { return GetComponent<AudioSource>(); } }
     }
 }

@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class SentenceParam : MonoBehaviour {
+	public AudioClip voice;//句子读音
+}
