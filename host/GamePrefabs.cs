@@ -420,6 +420,7 @@ public static class GamePrefabs
         window.associateAnimPlay = Voiced<AssociateAnimPlay>(window.imgsAnim.gameObject, "AssociateAnim");
         window.associateAnimPlay.spriteRenderer = Child<SpriteRenderer>(window.associateAnimPlay.gameObject, "Sprite");
         window.associateAnimPlay.whiteRenderer = Child<SpriteRenderer>(window.associateAnimPlay.gameObject, "White");
+        window.imgsAnim.callList.Add(new EventDelegate(window.associateAnimPlay, "PlayAnim"));
         phraseShowButtonContral toggle = Child<phraseShowButtonContral>(go, "PhraseShowButton");
         toggle.target = go;
         toggle.method = "ShowPhraseOrCharacter";

@@ -35,12 +35,12 @@ public class ProcessContralBase : GlobalBase {
 		for (int j = 0; j < steps.Count; j++) {
 			steps[j].gameObject.SetActive(j == i);
 		}
+		if (nextButton != null) {
+			nextButton.SetActive(inited.Contains(steps[i]));
+		}
 		if (!inited.Contains(steps[i])) {
 			inited.Add(steps[i]);
 			steps[i].InitData(characters);
-		}
-		if (nextButton != null) {
-			nextButton.SetActive(false);
 		}
 		if (preButton != null) {
 			preButton.SetActive(i > 0);

@@ -75,4 +75,158 @@ public class StudyTests
         Assert.Equal(1, StudyCount("4"));
         Boot.NoErrors();
     }
+
+    [Fact]
+    public void AssociateStepPlaysThePictureSequenceAndSwitchesToPhrases()
+    {
+        ProcessContralBase process = Study(StudyButtonContral.StudyType.Associate);
+        CharacterAssociateWindowContral window = Boot.Find<CharacterAssociateWindowContral>();
+        Boot.Until(() => window.associateAnimPlay.audio.isPlaying, "the associate voice");
+        Assert.Equal("一", window.characterCard.ziLabel.text);
+        Assert.Equal("associate_1", window.associateAnimPlay.audio.clip.name);
+        Assert.True(process.nextButton.activeSelf);
+        window.transform.Find("PhraseShowButton").gameObject.SendMessage("OnClick");
+        Boot.Until(() => window.sentenceButton.sentenceLabel.gameObject.activeSelf, "the phrases and the sentence");
+        Assert.Equal(2, window.phraseGrid.grid.GetComponentsInChildren<PhraseButton>().Length);
+        Assert.False(window.associateAnimPlay.audio.isPlaying);
+        window.transform.Find("PhraseShowButton").gameObject.SendMessage("OnClick");
+        Assert.Equal(0, window.phraseGrid.grid.GetComponentsInChildren<PhraseButton>().Length);
+        Boot.Until(() => window.associateAnimPlay.audio.isPlaying, "the associate sequence again");
+        Boot.NoErrors();
+    }
+
+    [Fact]
+    public void SituationStepReadsTheSentenceAndAKeyWordOpensTheZoomWindow()
+    {
+        Study(StudyButtonContral.StudyType.Situation);
+        CharacterSituationWindowContral window = Boot.Find<CharacterSituationWindowContral>();
+        Boot.Until(() => window.situation != null, "the situation");
+        textAnim text = window.situation.GetComponentInChildren<textAnim>();
+        Assert.Equal("situation_1", text.audio.clip.name);
+        keyTextAnim key = text.keyLabels[0];
+        Boot.Until(() => key.audio.isPlaying, "the key word");
+        Assert.NotNull(key.GetComponent<TweenScale>());
+        Boot.Until(() => window.playButton.activeSelf, "the replay button");
+        key.gameObject.SendMessage("OnClick");
+        SituationShowWindow zoom = window.GetComponentInChildren<SituationShowWindow>();
+        Assert.Equal("key_1", zoom.label.text);
+        Assert.All(window.situation.GetComponentsInChildren<AudioSource>(), a => Assert.True(a.mute));
+        Boot.NoErrors();
+    }
+
+    [Fact]
+    public void ReadStepReadsTheChosenCharacterAndStopsTheOthers()
+    {
+        ProcessContralBase process = Study(StudyButtonContral.StudyType.Card);
+        process.nextButton.SendMessage("OnClick");
+        Boot.Until(() => process.steps[1].IsInit, "the read step");
+        CharacterReadButtonContral[] buttons = process.steps[1].GetComponentsInChildren<CharacterReadButtonContral>();
+        Assert.Equal(new[] { "一", "二", "三", "十" }, buttons.Select(b => b.ziLabel.text));
+        buttons[0].gameObject.SendMessage("OnClick");
+        buttons[2].gameObject.SendMessage("OnClick");
+        Assert.True(buttons[2].audio.isPlaying);
+        Assert.Equal("voice_3", buttons[2].audio.clip.name);
+        Assert.False(buttons[0].audio.isPlaying);
+        Assert.False(buttons[0].checkObj.activeSelf);
+        Assert.True(buttons[2].checkObj.activeSelf);
+        Boot.NoErrors();
+    }
+
+    static SentenceGameWindowContral Game(ProcessContralBase process)
+    {
+        SentenceGameWindowContral game = process.GetComponentInChildren<SentenceGameWindowContral>();
+        Boot.Until(() => game.IsInit, "the first question");
+        return game;
+    }
+
+    static CharacterAnswerBase[] Answers(SentenceGameWindowContral game)
+    {
+        return game.answersBase.grid.GetComponentsInChildren<CharacterAnswerBase>();
+    }
+
+    static void AnswerRight(SentenceGameWindowContral game)
+    {
+        int index = game.nowIndex;
+        Answers(game).First(a => a.Character.Id == game.nowQuestion.Character.Id).gameObject.SendMessage("OnClick");
+        Boot.Until(() => game.nowIndex != index || game.processContralBase.scoresContral.scoreWindow.activeSelf, "the next question");
+    }
+
+    [Fact]
+    public void SentenceGameBlanksASectionCountsAnswersAndEndsWithStars()
+    {
+        ProcessContralBase process = Study(StudyButtonContral.StudyType.Game);
+        SentenceGameWindowContral game = Game(process);
+        CharacterQuestionBase question = game.nowQuestion;
+        Assert.Equal("1/4", question.stepLabel.text);
+        UILabel[] sections = { question.sentenceSect1Label, question.sentenceSect2Label, question.sentenceSect3Label, question.sentenceSect4Label };
+        Assert.Equal("", sections[question.sectNum - 1].text);
+        Assert.Equal(4, Answers(game).Length);
+        string id = question.Character.Id;
+        CharacterAnswerBase wrong = Answers(game).First(a => a.Character.Id != id);
+        wrong.gameObject.SendMessage("OnClick");
+        Assert.Equal(Color.red, wrong.label.color);
+        Assert.Equal(1, Collected(id).AnswerCount);
+        Assert.Equal(0, Collected(id).RightCount);
+        AnswerRight(game);
+        Assert.Equal(2, Collected(id).AnswerCount);
+        Assert.Equal(1, Collected(id).RightCount);
+        Assert.Equal("2/4", question.stepLabel.text);
+        while (!process.scoresContral.scoreWindow.activeSelf)
+        {
+            AnswerRight(game);
+        }
+        Assert.Equal(new[] { true, true, true }, process.scoresContral.stars.Select(s => s.activeSelf));
+        Assert.Equal("80", process.scoresContral.scoreLabel.text);
+        Boot.NoErrors();
+    }
+
+    [Fact]
+    public void WholeSceneGoesThroughItsStepsAndReturnsWithTheDayStudied()
+    {
+        ProcessContralBase process = Study(StudyButtonContral.StudyType.Card);
+        Assert.False(process.preButton.activeSelf);
+        process.nextButton.SendMessage("OnClick");
+        Assert.True(process.steps[1].gameObject.activeSelf);
+        process.preButton.SendMessage("OnClick");
+        Assert.True(process.steps[0].gameObject.activeSelf);
+        Assert.False(process.steps[1].gameObject.activeSelf);
+        process.nextButton.SendMessage("OnClick");
+        Boot.Until(() => process.nextButton.activeSelf, "the read step");
+        process.nextButton.SendMessage("OnClick");
+        SentenceGameWindowContral game = Game(process);
+        while (!process.scoresContral.scoreWindow.activeSelf)
+        {
+            AnswerRight(game);
+        }
+        Assert.Equal(new[] { 1, 1, 1, 1 }, new[] { "1", "2", "3", "4" }.Select(id => Collected(id).RightCount));
+        process.scoresContral.scoreWindow.transform.Find("FinishButton").gameObject.SendMessage("OnClick");
+        Boot.Until(() => StandIn.LoadedScene == GlobalStaticParameter.SCENE_MAIN, "the main scene");
+        Assert.Equal(1, GlobalParameterDict.getValue("CharacterStudied"));
+        Boot.NoErrors();
+    }
+
+    [Fact]
+    public void LoadAndDownloadTestFetchesACharacterAndLoadsItsVoice()
+    {
+        Boot.App();
+        GameObject go = new GameObject("LoadTest");
+        go.SetActive(false);
+        loadAndDownloadTest test = go.AddComponent<loadAndDownloadTest>();
+        test.dataRequest = GamePrefabs.Request(go, false);
+        test.downloadBase = GamePrefabs.Child<DownLoadBase>(go, "Download");
+        test.loadBase = GamePrefabs.Child<DownLoadBase>(go, "Load");
+        test.ziLabel = GamePrefabs.Label(go, "Zi");
+        test.spellLabel = GamePrefabs.Label(go, "Spell");
+        test.playSound = go.AddComponent<UIPlaySound>();
+        test.cid = "5";
+        go.SetActive(true);
+        test.LoadCharacter();
+        Boot.Until(() => test.playSound.audioClip != null, "the voice");
+        Assert.Equal("人", test.ziLabel.text);
+        Assert.Equal("rén", test.spellLabel.text);
+        Assert.Equal("voice_5", test.playSound.audioClip.name);
+        Assert.True(Boot.Manager<DBManager>(GlobalStaticParameter.GLOBAL_GAMEOBJECT_DBMANAGER)
+            .checkIsDownload(SZUtil.getCharacterVoiceUrl(test.character), DownLoadBase.DownloadType.character, 1));
+        Boot.NoErrors();
+    }
 }
