@@ -14,6 +14,8 @@ public static class GameScenes
         StandIn.RegisterScene(GlobalStaticParameter.SCENE_ASSOCIATE_CARD, () => BuildStudy(AssociateStep, ReadStep, SentenceGameStep));
         StandIn.RegisterScene(GlobalStaticParameter.SCENE_SITUATION_CARD, () => BuildStudy(SituationStep));
         StandIn.RegisterScene(GlobalStaticParameter.SCENE_GAME, () => BuildStudy(SentenceGameStep));
+        StandIn.RegisterScene(GlobalStaticParameter.SCENE_STRUCTURE_CARD, () => BuildStudy());
+        StandIn.RegisterScene(GlobalStaticParameter.SCENE_INTELLECT_GAME, () => BuildStudy());
     }
 
     /// <summary>UI root and camera, then the global managers.</summary>
@@ -64,6 +66,8 @@ public static class GameScenes
         GameObject camera = BuildBase();
         GameObject contralor = new GameObject("SceneContralor");
         contralor.tag = "SceneContralor";
+        contralor.AddComponent<DataRequestBase>();
+        DayContentObjectContral dayContent = contralor.AddComponent<DayContentObjectContral>();
         GameObject music = new GameObject("MainMusic");
         music.SetActive(false);
         music.tag = "MainMusic";
@@ -80,12 +84,42 @@ public static class GameScenes
         user.checkLogin = true;
         GamePrefabs.Label(user.gameObject, "Label", "个人中心");
         user.gameObject.AddComponent<UIButton>().onClick.Add(new EventDelegate(user, "ShowNoRet"));
+
+        ShowObject start = GamePrefabs.Child<ShowObject>(camera, "StartButton");
+        start.showPrefab = GamePrefabs.DayListWindow();
+        start.checkLogin = true;
+        GamePrefabs.Label(start.gameObject, "Label", "开始学习");
+        start.gameObject.AddComponent<UIButton>().onClick.Add(new EventDelegate(start, "ShowNoRet"));
+        StartButtonContral reminder = start.gameObject.AddComponent<StartButtonContral>();
+        reminder.anim = start.gameObject.AddComponent<AnimBase>();
+        TweenScale beat = start.gameObject.AddComponent<TweenScale>();
+        beat.enabled = false;
+        beat.tweenGroup = 99;
+        beat.style = UITweener.Style.PingPong;
+        reminder.unStudyFlag = GamePrefabs.Label(start.gameObject, "UnStudyFlag", "今天还没学哦").gameObject;
+        reminder.unStudyFlag.SetActive(false);
+
+        ShowObject progress = GamePrefabs.Child<ShowObject>(camera, "ProgressButton");
+        progress.showPrefab = GamePrefabs.ProgressWindow();
+        progress.checkLogin = true;
+        GamePrefabs.Label(progress.gameObject, "Label", "学习报告");
+        progress.gameObject.AddComponent<UIButton>().onClick.Add(new EventDelegate(progress, "ShowNoRet"));
+        dayContent.buttonList.Add(start.gameObject);
+        dayContent.buttonList.Add(progress.gameObject);
     }
 
-    /// <summary>A study scene: the process controller with its steps in order, Next/Pre, and the score window.</summary>
+    /// <summary>A study scene: Escape returns to the main scene; the process controller with its steps in order,
+    /// Next/Pre, and the score window (a scene whose screens are not here yet has none).</summary>
     public static void BuildStudy(params System.Func<GameObject, InitDataBase>[] steps)
     {
         GameObject camera = BuildBase();
+        LoadSceneByESC back = GamePrefabs.Child<LoadSceneByESC>(camera, "Back");
+        back.loadScene = GlobalStaticParameter.SCENE_MAIN;
+        back.showLoadingScene = true;
+        if (steps.Length == 0)
+        {
+            return;
+        }
         ProcessContralBase process = GamePrefabs.Child<ProcessContralBase>(camera, "Process");
         foreach (System.Func<GameObject, InitDataBase> step in steps)
         {
