@@ -6,9 +6,10 @@
 //   drag <path> > <path>  drag the first object and drop it on the second (OnDragStart, then OnDragEnd over it)
 //   key <KeyCode>         press a key for one frame (e.g. key Escape)
 //   wait <seconds>        let the frames run
-//   tree                  print the visible hierarchy with label texts, <picture names>, [input values] and checked toggles
+//   tree                  print the visible hierarchy with label texts, [input values], checked toggles, <sprite fill>, <picture names> and =slider values
 //   quit
-// A path is the object names from a root, joined by '/' (name#n: the n-th active child of that name), e.g. "UI Root/Camera/LoginWindow(Clone)/Window/Form/LoginButton".
+// A path is the object names from a root, joined by '/', e.g. "UI Root/Camera/LoginWindow(Clone)/Window/Form/LoginButton".
+// "Name#n" picks the n-th active child of that name, e.g. ".../Grid/DayButton(Clone)#2".
 using System;
 using System.Collections.Concurrent;
 using System.Text;
@@ -135,16 +136,17 @@ public static class Program
             Transform at = root.transform;
             for (int i = 1; i < names.Length && at != null; i++)
             {
-                Transform next = null;
+                // "Name#n": the n-th active child of that name (items of a list share their name)
                 int hash = names[i].LastIndexOf('#');
-                string name = hash < 0 ? names[i] : names[i].Substring(0, hash);
-                int nth = hash < 0 ? 0 : int.Parse(names[i].Substring(hash + 1));
+                int nth = hash > 0 ? int.Parse(names[i].Substring(hash + 1)) : 0;
+                string name = hash > 0 ? names[i].Substring(0, hash) : names[i];
+                Transform next = null;
                 foreach (Transform child in at)
                 {
                     if (child.name == name && child.gameObject.activeInHierarchy && (nth == 0 || --nth == 0))
                     {
                         next = child;
-                        if (hash >= 0) break;
+                        if (hash > 0) break;
                     }
                 }
                 at = next;
@@ -181,20 +183,27 @@ public static class Program
         {
             text.Append(" \"").Append(label.text).Append('"');
         }
-        UISprite sprite = node.GetComponent<UISprite>();
-        UITexture texture = node.GetComponent<UITexture>();
-        UI2DSprite sprite2D = node.GetComponent<UI2DSprite>();
-        string picture = sprite != null ? sprite.spriteName
-            : texture != null && texture.mainTexture != null ? texture.mainTexture.name
-            : sprite2D != null && sprite2D.sprite2D != null ? sprite2D.sprite2D.name : "";
-        if (!string.IsNullOrEmpty(picture))
-        {
-            text.Append(" <").Append(picture).Append('>');
-        }
         UIInput input = node.GetComponent<UIInput>();
         if (input != null)
         {
             text.Append(" [").Append(input.value).Append(']');
+        }
+        UISprite sprite = node.GetComponent<UISprite>();
+        if (sprite != null && (!string.IsNullOrEmpty(sprite.spriteName) || sprite.fillAmount < 1f))
+        {
+            text.Append(" <").Append(sprite.spriteName).Append(sprite.fillAmount < 1f ? " " + sprite.fillAmount.ToString("0.##") : "").Append('>');
+        }
+        UITexture texture = node.GetComponent<UITexture>();
+        UI2DSprite sprite2D = node.GetComponent<UI2DSprite>();
+        UnityEngine.Object picture = texture != null ? (UnityEngine.Object)texture.mainTexture : sprite2D != null ? sprite2D.sprite2D : null;
+        if (picture != null)
+        {
+            text.Append(" <").Append(picture.name).Append('>');
+        }
+        UISlider slider = node.GetComponent<UISlider>();
+        if (slider != null)
+        {
+            text.Append(" =").Append(slider.value.ToString("0.##"));
         }
         UIToggle toggle = node.GetComponent<UIToggle>();
         if (toggle != null && toggle.value)

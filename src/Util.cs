@@ -319,18 +319,23 @@ public static class Util
 	#endregion
 
 	/// <summary>
-	/// 打乱顺序（返回新列表）
+	/// 打乱顺序的新列表
 	/// </summary>
 	public static List<T> randomList<T>(List<T> list)
 	{
-		List<T> result = new List<T>(list);
-		for (int i = result.Count - 1; i > 0; i--)
+		List<T> source = new List<T>(list);
+		List<T> result = new List<T>();
+		while (source.Count > 0)
 		{
-			int j = UnityEngine.Random.Range(0, i + 1);
-			T tmp = result[i];
-			result[i] = result[j];
-			result[j] = tmp;
+			int i = UnityEngine.Random.Range(0, source.Count);
+			result.Add(source[i]);
+			source.RemoveAt(i);
 		}
 		return result;
+	}
+
+	public static void SetFont(this UILabel label, UIFont font)
+	{
+		label.bitmapFont = font;
 	}
 }

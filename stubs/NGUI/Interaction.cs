@@ -288,6 +288,15 @@ public class UIButtonMessage : MonoBehaviour
 }
 
 // A place items can be dropped on: they move under reparentTarget (this object when none).
+// Plays a clip when the object is clicked.
+public class UIPlaySound : MonoBehaviour
+{
+	public AudioClip audioClip;
+	public float volume = 1f;
+
+	void OnClick() { NGUITools.PlaySound(audioClip, volume); }
+}
+
 public class UIDragDropContainer : MonoBehaviour
 {
 	public Transform reparentTarget;

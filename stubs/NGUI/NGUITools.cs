@@ -3,6 +3,20 @@ using UnityEngine;
 
 public static class NGUITools
 {
+	// Plays a clip on the main camera's audio source, as NGUI plays it at the listener.
+	public static AudioSource PlaySound(AudioClip clip, float volume = 1f)
+	{
+		Camera cam = Camera.main;
+		if (clip == null || cam == null) return null;
+		AudioSource source = cam.GetComponent<AudioSource>() ?? cam.gameObject.AddComponent<AudioSource>();
+		source.clip = clip;
+		source.volume = volume;
+		source.Play();
+		return source;
+	}
+
+	public static void MakePixelPerfect(Transform t) { }
+
 	public static bool GetActive(GameObject go) { return go != null && go.activeInHierarchy; }
 
 	public static bool GetActive(Behaviour mb) { return mb != null && mb.enabled && mb.gameObject.activeInHierarchy; }
@@ -31,17 +45,5 @@ public static class NGUITools
 			box.size = new Vector3(widget.width, widget.height, 0f);
 		}
 		return box;
-	}
-
-	// Plays a UI sound on an AudioSource of the main camera (NGUI plays it where the listener is).
-	public static AudioSource PlaySound(AudioClip clip)
-	{
-		Camera cam = Camera.main;
-		if (clip == null || cam == null) return null;
-		AudioSource source = cam.GetComponent<AudioSource>();
-		if (source == null) source = cam.gameObject.AddComponent<AudioSource>();
-		source.clip = clip;
-		source.Play();
-		return source;
 	}
 }
