@@ -186,7 +186,7 @@ public static class GamePrefabs
     static GameObject LoadingObj()
     {
         GameObject go = StandIn.NewPrefab("LoadingObj");
-        go.AddComponent<UIPanel>();
+        go.AddComponent<UIPanel>().alpha = 0;   // hidden until a request or download shows it
         LoadingObjContral loading = go.AddComponent<LoadingObjContral>();
         loading.isGlobal = true;
         loading.slider = Child<UISlider>(go, "Slider");
@@ -347,14 +347,6 @@ public static class GamePrefabs
         return go;
     }
 
-    /// <summary>A message window with a close button (ConfirmWindow shows its message).</summary>
-    static GameObject MessageWindow(string name, string message)
-    {
-        GameObject go = ConfirmWindow<ConfirmWindow>(name, false);
-        go.GetComponent<ConfirmWindow>().message = message;
-        return go;
-    }
-
     /// <summary>The mini-game day list: the days five a page, previous and next page.</summary>
     public static GameObject MiniGameListWindow()
     {
@@ -379,11 +371,7 @@ public static class GamePrefabs
     {
         GameObject go = StandIn.NewPrefab("Day");
         MiniGameDayButtonControl day = go.AddComponent<MiniGameDayButtonControl>();
-        StudyButtonContral study = go.AddComponent<StudyButtonContral>();
-        study.studyType = StudyButtonContral.StudyType.IntellectGame;
-        study.dataRequestBase = Request(go, true);
-        study.showVipOnly = Child<ShowObject>(go, "VipOnly");
-        study.showVipOnly.showPrefab = MessageWindow("VIPOnlyWindow", "开通VIP后才能玩这一天的游戏");
+        Study(go, StudyButtonContral.StudyType.IntellectGame);
         day.background = go.AddComponent<UISprite>();
         day.num = Label(go, "Num");
         day.unstudyColor = Color.grey;
@@ -392,10 +380,10 @@ public static class GamePrefabs
         day.lockObj = Child<UISprite>(go, "Lock").gameObject;
         day.lockObj.GetComponent<UISprite>().spriteName = "锁";
         day.showUnStudyObj = Child<ShowObject>(go, "UnStudy");
-        day.showUnStudyObj.showPrefab = MessageWindow("UnStudyWindow", "还没有学到这一天，先学习今天的内容吧");
+        day.showUnStudyObj.showPrefab = Notice("UnStudyWindow", "还没有学到这一天，先学习今天的内容吧");
         day.showContentObj = Child<ShowObject>(go, "Content");
         day.showAllStudyFinishObj = Child<ShowObject>(go, "AllFinish");
-        day.showAllStudyFinishObj.showPrefab = MessageWindow("AllFinishWindow", "今天的内容都学完了");
+        day.showAllStudyFinishObj.showPrefab = Notice("AllFinishWindow", "今天的内容都学完了");
         go.AddComponent<BoxCollider>();
         go.AddComponent<UIButton>().onClick.Add(new EventDelegate(day, "StartDayStudy"));
         return go;

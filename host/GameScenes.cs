@@ -15,7 +15,8 @@ public static class GameScenes
         StandIn.RegisterScene(GlobalStaticParameter.SCENE_SITUATION_CARD, () => BuildStudy(SituationStep));
         StandIn.RegisterScene(GlobalStaticParameter.SCENE_GAME, () => BuildStudy(SentenceGameStep));
         StandIn.RegisterScene(GlobalStaticParameter.SCENE_STRUCTURE_CARD, () => BuildStudy());
-        StandIn.RegisterScene(GlobalStaticParameter.SCENE_INTELLECT_GAME, () => BuildStudy());
+        StandIn.RegisterScene(GlobalStaticParameter.SCENE_INTELLECT_GAME, BuildIntellectGame);
+        RegisterGameBundles();
     }
 
     /// <summary>UI root and camera, then the global managers.</summary>
@@ -106,6 +107,12 @@ public static class GameScenes
         progress.gameObject.AddComponent<UIButton>().onClick.Add(new EventDelegate(progress, "ShowNoRet"));
         dayContent.buttonList.Add(start.gameObject);
         dayContent.buttonList.Add(progress.gameObject);
+
+        ShowObject games = GamePrefabs.Child<ShowObject>(camera, "MiniGameButton");
+        games.showPrefab = GamePrefabs.MiniGameListWindow();
+        games.checkLogin = true;
+        GamePrefabs.Label(games.gameObject, "Label", "趣味游戏");
+        games.gameObject.AddComponent<UIButton>().onClick.Add(new EventDelegate(games, "ShowNoRet"));
     }
 
     /// <summary>A study scene: Escape returns to the main scene; the process controller with its steps in order,
@@ -214,5 +221,322 @@ public static class GameScenes
         step.answersBase.grid = GamePrefabs.Child<UIGrid>(step.answersBase.gameObject, "Grid");
         step.answersBase.itemPrefab = GamePrefabs.AnswerItem();
         return step;
+    }
+
+    /// <summary>The mini-game scene: Escape returns to the main scene; the controller with the question timer, the
+    /// score window (Next goes on to the next game) and one object for each game, hidden until its turn.</summary>
+    public static void BuildIntellectGame()
+    {
+        GameObject camera = BuildBase();
+        LoadSceneByESC back = GamePrefabs.Child<LoadSceneByESC>(camera, "Back");
+        back.loadScene = GlobalStaticParameter.SCENE_MAIN;
+        back.showLoadingScene = true;
+        GameObject root = StandIn.NewChild(camera, "MiniGame");
+        root.SetActive(false);
+        MiniGameMainContral main = root.AddComponent<MiniGameMainContral>();
+        main.downloadService = GamePrefabs.Child<DownLoadBase>(root, "Download");
+        TimeCount timeCount = GamePrefabs.Child<TimeCount>(root, "Time");
+        timeCount.label = timeCount.gameObject.AddComponent<UILabel>();
+        main.scoresContral = GamePrefabs.Child<ScoresContral>(root, "Scores");
+        GameObject window = StandIn.NewChild(main.scoresContral.gameObject, "ScoreWindow");
+        window.SetActive(false);
+        main.scoresContral.scoreWindow = window;
+        main.scoresContral.scoreLabel = GamePrefabs.Label(window, "Score");
+        for (int i = 1; i <= 3; i++)
+        {
+            main.scoresContral.stars.Add(GamePrefabs.Child<UISprite>(window, "Star" + i).gameObject);
+        }
+        GamePrefabs.Button(window, "NextButton", main, "Next");
+        main.games = new System.Collections.Generic.List<GameBaseContral>
+        {
+            ConnectionGame(root), DailySortGame(root), DescriptionGame(root), FindDifferentGame(root), FindSameGame(root), ColorGame(root),
+        };
+        foreach (GameBaseContral game in main.games)
+        {
+            game.timeCount = timeCount;
+        }
+        root.SetActive(true);
+    }
+
+    /// <summary>A game's object (hidden until the controller gives it its game): its title sprite and voice.</summary>
+    static T Game<T>(GameObject parent, string name, MiniGameMainContral.Type type) where T : GameBaseContral
+    {
+        GameObject go = StandIn.NewChild(parent, name);
+        go.SetActive(false);
+        go.AddComponent<AudioSource>();
+        T game = go.AddComponent<T>();
+        game.type = type;
+        game.title = GamePrefabs.Child<GameTitle>(go, "Title");
+        game.title.gameObject.AddComponent<UISprite>();
+        return game;
+    }
+
+    static T Clickable<T>(GameObject parent, string name) where T : Component
+    {
+        T item = GamePrefabs.Child<T>(parent, name);
+        item.gameObject.AddComponent<BoxCollider>();
+        return item;
+    }
+
+    static void Message(GameObject item, GameObject target, string method)
+    {
+        UIButtonMessage message = item.AddComponent<UIButtonMessage>();
+        message.target = target;
+        message.functionName = method;
+    }
+
+    static GameBaseContral ConnectionGame(GameObject parent)
+    {
+        ConnectionMainContral game = Game<ConnectionMainContral>(parent, "Connection", MiniGameMainContral.Type.Connection);
+        game.desLabel = GamePrefabs.Label(game.gameObject, "Des");
+        game.grid1 = GamePrefabs.Child<UIGrid>(game.gameObject, "Left");
+        game.grid2 = GamePrefabs.Child<UIGrid>(game.gameObject, "Right");
+        game.lineTool = GamePrefabs.Child<LineTool>(game.gameObject, "Lines");
+        GameObject item = StandIn.NewPrefab("Item");
+        ConnectionItem connection = item.AddComponent<ConnectionItem>();
+        connection.showSprite = GamePrefabs.Child<UI2DSprite>(item, "Picture");
+        item.AddComponent<UIToggle>();
+        item.AddComponent<BoxCollider>();
+        item.AddComponent<UIButton>().onClick.Add(new EventDelegate(connection, "AddToCheck"));
+        game.itemPrefab = item;
+        return game;
+    }
+
+    static GameBaseContral DailySortGame(GameObject parent)
+    {
+        DailySortMainContral game = Game<DailySortMainContral>(parent, "DailySort", MiniGameMainContral.Type.DailySort);
+        game.desLabel = GamePrefabs.Label(game.gameObject, "Des");
+        for (int i = 1; i <= 3; i++)
+        {
+            DailySortItem slot = Clickable<DailySortItem>(game.gameObject, "Slot" + i);
+            slot.sort = i.ToString();
+            slot.gameObject.AddComponent<UIToggle>();
+            slot.gameObject.AddComponent<UIDragDropContainer>();
+            DragContainerCenter center = slot.gameObject.AddComponent<DragContainerCenter>();
+            center.childType = "DailySortItem";
+            center.target = game.gameObject;
+            center.method = "CheckAnswer";
+            game.containerList.Add(slot);
+        }
+        for (int i = 1; i <= 3; i++)
+        {
+            GameObject home = StandIn.NewChild(game.gameObject, "Home" + i);
+            DailySortItem picture = Clickable<DailySortItem>(home, "Picture" + i);
+            picture.parent = home.transform;
+            picture.gameObject.AddComponent<UITexture>();
+            picture.gameObject.AddComponent<UIDragDropItem>();
+            game.dragList.Add(picture);
+        }
+        return game;
+    }
+
+    static GameBaseContral DescriptionGame(GameObject parent)
+    {
+        DescriptionCorrespondenceMainContral game = Game<DescriptionCorrespondenceMainContral>(parent, "Description",
+            MiniGameMainContral.Type.DescriptionCorrespondence);
+        game.desLabel = GamePrefabs.Label(game.gameObject, "Des");
+        for (int i = 1; i <= 4; i++)
+        {
+            DescriptionCorrespondenceItem item = Clickable<DescriptionCorrespondenceItem>(game.gameObject, "Item" + i);
+            item.gameObject.AddComponent<UIToggle>();
+            item.gameObject.AddComponent<UIButton>().tweenTarget = GamePrefabs.Child<UISprite>(item.gameObject, "Background").gameObject;
+            item.rightSprite = GamePrefabs.Child<UISprite>(item.gameObject, "RightMark");
+            item.rightSprite.spriteName = "对";
+            GamePrefabs.Child<UITexture>(item.gameObject, "Picture").gameObject.AddComponent<CheckAnimation>();
+            Message(item.gameObject, game.gameObject, "CheckAnswerWithObj");
+            game.itemList.Add(item);
+        }
+        return game;
+    }
+
+    static GameBaseContral FindDifferentGame(GameObject parent)
+    {
+        FindDifferentMainContral game = Game<FindDifferentMainContral>(parent, "FindDifferent", MiniGameMainContral.Type.FindDifferent);
+        game.left = StandIn.NewChild(game.gameObject, "LeftPicture");
+        game.right = StandIn.NewChild(game.gameObject, "RightPicture");
+        return game;
+    }
+
+    static GameBaseContral FindSameGame(GameObject parent)
+    {
+        FindSameMainContral game = Game<FindSameMainContral>(parent, "FindSame", MiniGameMainContral.Type.FindSame);
+        game.questionTexture = GamePrefabs.Child<UITexture>(game.gameObject, "Question");
+        for (int i = 1; i <= 4; i++)
+        {
+            UITexture answer = Clickable<UITexture>(game.gameObject, "Answer" + i);
+            answer.gameObject.AddComponent<ZoomInAndOutAnimation>();
+            answer.gameObject.AddComponent<ShakeAnimation>();
+            Message(answer.gameObject, game.gameObject, "CheckClick");
+            game.answersList.Add(answer);
+        }
+        return game;
+    }
+
+    static readonly string[] PaletteColors = { "ff0000", "00ff00", "0000ff", "ffff00" };
+
+    /// <summary>Regions "0", "1" of a picture: UIPanels named by index, each with a painted ColorParam.</summary>
+    static System.Collections.Generic.List<UIPanel> Regions(GameObject picture, DrawColorPanelContral draw)
+    {
+        var panels = new System.Collections.Generic.List<UIPanel>();
+        for (int i = 0; i < 2; i++)
+        {
+            UIPanel panel = GamePrefabs.Child<UIPanel>(picture, i.ToString());
+            ColorParam region = GamePrefabs.Child<ColorParam>(panel.gameObject, "Region");
+            region.gameObject.AddComponent<UISprite>();
+            if (draw != null)
+            {
+                DrawItemContral item = region.gameObject.AddComponent<DrawItemContral>();
+                item.drawColorPanelContral = draw;
+                region.gameObject.AddComponent<BoxCollider>();
+                region.gameObject.AddComponent<UIButton>().onClick.Add(new EventDelegate(item, "Draw"));
+            }
+            panels.Add(panel);
+        }
+        return panels;
+    }
+
+    static GameBaseContral ColorGame(GameObject parent)
+    {
+        ColorGraphicsMainContral game = Game<ColorGraphicsMainContral>(parent, "ColorGraphics", MiniGameMainContral.Type.ColorGraphics);
+        game.tipClip = Resources.Load("Sound/Games/colorTips") as AudioClip;
+        game.colorPanelContral = GamePrefabs.Child<ColorPanelContral>(game.gameObject, "Pattern");
+        game.colorPanelContral.panelList = Regions(game.colorPanelContral.gameObject, null);
+        game.drawColorPanelContral = GamePrefabs.Child<DrawColorPanelContral>(game.gameObject, "Drawing");
+        game.drawColorPanelContral.panelList = Regions(game.drawColorPanelContral.gameObject, game.drawColorPanelContral);
+        palettePanelContral palette = GamePrefabs.Child<palettePanelContral>(game.gameObject, "Palette");
+        palette.drawColorPanelContral = game.drawColorPanelContral;
+        palette.toggles = new UIToggle[PaletteColors.Length];
+        for (int i = 0; i < PaletteColors.Length; i++)
+        {
+            UIToggle toggle = Clickable<UIToggle>(palette.gameObject, PaletteColors[i]);
+            toggle.group = 70;
+            toggle.gameObject.AddComponent<ColorParam>().color = PaletteColors[i];
+            toggle.onChange.Add(new EventDelegate(palette, "ChangeDrawColor"));
+            palette.toggles[i] = toggle;
+        }
+        GamePrefabs.Button(game.gameObject, "CheckButton", game, "CheckAnswer");
+        return game;
+    }
+
+    /// <summary>The games' asset bundles, as the server replacement names them: each main asset carries the game's
+    /// …Prefab with two questions of plain pictures named as what they show.</summary>
+    static void RegisterGameBundles()
+    {
+        string url = "http://" + GlobalStaticParameter.GLOBAL_LOGINSERVERIP + "/files/games/";
+        StandIn.RegisterBundle(url + "Connection.unity3d", ConnectionBundle());
+        StandIn.RegisterBundle(url + "DailySort.unity3d", DailySortBundle());
+        StandIn.RegisterBundle(url + "DescriptionCorrespondence.unity3d", DescriptionBundle());
+        StandIn.RegisterBundle(url + "FindDifferent.unity3d", FindDifferentBundle());
+        StandIn.RegisterBundle(url + "FindSame.unity3d", FindSameBundle());
+        GameObject color = StandIn.NewPrefab("ColorGraphics");
+        color.AddComponent<ColorGraphicsPrefab>().indexs = new System.Collections.Generic.List<string> { "0:ff0000,1:00ff00", "0:0000ff,1:ffff00" };
+        StandIn.RegisterBundle(url + "ColorGraphics.unity3d", color);
+    }
+
+    static Texture2D Picture(string name)
+    {
+        return new Texture2D(2, 2) { name = name };
+    }
+
+    static readonly string[][] Pairs = { new[] { "猫", "鱼", "狗", "骨头", "兔", "萝卜", "猴", "香蕉" }, new[] { "蜜蜂", "花", "鸟", "窝", "牛", "草", "熊猫", "竹子" } };
+
+    static GameObject ConnectionBundle()
+    {
+        GameObject go = StandIn.NewPrefab("Connection");
+        ConnectionPrefab prefab = go.AddComponent<ConnectionPrefab>();
+        foreach (string[] pairs in Pairs)
+        {
+            ConnectionQuestion question = GamePrefabs.Child<ConnectionQuestion>(go, "Question");
+            question.des = "把爱吃的东西连起来";
+            for (int i = 0; i < pairs.Length; i += 2)
+            {
+                question.group1Items.Add(new ConnectionGroup { type = pairs[i], group = "1", sprite = Sprite.Create(Picture(pairs[i]), new Rect(0, 0, 2, 2), Vector2.zero) });
+                question.group2Items.Add(new ConnectionGroup { type = pairs[i], group = "2", sprite = Sprite.Create(Picture(pairs[i + 1]), new Rect(0, 0, 2, 2), Vector2.zero) });
+                question.group1Items[question.group1Items.Count - 1].sprite.name = pairs[i];
+                question.group2Items[question.group2Items.Count - 1].sprite.name = pairs[i + 1];
+            }
+            prefab.questions.Add(question);
+        }
+        return go;
+    }
+
+    static GameObject DailySortBundle()
+    {
+        GameObject go = StandIn.NewPrefab("DailySort");
+        DailySortPrefab prefab = go.AddComponent<DailySortPrefab>();
+        string[][] days = { new[] { "起床", "刷牙", "吃早饭" }, new[] { "种子", "发芽", "开花" } };
+        foreach (string[] day in days)
+        {
+            DailySortQuestion question = GamePrefabs.Child<DailySortQuestion>(go, "Question");
+            question.des = "按先后顺序排一排";
+            for (int i = 0; i < day.Length; i++)
+            {
+                DailySortItem item = GamePrefabs.Child<DailySortItem>(go, day[i]);
+                item.sort = (i + 1).ToString();
+                item.texture = Picture(day[i]);
+                question.itemList.Add(item);
+            }
+            prefab.questionList.Add(question);
+        }
+        return go;
+    }
+
+    static GameObject DescriptionBundle()
+    {
+        GameObject go = StandIn.NewPrefab("DescriptionCorrespondence");
+        DescriptionCorrespondencePrefab prefab = go.AddComponent<DescriptionCorrespondencePrefab>();
+        string[][] questions = { new[] { "长长的鼻子", "大象", "长颈鹿", "小猫", "小狗", "公鸡" }, new[] { "会下蛋", "母鸡", "小鱼", "小马", "小羊", "青蛙" } };
+        foreach (string[] q in questions)
+        {
+            DescriptionCorrespondenceQuestion question = GamePrefabs.Child<DescriptionCorrespondenceQuestion>(go, "Question");
+            question.des = "谁有" + q[0] + "？";
+            question.rightName = q[1];
+            for (int i = 1; i < q.Length; i++)
+            {
+                question.itemList.Add(Picture(q[i]));
+            }
+            prefab.questionList.Add(question);
+        }
+        return go;
+    }
+
+    static GameObject FindDifferentBundle()
+    {
+        GameObject go = StandIn.NewPrefab("FindDifferent");
+        FindDifferentPrefab prefab = go.AddComponent<FindDifferentPrefab>();
+        for (int q = 1; q <= 2; q++)
+        {
+            GameObject picture = StandIn.NewPrefab("Picture" + q);
+            FindDifferentQuestion question = picture.AddComponent<FindDifferentQuestion>();
+            question.clickObjects = picture.AddComponent<ClickObjects>();
+            question.answerNum = 3;
+            for (int i = 1; i <= 3; i++)
+            {
+                ClickItem spot = Clickable<ClickItem>(picture, "Spot" + i);
+                spot.gameObject.AddComponent<UISprite>();
+                UIButton button = spot.gameObject.AddComponent<UIButton>();
+                button.onClick.Add(new EventDelegate(spot, "SetRight"));
+                button.onClick.Add(new EventDelegate(question, "Right"));
+                question.clickObjects.clickItems.Add(spot);
+            }
+            prefab.questionList.Add(question);
+        }
+        return go;
+    }
+
+    static GameObject FindSameBundle()
+    {
+        GameObject go = StandIn.NewPrefab("FindSame");
+        FindSamePrefab prefab = go.AddComponent<FindSamePrefab>();
+        foreach (string[] pairs in Pairs)
+        {
+            FindSameQuestion question = GamePrefabs.Child<FindSameQuestion>(go, "Question");
+            for (int i = 0; i < pairs.Length; i += 2)
+            {
+                question.itemList.Add(new FindSamePicPair { leftTexture = Picture(pairs[i]), rightTexture = Picture(pairs[i + 1]) });
+            }
+            prefab.questionList.Add(question);
+        }
+        return go;
     }
 }

@@ -61,7 +61,7 @@ public class ProcessContralBase : GlobalBase {
 		}
 	}
 
-	public void Next() {
+	public virtual void Next() {
 		if (nowStep + 1 < steps.Count) {
 			ShowStep(nowStep + 1);
 		} else {
