@@ -3,9 +3,10 @@
 //   click <path>          send OnClick to the object (as NGUI's camera does)
 //   press <path> / release <path>   send OnPress(true) / OnPress(false)
 //   type <path> <text>    set the text of the UIInput at path
+//   drag <path> > <path>  drag the first object and drop it on the second (OnDragStart, then OnDragEnd over it)
 //   key <KeyCode>         press a key for one frame (e.g. key Escape)
 //   wait <seconds>        let the frames run
-//   tree                  print the visible hierarchy with label texts, [input values], checked toggles, <sprite fill> and =slider values
+//   tree                  print the visible hierarchy with label texts, [input values], checked toggles, <sprite fill>, <picture names> and =slider values
 //   quit
 // A path is the object names from a root, joined by '/', e.g. "UI Root/Camera/LoginWindow(Clone)/Window/Form/LoginButton".
 // "Name#n" picks the n-th active child of that name, e.g. ".../Grid/DayButton(Clone)#2".
@@ -87,6 +88,19 @@ public static class Program
                 }
                 input.value = space < 0 ? "" : arg.Substring(space + 1);
                 return "ok";
+            case "drag":
+                string[] ends = arg.Split(new[] { " > " }, 2, StringSplitOptions.None);
+                GameObject item = Find(ends[0]);
+                GameObject drop = ends.Length > 1 ? Find(ends[1]) : null;
+                if (item == null || drop == null)
+                {
+                    return "not found: " + arg;
+                }
+                item.SendMessage("OnDragStart", SendMessageOptions.DontRequireReceiver);
+                UICamera.hoveredObject = drop;
+                item.SendMessage("OnDragEnd", SendMessageOptions.DontRequireReceiver);
+                UICamera.hoveredObject = null;
+                return "ok";
             case "click":
             case "press":
             case "release":
@@ -105,7 +119,7 @@ public static class Program
                 }
                 return "ok";
             default:
-                return "commands: click, press, release <path>; type <path> <text>; key <KeyCode>; wait <seconds>; tree; quit";
+                return "commands: click, press, release <path>; type <path> <text>; drag <path> > <path>; key <KeyCode>; wait <seconds>; tree; quit";
         }
     }
 
@@ -178,6 +192,13 @@ public static class Program
         if (sprite != null && (!string.IsNullOrEmpty(sprite.spriteName) || sprite.fillAmount < 1f))
         {
             text.Append(" <").Append(sprite.spriteName).Append(sprite.fillAmount < 1f ? " " + sprite.fillAmount.ToString("0.##") : "").Append('>');
+        }
+        UITexture texture = node.GetComponent<UITexture>();
+        UI2DSprite sprite2D = node.GetComponent<UI2DSprite>();
+        UnityEngine.Object picture = texture != null ? (UnityEngine.Object)texture.mainTexture : sprite2D != null ? sprite2D.sprite2D : null;
+        if (picture != null)
+        {
+            text.Append(" <").Append(picture.name).Append('>');
         }
         UISlider slider = node.GetComponent<UISlider>();
         if (slider != null)

@@ -111,6 +111,56 @@ public class StatisticsTests
     }
 
     [Fact]
+    public void SummaryShowsTotalTimeAccuracyGamesAndThreeRecentNames()
+    {
+        Register();
+        Play("1", MiniGameMainContral.Type.Connection, 3722.5f, 3, 2, MiniGameMainContral.Type.DailySort, 30.25f, 1, 1);
+        Play("2", MiniGameMainContral.Type.FindDifferent, 0.5f, 1, 0, MiniGameMainContral.Type.FindSame, 0.5f, 3, 3);
+        GameObject window = OpenStatistics();
+        Boot.Until(() => Text(window, "Summary/Count") != "0", "the summary");
+        Assert.Equal("1小时2分34秒", Text(window, "Summary/Time"));
+        Assert.Equal("75%", Text(window, "Summary/Accuracy"));
+        Assert.Equal("4", Text(window, "Summary/Count"));
+        string[] recent = Text(window, "Summary/Recent").Split('、');
+        Assert.Equal(3, recent.Length);
+        Assert.Subset(new HashSet<string> { "连一连", "排序", "找不同", "找相同" }, new HashSet<string>(recent));
+        Boot.NoErrors();
+    }
+
+    [Fact]
+    public void AbilityRowsOpenTheirGamesSortedByTheCheckedToggle()
+    {
+        Register();
+        Play("1", MiniGameMainContral.Type.Connection, 90.5f, 4, 1, MiniGameMainContral.Type.Memoryflop, 20.5f, 2, 2);
+        Play("2", MiniGameMainContral.Type.FindSame, 10.5f, 2, 2);
+        Play("3", MiniGameMainContral.Type.FindSame, 10.5f, 2, 1);
+        GameObject window = OpenStatistics();
+        Transform grid = window.transform.Find("Abilities/ScrollView/Grid");
+        Boot.Until(() => grid.childCount == 2, "the ability rows");
+        StandIn.Frames(30);
+        Dictionary<string, GameObject> rows = grid.Cast<Transform>().ToDictionary(t => Text(t.gameObject, "Name"), t => t.gameObject);
+        Assert.Equal(new[] { "对应能力", "记忆力" }, rows.Keys.OrderBy(k => k == "记忆力"));
+        // 记忆力: 2/2 right, 20.5 s over 2 answers, 1 game: (10 + 307.5 + 30) * 100 / 800 → 43%
+        Assert.Equal("43%", Text(rows["记忆力"], "Value"));
+
+        Click(rows["对应能力"], "DetailButton");
+        StandIn.Frames(30);
+        Transform detail = Boot.Camera.transform.Find("AbilityDetailWindow(Clone)/Window");
+        List<string> Games() { return detail.Find("ScrollView/Grid").Cast<Transform>().Select(t => Text(t.gameObject, "Name")).ToList(); }
+        Assert.Equal(new[] { "连一连", "找相同" }, Games());
+        GameObject connection = detail.Find("ScrollView/Grid").GetChild(0).gameObject;
+        Assert.Equal("2分钟", Text(connection, "Time"));
+        Assert.Equal("25%", Text(connection, "Accuracy"));
+        Assert.Equal("1次", Text(connection, "Count"));
+        Click(detail.gameObject, "Sort/1");
+        StandIn.Frames(30);
+        Assert.Equal(new[] { "找相同", "连一连" }, Games());
+        Assert.Equal("75%", Text(detail.Find("ScrollView/Grid").GetChild(0).gameObject, "Accuracy"));
+        Assert.Equal("2次", Text(detail.Find("ScrollView/Grid").GetChild(0).gameObject, "Count"));
+        Boot.NoErrors();
+    }
+
+    [Fact]
     public void AccuracyChartsPlotTheLastDaysOnTheAxes()
     {
         Register();

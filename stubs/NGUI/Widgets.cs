@@ -67,6 +67,18 @@ public class UITexture : UIBasicSprite
 	}
 }
 
+public class UI2DSprite : UIBasicSprite
+{
+	[SerializeField] Sprite mSprite;
+
+	public Sprite sprite2D { get { return mSprite; } set { mSprite = value; } }
+
+	public override void MakePixelPerfect()
+	{
+		if (mSprite != null && mSprite.texture != null) SetDimensions(mSprite.texture.width, mSprite.texture.height);
+	}
+}
+
 public class UILabel : UIWidget
 {
 	[SerializeField] string mText = "";
@@ -74,6 +86,12 @@ public class UILabel : UIWidget
 
 	public string text { get { return mText; } set { mText = value ?? ""; } }
 	public int fontSize { get { return mFontSize; } set { mFontSize = value; } }
+	public UIFont bitmapFont;
+}
+
+// A bitmap font; nothing is drawn, so it holds nothing.
+public class UIFont : MonoBehaviour
+{
 }
 
 public class UIPanel : UIRect

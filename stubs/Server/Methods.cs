@@ -78,6 +78,7 @@ namespace Server
                         case "saveAbilityStatistics": return SaveAbilityStatistics(f);
                         case "getDayMiniGameAccuracy": return GetDayMiniGameAccuracy(f);
                         case "getDayCharacterGameAccuracy": return GetDayCharacterGameAccuracy(f);
+                        case "getCharacter": return GetCharacter(f);
                         default: return CourseCall(method, f) ?? Fail("未知的请求方法：" + method);
                     }
                 }
