@@ -485,11 +485,11 @@ public static class GameScenes
     {
         GameObject go = StandIn.NewPrefab("DescriptionCorrespondence");
         DescriptionCorrespondencePrefab prefab = go.AddComponent<DescriptionCorrespondencePrefab>();
-        string[][] questions = { new[] { "长长的鼻子", "大象", "长颈鹿", "小猫", "小狗", "公鸡" }, new[] { "会下蛋", "母鸡", "小鱼", "小马", "小羊", "青蛙" } };
+        string[][] questions = { new[] { "谁有长长的鼻子？", "大象", "长颈鹿", "小猫", "小狗", "公鸡" }, new[] { "谁会下蛋？", "母鸡", "小鱼", "小马", "小羊", "青蛙" } };
         foreach (string[] q in questions)
         {
             DescriptionCorrespondenceQuestion question = GamePrefabs.Child<DescriptionCorrespondenceQuestion>(go, "Question");
-            question.des = "谁有" + q[0] + "？";
+            question.des = q[0];
             question.rightName = q[1];
             for (int i = 1; i < q.Length; i++)
             {

@@ -222,7 +222,7 @@ public class MiniGameTests
         Click(right);
         Assert.NotNull(right.rightSprite.GetComponent<TweenAlpha>());
         UntilStep(game, 1);
-        Assert.Equal("谁有会下蛋？", game.desLabel.text);
+        Assert.Equal("谁会下蛋？", game.desLabel.text);
         Boot.NoErrors();
     }
 
