@@ -134,6 +134,12 @@ public static class GameScenes
         }
         process.nextButton = GamePrefabs.Button(process.gameObject, "NextButton", process, "Next").gameObject;
         process.preButton = GamePrefabs.Button(process.gameObject, "PreButton", process, "Pre").gameObject;
+        ScoreWindow(process, "FinishButton", "Finish");
+    }
+
+    /// <summary>The score counter of a process controller and its window: score, stars and one button.</summary>
+    static void ScoreWindow(ProcessContralBase process, string button, string method)
+    {
         process.scoresContral = GamePrefabs.Child<ScoresContral>(process.gameObject, "Scores");
         GameObject window = StandIn.NewChild(process.scoresContral.gameObject, "ScoreWindow");
         window.SetActive(false);
@@ -143,7 +149,7 @@ public static class GameScenes
         {
             process.scoresContral.stars.Add(GamePrefabs.Child<UISprite>(window, "Star" + i).gameObject);
         }
-        GamePrefabs.Button(window, "FinishButton", process, "Finish");
+        GamePrefabs.Button(window, button, process, method);
     }
 
     /// <summary>A step object, inactive until the process controller shows it.</summary>
@@ -237,16 +243,7 @@ public static class GameScenes
         main.downloadService = GamePrefabs.Child<DownLoadBase>(root, "Download");
         TimeCount timeCount = GamePrefabs.Child<TimeCount>(root, "Time");
         timeCount.label = timeCount.gameObject.AddComponent<UILabel>();
-        main.scoresContral = GamePrefabs.Child<ScoresContral>(root, "Scores");
-        GameObject window = StandIn.NewChild(main.scoresContral.gameObject, "ScoreWindow");
-        window.SetActive(false);
-        main.scoresContral.scoreWindow = window;
-        main.scoresContral.scoreLabel = GamePrefabs.Label(window, "Score");
-        for (int i = 1; i <= 3; i++)
-        {
-            main.scoresContral.stars.Add(GamePrefabs.Child<UISprite>(window, "Star" + i).gameObject);
-        }
-        GamePrefabs.Button(window, "NextButton", main, "Next");
+        ScoreWindow(main, "NextButton", "Next");
         main.games = new System.Collections.Generic.List<GameBaseContral>
         {
             ConnectionGame(root), DailySortGame(root), DescriptionGame(root), FindDifferentGame(root), FindSameGame(root), ColorGame(root),

@@ -292,6 +292,17 @@ public class MiniGameTests
         Boot.NoErrors();
     }
 
+    /// <summary>Solves both questions of a running game, then goes on from its score window.</summary>
+    static void PlayThrough<T>(T game, System.Action<T> solve) where T : GameBaseContral
+    {
+        Boot.Until(() => game.totalStep > 0, "the questions of " + game.type);
+        solve(game);
+        UntilStep(game, 1);
+        solve(game);
+        UntilScoreWindow(game);
+        Click(Scores(game).scoreWindow.transform.Find("NextButton"));
+    }
+
     [Fact]
     public void TheDaysGamesRunInTurnAndTheirStatisticsAreSent()
     {
@@ -301,29 +312,13 @@ public class MiniGameTests
         MiniGameMainContral main = Boot.Find<MiniGameMainContral>();
         Assert.Equal(new[] { "Connection" }, main.games.Where(x => x.gameObject.activeSelf).Select(x => x.name));
         Link(Items(connection.grid1)[0], Items(connection.grid2).First(x => x.group.type != Items(connection.grid1)[0].group.type));
-        SolveConnection(connection);
-        UntilStep(connection, 1);
-        SolveConnection(connection);
-        UntilScoreWindow(connection);
-        Click(Scores(connection).scoreWindow.transform.Find("NextButton"));
+        PlayThrough(connection, SolveConnection);
 
         DailySortMainContral sort = Boot.Find<DailySortMainContral>();
-        Boot.Until(() => sort.totalStep > 0, "the second game");
         Assert.False(connection.gameObject.activeSelf);
         Assert.Equal("趣味游戏-标题-排序", sort.title.GetComponent<UISprite>().spriteName);
-        SolveDailySort(sort);
-        UntilStep(sort, 1);
-        SolveDailySort(sort);
-        UntilScoreWindow(sort);
-        Click(Scores(sort).scoreWindow.transform.Find("NextButton"));
-
-        DescriptionCorrespondenceMainContral description = Boot.Find<DescriptionCorrespondenceMainContral>();
-        Boot.Until(() => description.totalStep > 0, "the third game");
-        SolveDescription(description);
-        UntilStep(description, 1);
-        SolveDescription(description);
-        UntilScoreWindow(description);
-        Click(Scores(description).scoreWindow.transform.Find("NextButton"));
+        PlayThrough(sort, SolveDailySort);
+        PlayThrough(Boot.Find<DescriptionCorrespondenceMainContral>(), SolveDescription);
 
         Dictionary<string, Server.AbilityTotal> totals = null;
         Boot.Until(() => (totals = Boot.Server.AbilityTotals(Info.Student.Sid)).Count == 3, "the statistics on the server");
