@@ -68,6 +68,7 @@ namespace Server
                         case "submitFeedback": return SubmitFeedback(f);
                         case "updateMission": return UpdateMission(f);
                         case "getTask": return GetTask(f);
+                        case "getDownloadResource": return GetDownloadResource(f);
                         default: return Fail("未知的请求方法：" + method);
                     }
                 }
