@@ -1,6 +1,7 @@
 // Downloads resources (saved on the device and logged through DBManager) and loads asset bundles into
-// AssetBundleManager; reports to a target by SendMessage. For now the texture download.
+// AssetBundleManager; reports to a target by SendMessage.
 using System.Collections;
+using System.IO;
 using UnityEngine;
 
 public class DownLoadBase : GlobalBase {
@@ -61,5 +62,50 @@ public class DownLoadBase : GlobalBase {
 		{
 			target.SendMessage(callback, www.texture, SendMessageOptions.DontRequireReceiver);
 		}
+	}
+
+	/// <summary>
+	/// 下载商品详情资源包（已下载且版本不旧则跳过），完成后通知target的callback
+	/// </summary>
+	public IEnumerator DownloadGoodCoroutine(DownloadUrl url, GameObject target, string callback)
+	{
+		DBManager db = getDBManager();
+		if (!db.checkIsDownload(url.Url, DownloadType.productShow, url.Version))
+		{
+			isDownloading = true;
+			WWW www = new WWW(url.Url);
+			yield return www;
+			isDownloading = false;
+			if (www.error != null)
+			{
+				Debug.Log(url.Url + " " + www.error);
+				yield break;
+			}
+			db.saveDownloadResource(url.Url, www, url.Version, null, DownloadType.productShow);
+		}
+		target.SendMessage(callback, SendMessageOptions.DontRequireReceiver);
+	}
+
+	/// <summary>
+	/// 加载资源包到AssetBundleManager（以url为键，优先读本地文件），完成后通知target的callback
+	/// </summary>
+	public IEnumerator LoadAssetbundleByUrlCoroutine(string url, GameObject target, string callback)
+	{
+		AssetBundleManager manager = getAssetBundleManager();
+		if (manager.getAssetBundle(url) == null)
+		{
+			isLoading = true;
+			string path = getDBManager().getAssetPath(url);
+			WWW www = new WWW(path != string.Empty && File.Exists(path) ? "file://" + path : url);
+			yield return www;
+			isLoading = false;
+			if (www.error != null)
+			{
+				Debug.Log(url + " " + www.error);
+				yield break;
+			}
+			manager.addAssetBundle(url, www.assetBundle);
+		}
+		target.SendMessage(callback, SendMessageOptions.DontRequireReceiver);
 	}
 }

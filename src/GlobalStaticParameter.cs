@@ -45,6 +45,13 @@ public static class GlobalStaticParameter
 	public const string GLOBAL_PRODUCT_VIPCODE = "SZ01";
 	public const string GLOBAL_VERSION = "1.0.0";
 	public const string GLOBAL_INIT_PASSWORD = "123456";
+	// the App Store in-app purchase is not offered (iOS shows the other way to buy)
+	public const bool GLOBAL_IOS_PROTO = false;
+
+	// web pay pages (on the login server's host)
+	public static readonly string GLOBAL_PC_M_ALI_WEB_PAY_URL = "http://" + GLOBAL_LOGINSERVERIP + "/pay/aliWebPay";
+	public static readonly string GLOBAL_PC_ALI_BANK_PAY_URL = "http://" + GLOBAL_LOGINSERVERIP + "/pay/aliBankPay";
+	public static readonly string GLOBAL_PC_M_ALI_BANK_PAY_URL = "http://" + GLOBAL_LOGINSERVERIP + "/pay/aliMobilePay";
 
 	// analytics (TalkingData)
 	public const string GLOBAL_TAKINGDATA_APPID = "SZAPP";

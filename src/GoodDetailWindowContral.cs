@@ -129,7 +129,7 @@ public class GoodDetailWindowContral : GlobalBase {
         {
             GameObject gameObject = (GameObject)assetBundle.mainAsset;
 
-            Instantiate(gameObject);
+            gameObject = (GameObject)Instantiate(gameObject);
 
             scrollBox.contentObject = gameObject;
         }

@@ -101,7 +101,7 @@ namespace Server
                 Student = a.Student,
                 StudyTask = a.StudyTask,
                 CharacterAmount = a.CharacterAmount,
-                StudentServiceList = a.Services,
+                StudentServiceList = a.Services.Count > 0 ? a.Services : null,  // none: null, as the client resets VIP on it
                 TableTimestampList = tables,
                 StudentConfig = a.StudentConfig,
                 JuniorTaskList = a.JuniorTasks,
