@@ -1,5 +1,6 @@
 // Host example: the prefab assets that Unity's editor would hold (components and inspector wiring
 // the scripts expect), registered under their Resources paths. Tests reuse these builders.
+using System.Collections.Generic;
 using UnityEngine;
 
 public static class GamePrefabs
@@ -24,6 +25,15 @@ public static class GamePrefabs
         Register("Prefabs/Windows/LoadingScence", LoadingScence());
         Register("Prefabs/Windows/ConfirmWindow", ConfirmWindow<ConfirmWindow>("ConfirmWindow", true));
         Register("Prefabs/Windows/PressToConfirmWindow", PressToConfirmWindow());
+        Register("Prefabs/Windows/AnswerToConfirm", AnswerToConfirmWindow());
+        Register("Prefabs/Windows/DialogWindow/VIPOnlyWindow", VIPOnlyWindow());
+        for (int i = 1; i <= 7; i++)
+        {
+            // the product details that the server replacement names (engine content: a plain object each)
+            GameObject content = StandIn.NewPrefab("GoodContent" + i);
+            Label(content, "Text", "商品详情");
+            StandIn.RegisterBundle("http://" + GlobalStaticParameter.GLOBAL_LOGINSERVERIP + "/files/good_" + i + ".unity3d", content);
+        }
     }
 
     static void Register(string path, GameObject prefab)
@@ -329,7 +339,198 @@ public static class GamePrefabs
         feedBackContentContral feedBack = Content<feedBackContentContral>(body, "FeedBack");
         TextField<FieldBase>(feedBack.gameObject, "Content", true);
         TextField<FieldBase>(feedBack.gameObject, "Contact", false);
+        Orders(body);
+        ShowObject address = Child<ShowObject>(body, "AddressButton");
+        address.showPrefab = ExpressAddressWindow();
+        Label(address.gameObject, "Label", "收货地址");
+        address.gameObject.AddComponent<UIButton>().onClick.Add(new EventDelegate(address, "ShowNoRet"));
         Button(body, "CloseButton", window, "Close");
         return go;
+    }
+
+    /// <summary>Parental gate on desktops: a sum to answer.</summary>
+    static GameObject AnswerToConfirmWindow()
+    {
+        GameObject go = ConfirmWindow<AnswerToConfirm>("AnswerToConfirm", false);
+        AnswerToConfirm answer = go.GetComponent<AnswerToConfirm>();
+        answer.questionLabel = Label(answer.window, "Question");
+        answer.answerInput = Child<UIInput>(answer.window, "Answer");
+        answer.tipsLabel = Label(answer.window, "Tips");
+        Button(answer.window, "ConfirmButton", answer, "CheckAnswer");
+        return go;
+    }
+
+    static GameObject VIPOnlyWindow()
+    {
+        WindowBase window;
+        GameObject go = Window("VIPOnlyWindow", out window);
+        Label(window.window, "Message", "此功能仅限VIP会员使用");
+        Button(window.window, "CloseButton", window, "Close");
+        return go;
+    }
+
+    /// <summary>A label that shows the property of the same name (ResultBase).</summary>
+    static FieldValueBase ValueField(GameObject parent, string name, string preUnit = null)
+    {
+        FieldValueBase field = Child<FieldValueBase>(parent, name);
+        field.valueLabel = field.gameObject.AddComponent<UILabel>();
+        field.showUnit = preUnit != null;
+        field.preUnit = preUnit;
+        return field;
+    }
+
+    static DownloadTextureAndSave Picture(GameObject parent, string name)
+    {
+        DownloadTextureAndSave picture = Child<DownloadTextureAndSave>(parent, name);
+        picture.uiTexture = picture.gameObject.AddComponent<UITexture>();
+        return picture;
+    }
+
+    /// <summary>The store: six products a page; a product opens its detail.</summary>
+    public static GameObject GoodListWindow()
+    {
+        WindowBase window;
+        GameObject go = Window("GoodListWindow", out window);
+        GoodListWindowContral list = go.AddComponent<GoodListWindowContral>();
+        list.remoteDataManager = RemoteData(go);
+        list.grid = Child<UIGrid>(window.window, "Grid");
+        list.nowPageLabel = Label(window.window, "Page");
+        list.preButton = Button(window.window, "PreButton", list, "PrePage").gameObject;
+        list.nextButton = Button(window.window, "NextButton", list, "NextPage").gameObject;
+        Button(window.window, "CloseButton", window, "Close");
+
+        GameObject item = StandIn.NewPrefab("GoodItem");
+        GoodItemContral good = item.AddComponent<GoodItemContral>();
+        good.result = item.AddComponent<ResultBase>();
+        ValueField(item, "Title");
+        ValueField(item, "Price", "￥");
+        good.vipPrice = ValueField(item, "VipPrice", "VIP￥").gameObject;
+        good.isHot = Label(item, "IsHot", "热卖").gameObject;
+        good.texture = Picture(item, "Cover");
+        good.showDetail = Child<ShowObject>(item, "Detail");
+        good.showDetail.showPrefab = GoodDetailWindow();
+        item.AddComponent<UIButton>().onClick.Add(new EventDelegate(good, "ShowDetail"));
+        list.itemPrefab = item;
+        return go;
+    }
+
+    static GameObject GoodDetailWindow()
+    {
+        WindowBase window;
+        GameObject go = Window("GoodDetailWindow", out window);
+        GameObject body = window.window;
+        GoodDetailWindowContral detail = go.AddComponent<GoodDetailWindowContral>();
+        detail.goodResult = Child<ResultBase>(body, "Good");
+        GameObject good = detail.goodResult.gameObject;
+        ValueField(good, "Title");
+        ValueField(good, "Des");
+        ValueField(good, "Price", "￥");
+        detail.vipPrice = ValueField(good, "VipPrice", "VIP￥").gameObject;
+        detail.vipInfo = StandIn.NewChild(body, "VIPInfo");
+        detail.serviceResult = detail.vipInfo.AddComponent<ResultBase>();
+        Label(detail.vipInfo, "Label", "您的VIP会员有效期至");
+        ValueField(detail.vipInfo, "EndTime").isDate = true;
+        detail.texture = Picture(body, "Cover");
+        detail.scrollBox = Child<ScrollBoxWindowContral>(body, "ScrollBox");
+        detail.scrollBox.scrollView = detail.scrollBox.gameObject.AddComponent<UIScrollView>();
+        detail.dataRequestBase = Request(go, true);
+        detail.downLoadBase = Child<DownLoadBase>(go, "Download");
+        detail.paySelectShow = Child<ShowObject>(go, "PaySelect");
+        detail.paySelectShow.showPrefab = PaySelectWindow();
+        Button(body, "PayButton", detail, "ToPay");
+        Button(body, "CloseButton", window, "Close");
+        return go;
+    }
+
+    /// <summary>Ways to pay on this platform (the desktop's web pay pages); real goods ask for the address first.</summary>
+    static GameObject PaySelectWindow()
+    {
+        WindowBase window;
+        GameObject go = Window("PaySelectWindow", out window);
+        PaySelectWindowContral pay = go.AddComponent<PaySelectWindowContral>();
+        pay.pcPayObject = StandIn.NewChild(window.window, "PC");
+        Button(pay.pcPayObject, "WebPayButton", pay, "PayWithPCWeb");
+        Button(pay.pcPayObject, "BankPayButton", pay, "PayWithPCBankWeb");
+        pay.showExpressWindow = Child<ShowObject>(go, "ExpressAddress");
+        pay.showExpressWindow.showPrefab = ExpressAddressWindow();
+        pay.dataRequestBase = Request(go, true);
+        Button(window.window, "CloseButton", window, "Close");
+        return go;
+    }
+
+    static GameObject ExpressAddressWindow()
+    {
+        WindowBase window;
+        GameObject go = Window("ExpressAddressWindow", out window);
+        SetExpressAddressWindowContral express = go.AddComponent<SetExpressAddressWindowContral>();
+        express.form = Child<FormBase>(window.window, "Form");
+        express.resultBase = express.form.gameObject.AddComponent<ResultBase>();
+        TextField<FieldBase>(express.form.gameObject, "Contact", true);
+        TextField<FieldBase>(express.form.gameObject, "Phone", true);
+        TextField<FieldBase>(express.form.gameObject, "Address", true);
+        TextField<FieldBase>(express.form.gameObject, "PostCode", false);
+        express.submitButton = Button(window.window, "SubmitButton", express, "Submit");
+        express.tips = Label(window.window, "Tips", "提交后将为您下单并前往支付").gameObject;
+        express.tips.SetActive(false);
+        express.dataRequestBase = Request(go, true);
+        Button(window.window, "CloseButton", window, "Close");
+        return go;
+    }
+
+    /// <summary>VIP upgrade: the VIP product's price; paying goes through the parental gate.</summary>
+    public static GameObject VIPInfoWindow()
+    {
+        WindowBase window;
+        GameObject go = Window("VIPInfoWindow", out window);
+        VIPInfoWindowContral vip = go.AddComponent<VIPInfoWindowContral>();
+        go.AddComponent<SendMessageObject>().method = "ShowContent";
+        vip.remoteDataManager = RemoteData(go);
+        vip.content = Label(window.window, "Content", "开通VIP会员，全部课程随意学");
+        vip.priceLabel = Label(window.window, "Price");
+        vip.paySelectShow = Child<ShowObject>(go, "PaySelect");
+        vip.paySelectShow.showPrefab = PaySelectWindow();
+        vip.payButton = Button(window.window, "PayButton", vip, "ConfirmToShow").gameObject;
+        Button(window.window, "CloseButton", window, "Close");
+        return go;
+    }
+
+    /// <summary>The fields of an order (ResultBase); the state reads as paid or not.</summary>
+    static void OrderFields(GameObject parent, bool detail)
+    {
+        ValueField(parent, "Serial");
+        ValueField(parent, "Products");
+        ValueField(parent, "Amount", "￥");
+        ValueField(parent, "CreateTime").isDate = true;
+        FieldValueBase state = ValueField(parent, "State");
+        state.tranceShow = true;
+        state.stringTranList = new List<string> { "0", "1" };
+        state.stringShowList = new List<string> { "未付款", "已付款" };
+        if (detail)
+        {
+            ValueField(parent, "Contact");
+            ValueField(parent, "Phone");
+            ValueField(parent, "Address");
+        }
+    }
+
+    /// <summary>The student's orders in the personal centre, five a page; an order opens its detail.</summary>
+    static void Orders(GameObject body)
+    {
+        ordersContentContral orders = Child<ordersContentContral>(body, "Orders");
+        orders.resultBase = orders.gameObject.AddComponent<ResultBase>();
+        orders.dataRequestBase = Request(orders.gameObject, true);
+        ListFieldBase list = Child<ListFieldBase>(orders.gameObject, "OrderRecordList");
+        list.grid = Child<UIGrid>(list.gameObject, "Grid");
+        list.item = StandIn.NewPrefab("OrderItem");
+        list.item.AddComponent<UIEventTrigger>();
+        ResultBase item = list.item.AddComponent<ResultBase>();
+        OrderFields(list.item, false);
+        WindowBase window;
+        item.detailWindowPrefab = Window("OrderDetailWindow", out window);
+        item.detailWindowPrefab.AddComponent<ResultBase>();
+        OrderFields(window.window, true);
+        Button(window.window, "CloseButton", window, "Close");
+        orders.preButton = Button(orders.gameObject, "PreButton", orders, "Pre").gameObject;
+        orders.nextButton = Button(orders.gameObject, "NextButton", orders, "Next").gameObject;
     }
 }

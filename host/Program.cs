@@ -30,7 +30,7 @@ public static class Program
             }
             commands.Add("quit");
         }) { IsBackground = true }.Start();
-        int shownErrors = 0;
+        int shownErrors = 0, shownUrls = 0;
         while (!StandIn.QuitCalled)
         {
             string line;
@@ -46,6 +46,10 @@ public static class Program
             for (; shownErrors < StandIn.Errors.Count; shownErrors++)
             {
                 Console.WriteLine("error: " + StandIn.Errors[shownErrors]);
+            }
+            for (; shownUrls < StandIn.OpenedUrls.Count; shownUrls++)
+            {
+                Console.WriteLine("Application.OpenURL " + StandIn.OpenedUrls[shownUrls]);
             }
         }
         Console.WriteLine(StandIn.QuitCalled ? "Application.Quit" : "bye");

@@ -38,7 +38,7 @@ public class GoodListWindowContral : MonoBehaviour {
 
             SetPage(this.nowPage, this.totalPage);
 
-            if (nowPage > 1 && nowPage < totalPage)
+            if (nowPage > 1 || nowPage < totalPage)
             {
                 preButton.SetActive(true);
                 nextButton.SetActive(true);

@@ -69,6 +69,11 @@ namespace Server
                         case "updateMission": return UpdateMission(f);
                         case "getTask": return GetTask(f);
                         case "getDownloadResource": return GetDownloadResource(f);
+                        case "getProductShowList": return Ok(Products);
+                        case "saveOrder": return SaveOrder(f);
+                        case "getOrderList": return GetOrderList(f);
+                        case "getDefaultExpressAddress": return GetDefaultExpressAddress(f);
+                        case "updateExpressAddress": return UpdateExpressAddress(f);
                         default: return Fail("未知的请求方法：" + method);
                     }
                 }

@@ -144,7 +144,7 @@ namespace Server
     }
 
     // Everything that changes at run time (written to state.json when persisting).
-    public class State
+    public partial class State
     {
         public Dictionary<string, Account> Accounts { get; set; } = new Dictionary<string, Account>();
         public List<FeedBack> Feedbacks { get; set; } = new List<FeedBack>();
