@@ -77,16 +77,17 @@ public static class GameScenes
         GamePrefabs.Label(user.gameObject, "Label", "个人中心");
         user.gameObject.AddComponent<UIButton>().onClick.Add(new EventDelegate(user, "ShowNoRet"));
         Entry(camera, "StoreButton", "商城", GamePrefabs.GoodListWindow());
-        Entry(camera, "VIPButton", "升级VIP", GamePrefabs.VIPInfoWindow());
+        Entry(camera, "VIPButton", "升级VIP", GamePrefabs.VIPInfoWindow()).gameObject.AddComponent<RemoveIfVIP>();
     }
 
-    /// <summary>A button of the main scene that opens a window for a logged-in student.</summary>
-    static void Entry(GameObject camera, string name, string text, GameObject window)
+    /// <summary>A button of the main scene that opens a window for a logged-in student (the upgrade one hides for VIPs).</summary>
+    static ShowObject Entry(GameObject camera, string name, string text, GameObject window)
     {
         ShowObject show = GamePrefabs.Child<ShowObject>(camera, name);
         show.showPrefab = window;
         show.checkLogin = true;
         GamePrefabs.Label(show.gameObject, "Label", text);
         show.gameObject.AddComponent<UIButton>().onClick.Add(new EventDelegate(show, "ShowNoRet"));
+        return show;
     }
 }

@@ -262,7 +262,7 @@ public class StoreTests
     }
 
     [Fact]
-    public void VipGatesOpenTheVipOnlyWindowAndHideUpsellForVipsOnly()
+    public void VipGatesOpenTheVipOnlyWindowAndHideTheUpgradeForVipsOnly()
     {
         foreach (bool vip in new[] { false, true })
         {
@@ -270,12 +270,11 @@ public class StoreTests
             ShowObject gated = GamePrefabs.Child<ShowObject>(Boot.Camera, "Gated");
             gated.checkVIP = true;
             gated.showPrefab = StandIn.NewPrefab("Target");
-            RemoveIfVIP upsell = GamePrefabs.Child<RemoveIfVIP>(Boot.Camera, "Upsell");
             GameObject shown = gated.Show();
             StandIn.Frames(5);
             Assert.Equal(vip, shown != null);
             Assert.Equal(!vip, Boot.Camera.transform.Find("VIPOnlyWindow(Clone)") != null);
-            Assert.Equal(!vip, upsell.gameObject.activeSelf);
+            Assert.Equal(!vip, At(Boot.Camera, "VIPButton").activeSelf);
         }
         Boot.NoErrors();
     }
