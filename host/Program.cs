@@ -30,7 +30,7 @@ public static class Program
             }
             commands.Add("quit");
         }) { IsBackground = true }.Start();
-        int shownErrors = 0, shownUrls = 0;
+        int shownErrors = 0;
         while (!StandIn.QuitCalled)
         {
             string line;
@@ -46,10 +46,6 @@ public static class Program
             for (; shownErrors < StandIn.Errors.Count; shownErrors++)
             {
                 Console.WriteLine("error: " + StandIn.Errors[shownErrors]);
-            }
-            for (; shownUrls < StandIn.OpenedUrls.Count; shownUrls++)
-            {
-                Console.WriteLine("Application.OpenURL " + StandIn.OpenedUrls[shownUrls]);
             }
         }
         Console.WriteLine(StandIn.QuitCalled ? "Application.Quit" : "bye");
@@ -98,6 +94,7 @@ public static class Program
                 {
                     return "not found: " + arg;
                 }
+                int opened = StandIn.OpenedUrls.Count;
                 if (parts[0] == "click")
                 {
                     target.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
@@ -106,7 +103,8 @@ public static class Program
                 {
                     target.SendMessage("OnPress", parts[0] == "press", SendMessageOptions.DontRequireReceiver);
                 }
-                return "ok";
+                // Application.OpenURL has no browser here: say which page would open.
+                return StandIn.OpenedUrls.Count > opened ? "ok, opened " + StandIn.OpenedUrls[opened] : "ok";
             default:
                 return "commands: click, press, release <path>; type <path> <text>; key <KeyCode>; wait <seconds>; tree; quit";
         }
