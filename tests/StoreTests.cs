@@ -237,6 +237,12 @@ public class StoreTests
         Boot.NoErrors();
     }
 
+    static int Answer(GameObject gate)
+    {
+        Match sum = Regex.Match(Text(gate, "Window/Question"), @"(\d+) \+ (\d+) = \?");
+        return int.Parse(sum.Groups[1].Value) + int.Parse(sum.Groups[2].Value);
+    }
+
     [Fact]
     public void VipPayGoesThroughTheAnswerGateToThePaySelection()
     {
@@ -247,8 +253,7 @@ public class StoreTests
         Assert.Equal("价格：198.00元", Text(vip, "Window/Price"));
         Click(vip, "Window/PayButton");
         GameObject gate = Window("AnswerToConfirm");
-        Match sum = Regex.Match(Text(gate, "Window/Question"), @"(\d+) \+ (\d+) = \?");
-        int answer = int.Parse(sum.Groups[1].Value) + int.Parse(sum.Groups[2].Value);
+        int answer = Answer(gate);
 
         Type(gate, "Window/Answer", (answer + 1).ToString());
         Click(gate, "Window/ConfirmButton");
@@ -276,6 +281,22 @@ public class StoreTests
             Assert.Equal(!vip, Boot.Camera.transform.Find("VIPOnlyWindow(Clone)") != null);
             Assert.Equal(!vip, At(Boot.Camera, "VIPButton").activeSelf);
         }
+        Boot.NoErrors();
+    }
+
+    [Fact]
+    public void ConfirmToShowOpensItsWindowAfterTheAnswerAndClosesTheGate()
+    {
+        Student();
+        ShowObject confirmed = GamePrefabs.Child<ShowObject>(Boot.Camera, "Confirmed");
+        confirmed.showPrefab = StandIn.NewPrefab("Target");
+        confirmed.ConfirmToShow();
+        GameObject gate = Window("AnswerToConfirm");
+        Assert.Null(Boot.Camera.transform.Find("Target(Clone)"));
+        Type(gate, "Window/Answer", Answer(gate).ToString());
+        Click(gate, "Window/ConfirmButton");
+        Assert.NotNull(Boot.Camera.transform.Find("Target(Clone)"));
+        Assert.Null(Boot.Camera.transform.Find("AnswerToConfirm(Clone)"));
         Boot.NoErrors();
     }
 }
