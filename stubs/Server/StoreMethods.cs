@@ -103,8 +103,10 @@ namespace Server
             o.Serial = DateTime.Now.ToString("yyyyMMddHHmmss") + o.Id.PadLeft(4, '0');
             if (p.HasRealGoods == "1")
             {
-                Fill(o, f.Where(x => new[] { "contact", "address", "phone", "postCode" }.Contains(x.Key, StringComparer.OrdinalIgnoreCase))
-                    .ToDictionary(x => x.Key, x => x.Value, StringComparer.OrdinalIgnoreCase));
+                o.Contact = Get(f, "contact");
+                o.Address = Get(f, "address");
+                o.Phone = Get(f, "phone");
+                o.PostCode = Get(f, "postCode");
                 if (string.IsNullOrEmpty(o.Contact) || string.IsNullOrEmpty(o.Address) || string.IsNullOrEmpty(o.Phone)) return Fail("请填写收货地址");
             }
             state.Orders.Add(o);
