@@ -24,6 +24,7 @@ public static class GamePrefabs
         Register("Prefabs/Windows/LoadingScence", LoadingScence());
         Register("Prefabs/Windows/ConfirmWindow", ConfirmWindow<ConfirmWindow>("ConfirmWindow", true));
         Register("Prefabs/Windows/PressToConfirmWindow", PressToConfirmWindow());
+        RegisterPoemBundles();
     }
 
     static void Register(string path, GameObject prefab)
@@ -330,6 +331,89 @@ public static class GamePrefabs
         TextField<FieldBase>(feedBack.gameObject, "Content", true);
         TextField<FieldBase>(feedBack.gameObject, "Contact", false);
         Button(body, "CloseButton", window, "Close");
+        return go;
+    }
+
+    // The poems' text, one line per poem id (1..7), for the content bundles the server replacement names.
+    static readonly string[] PoemTexts =
+    {
+        "床前明月光疑是地上霜举头望明月低头思故乡",
+        "春眠不觉晓处处闻啼鸟夜来风雨声花落知多少",
+        "鹅鹅鹅曲项向天歌白毛浮绿水红掌拨清波",
+        "白日依山尽黄河入海流欲穷千里目更上一层楼",
+        "锄禾日当午汗滴禾下土谁知盘中餐粒粒皆辛苦",
+        "千山鸟飞绝万径人踪灭孤舟蓑笠翁独钓寒江雪",
+        "人之初性本善性相近习相远",
+    };
+
+    /// <summary>Each poem's content bundle: the recitation and the text, five characters a row.</summary>
+    static void RegisterPoemBundles()
+    {
+        for (int i = 0; i < PoemTexts.Length; i++)
+        {
+            GameObject content = StandIn.NewPrefab("PoemContent" + (i + 1));
+            content.AddComponent<AudioSource>().clip = Resources.Load("Sound/Poem/" + (i + 1)) as AudioClip;
+            content.AddComponent<TextReadContral>();
+            for (int c = 0; c < PoemTexts[i].Length; c++)
+            {
+                Label(content, "Character" + (c + 1), PoemTexts[i].Substring(c, 1)).transform.localPosition = new Vector3(c % 5 * 60, -(c / 5) * 80, 0);
+            }
+            StandIn.RegisterBundle("http://" + GlobalStaticParameter.GLOBAL_LOGINSERVERIP + "/files/poem" + (i + 1) + ".unity3d", content);
+        }
+    }
+
+    /// <summary>The poems: type tabs, the poems of the chosen type, and the content to listen, record and replay.</summary>
+    public static GameObject PoemListWindow()
+    {
+        WindowBase window;
+        GameObject go = Window("PoemListWindow", out window);
+        PoemListWindowContral poems = go.AddComponent<PoemListWindowContral>();
+        poems.grid = Child<UIGrid>(window.window, "TypeGrid");
+        GameObject tab = StandIn.NewPrefab("PoemTypeButton");
+        tab.AddComponent<UIToggle>();
+        tab.AddComponent<poemTypeButton>().label = Label(tab, "Label");
+        poems.itemPrefab = tab;
+
+        PoemTypeListContral list = Child<PoemTypeListContral>(window.window, "PoemList");
+        poems.listContral = list;
+        list.target = go;
+        list.grid = Child<UIGrid>(list.gameObject, "Grid");
+        list.remoteDataManager = RemoteData(list.gameObject);
+        list.preButton = Button(list.gameObject, "PreButton", list, "PrePage").gameObject;
+        list.nextButton = Button(list.gameObject, "NextButton", list, "NextPage").gameObject;
+        list.pageLabel = Label(list.gameObject, "Page");
+        GameObject item = StandIn.NewPrefab("PoemButton");
+        poemButtonContral button = item.AddComponent<poemButtonContral>();
+        button.label = Label(item, "Title");
+        button.recordTag = Label(item, "RecordTag", "已录音").gameObject;
+        button.dataRequestBase = Request(item, false);
+        button.downLoadBase = Child<DownLoadBase>(item, "DownLoad");
+        item.AddComponent<UIButton>().onClick.Add(new EventDelegate(button, "ShowPoem"));
+        list.itemPrefab = item;
+
+        GameObject contentObject = StandIn.NewChild(window.window, "PoemContent");
+        PoemContentContral content = contentObject.AddComponent<PoemContentContral>();
+        poems.contentContral = content;
+        content.scrolView = Child<UIScrollView>(contentObject, "ScrollView");
+        content.scrolView.gameObject.AddComponent<UIPanel>();
+        content.contentGameObject = StandIn.NewChild(content.scrolView.gameObject, "Content");
+        content.scrollBar = Child<UIScrollBar>(contentObject, "ScrollBar");
+        content.scrollBar.value = 0f;
+        Button(contentObject, "PlayButton", content, "PlaySound");
+        Button(contentObject, "ReadButton", content, "ReadSelf");
+        Button(contentObject, "BackButton", poems, "ShowListContent");
+        GameObject replay = StandIn.NewChild(contentObject, "ReplayButton");
+        replay.AddComponent<AudioSource>();
+        content.replayRecordButton = replay.AddComponent<ReplayRecord>();
+        Label(replay, "Label", "ReplayButton");
+        replay.AddComponent<UIButton>().onClick.Add(new EventDelegate(content.replayRecordButton, "PlayRecord"));
+        GameObject mic = StandIn.NewChild(contentObject, "Micphone");
+        mic.AddComponent<AudioSource>();
+        content.micphone = mic.AddComponent<MicphoneContral>();
+        content.micphone.micObj = Label(mic, "Recording", "录音中").gameObject;
+        content.micphone.dataRequestAPIImp = Request(mic, false);
+        contentObject.SetActive(false);
+        Button(window.window, "CloseButton", window, "Close");
         return go;
     }
 }

@@ -76,5 +76,10 @@ public static class GameScenes
         user.checkLogin = true;
         GamePrefabs.Label(user.gameObject, "Label", "个人中心");
         user.gameObject.AddComponent<UIButton>().onClick.Add(new EventDelegate(user, "ShowNoRet"));
+        ShowObject poems = GamePrefabs.Child<ShowObject>(camera, "PoemButton");
+        poems.showPrefab = GamePrefabs.PoemListWindow();
+        poems.checkLogin = true;
+        GamePrefabs.Label(poems.gameObject, "Label", "古诗");
+        poems.gameObject.AddComponent<UIButton>().onClick.Add(new EventDelegate(poems, "ShowNoRet"));
     }
 }

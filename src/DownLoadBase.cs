@@ -1,6 +1,8 @@
 // Downloads resources (saved on the device and logged through DBManager) and loads asset bundles into
-// AssetBundleManager; reports to a target by SendMessage. For now the texture download.
+// AssetBundleManager; reports to a target by SendMessage.
 using System.Collections;
+using System.Collections.Generic;
+using System.IO;
 using UnityEngine;
 
 public class DownLoadBase : GlobalBase {
@@ -8,7 +10,8 @@ public class DownLoadBase : GlobalBase {
 	public enum DownloadType {
 		texture,
 		productShow,
-		poemRecord
+		poemRecord,
+		poem
 	}
 
 	public bool isDownloading;
@@ -60,6 +63,76 @@ public class DownLoadBase : GlobalBase {
 		if (target != null)
 		{
 			target.SendMessage(callback, www.texture, SendMessageOptions.DontRequireReceiver);
+		}
+	}
+
+	/// <summary>
+	/// 下载诗词内容（sourceType 9，已下载的新版本不再下载）和学生的录音（存到SZUtil.getRecordPath），完成后调用target的callback
+	/// </summary>
+	public IEnumerator DownloadPoemsCoroutine(List<DownloadUrl> urls, GameObject target, string callback, bool isShowLoading)
+	{
+		this.isShowLoading = isShowLoading;
+		isDownloading = true;
+		DBManager db = getDBManager();
+		foreach (DownloadUrl url in urls)
+		{
+			bool isPoem = "9".Equals(url.SourceType);
+			if (isPoem && db.checkIsDownload(url.Url, DownloadType.poem, url.Version))
+			{
+				continue;
+			}
+			WWW www = new WWW(url.Url);
+			yield return www;
+			if (www.error != null)
+			{
+				Debug.Log(url.Url + " " + www.error);
+				isDownloading = false;
+				ShowError(www.error);
+				yield break;
+			}
+			if (isPoem)
+			{
+				db.saveDownloadResource(url.Url, www, url.Version, url.RefId, DownloadType.poem);
+			}
+			else
+			{
+				string path = SZUtil.getRecordPath(getStudentInfoManager().Student.Sid, url.RefId);
+				Directory.CreateDirectory(Path.GetDirectoryName(path));
+				File.WriteAllBytes(path, www.bytes);
+			}
+		}
+		isDownloading = false;
+		if (target != null)
+		{
+			target.SendMessage(callback, SendMessageOptions.DontRequireReceiver);
+		}
+	}
+
+	/// <summary>
+	/// 加载AssetBundle（有本地文件读本地）放入AssetBundleManager，键为url，完成后调用target的callback
+	/// </summary>
+	public IEnumerator LoadAssetbundlesByUrlsCoroutine(List<string> urls, GameObject target, string callback)
+	{
+		isLoading = true;
+		DBManager db = getDBManager();
+		foreach (string url in urls)
+		{
+			string path = db.getAssetPath(url);
+			WWW www = new WWW(File.Exists(path) ? Util.getRealLoadPath(path) : url);
+			yield return www;
+			if (www.error != null)
+			{
+				Debug.Log(url + " " + www.error);
+				isLoading = false;
+				ShowError(www.error);
+				yield break;
+			}
+			getAssetBundleManager().addAssetBundle(url, www.assetBundle);
+		}
+		isLoading = false;
+		if (target != null)
+		{
+			target.SendMessage(callback, SendMessageOptions.DontRequireReceiver);
 		}
 	}
 }

@@ -145,6 +145,7 @@ public class MicphoneContral : MonoBehaviour {
 		poemId = id;
 		filePath = Path.Combine(filePath, id);
 		AudioSave.Save (filePath, audio.clip);
+		UpdateRecord(File.ReadAllBytes(filePath + ".wav"));
 	}
 	
 	void UpdateRecord(byte[] sound)

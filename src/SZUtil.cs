@@ -28,4 +28,26 @@ public static class SZUtil
 		}
 		return File.Exists(path);
 	}
+
+	/// <summary>
+	/// 学生录音文件路径：与MicphoneContral.SaveClip、DBManager.QueryPoemWithPage一致
+	/// </summary>
+	public static string getRecordPath(string sid, string poemId)
+	{
+		string filePath;
+		if (Util.getSystemType().Equals("2") || Util.getSystemType().Equals("1"))
+		{
+			filePath = Path.Combine(Application.temporaryCachePath, sid);
+		}
+		else
+		{
+			filePath = Path.Combine(Application.streamingAssetsPath, sid);
+		}
+		return Path.Combine(Path.Combine(filePath, "Clips"), poemId + ".wav");
+	}
+
+	public static bool hasRecord(string sid, string poemId)
+	{
+		return File.Exists(getRecordPath(sid, poemId));
+	}
 }

@@ -186,6 +186,14 @@ public static class Util
 		return Application.dataPath;
 	}
 
+	/// <summary>
+	/// 本地文件给WWW读取的地址
+	/// </summary>
+	public static string getRealLoadPath(string file)
+	{
+		return "file://" + file;
+	}
+
 	public static string GetChildPathByDownloadType(string basePath, DownLoadBase.DownloadType type)
 	{
 		return Path.Combine(basePath, type.ToString());

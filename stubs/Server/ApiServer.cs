@@ -70,7 +70,7 @@ namespace Server
                 string path = ctx.Request.Url.AbsolutePath;
                 Match m = Regex.Match(path, "^/v1/(login|api)/([^/]+)$");
                 if (ctx.Request.HttpMethod == "GET" && path.StartsWith("/files/"))
-                    Write(ctx, 200, "application/octet-stream", path.EndsWith(".png") ? BlankPng : new byte[0]);
+                    Write(ctx, 200, "application/octet-stream", path.EndsWith(".png") ? BlankPng : Recording(path) ?? new byte[0]);
                 else if (ctx.Request.HttpMethod == "POST" && m.Success)
                 {
                     byte[] files;

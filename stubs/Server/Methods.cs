@@ -68,6 +68,10 @@ namespace Server
                         case "submitFeedback": return SubmitFeedback(f);
                         case "updateMission": return UpdateMission(f);
                         case "getTask": return GetTask(f);
+                        case "getDownloadResource": return GetDownloadResource(f);
+                        case "getPoemList": return GetPoemList();
+                        case "getPoemRecord": return GetPoemRecord(f);
+                        case "savePoemRecord": return SavePoemRecord(f, file);
                         default: return Fail("未知的请求方法：" + method);
                     }
                 }

@@ -148,5 +148,6 @@ namespace Server
     {
         public Dictionary<string, Account> Accounts { get; set; } = new Dictionary<string, Account>();
         public List<FeedBack> Feedbacks { get; set; } = new List<FeedBack>();
+        public Dictionary<string, byte[]> Recordings { get; set; } = new Dictionary<string, byte[]>();  // "records/<sid>/<poemId>.wav"
     }
 }
