@@ -1,5 +1,5 @@
-// Server replacement (the company's web API cannot be had): getDownloadResource — the download of a resource by
-// its source type ("9" a poem's content bundle) and id, looked up in data/resources.json.
+// Server replacement (the company's web API cannot be had): getDownloadResource, the download of one resource
+// by its source type (e.g. "14" a product's detail bundle) and the id it belongs to, from data/resources.json.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -22,8 +22,8 @@ namespace Server
         Answer GetDownloadResource(Dictionary<string, string> f)
         {
             resources = resources ?? ReadJson<List<DownloadUrl>>("resources.json");
-            DownloadUrl found = resources.FirstOrDefault(r => r.SourceType == Get(f, "sourceType") && r.RefId == Get(f, "refId"));
-            return found == null ? Fail("资源不存在") : Ok(found);
+            DownloadUrl r = resources.FirstOrDefault(x => x.SourceType == Get(f, "sourceType") && x.RefId == Get(f, "refId"));
+            return r != null ? Ok(r) : Fail("资源不存在");
         }
     }
 }
