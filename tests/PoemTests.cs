@@ -189,6 +189,7 @@ public class PoemTests : IDisposable
         Click("PoemContent/ReplayButton");
         Boot.Until(() => Replay.audio.isPlaying, "the replay");
         Assert.Equal(Util.getRealLoadPath(Replay.path), Replay.audio.clip.name);
+        Assert.Equal(2f, Replay.audio.clip.length);
         Assert.True(reader.audio.isPlaying);
         Assert.True(reader.audio.mute);
         Boot.NoErrors();

@@ -21,7 +21,7 @@ namespace UnityEngine
         {
             if (devices.Length == 0) { Debug.LogError("Microphone: no device"); return null; }
             var clip = new AudioClip(lengthSec * frequency, 1, frequency) { name = "Microphone" };
-            clip.SetData(ReadWav(WavPath, lengthSec * frequency), 0);
+            clip.SetData(ReadWav(File.ReadAllBytes(WavPath), lengthSec * frequency), 0);
             recordEnd = Time.time + lengthSec;
             return clip;
         }
@@ -31,9 +31,8 @@ namespace UnityEngine
         public static bool IsRecording(string deviceName) { return recordEnd >= 0f && Time.time < recordEnd; }
 
         // Mono samples of a 16-bit PCM WAV (first channel), at most max of them.
-        static float[] ReadWav(string path, int max)
+        internal static float[] ReadWav(byte[] b, int max)
         {
-            byte[] b = File.ReadAllBytes(path);
             int pos = 12, channels = 1;
             while (pos + 8 <= b.Length)
             {

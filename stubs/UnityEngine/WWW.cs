@@ -123,7 +123,16 @@ namespace UnityEngine
 
         public AudioClip GetAudioClip(bool threeD) { return GetAudioClip(threeD, false); }
 
-        public AudioClip GetAudioClip(bool threeD, bool stream) { return new AudioClip { name = url }; }
+        // A 16-bit PCM WAV is decoded (its first channel); anything else gives the placeholder clip.
+        public AudioClip GetAudioClip(bool threeD, bool stream)
+        {
+            byte[] data = bytes;
+            if (data.Length < 44 || Encoding.ASCII.GetString(data, 0, 4) != "RIFF") return new AudioClip { name = url };
+            float[] samples = Microphone.ReadWav(data, int.MaxValue);
+            var clip = new AudioClip(samples.Length, 1, BitConverter.ToInt32(data, 24)) { name = url };
+            clip.SetData(samples, 0);
+            return clip;
+        }
 
         public AssetBundle assetBundle
         {
