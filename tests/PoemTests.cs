@@ -109,7 +109,7 @@ public class PoemTests : IDisposable
     }
 
     [Fact]
-    public void ListShowsTheTypeTabsAndPagesEachTypeFromTheLocalTable()
+    public void ListShowsTheTypeTabsAndEachTypesPoemsFromTheLocalTable()
     {
         Boot.App();
         OpenPoems(null);
