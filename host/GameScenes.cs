@@ -89,5 +89,10 @@ public static class GameScenes
         GamePrefabs.Label(show.gameObject, "Label", text);
         show.gameObject.AddComponent<UIButton>().onClick.Add(new EventDelegate(show, "ShowNoRet"));
         return show;
+        ShowObject poems = GamePrefabs.Child<ShowObject>(camera, "PoemButton");
+        poems.showPrefab = GamePrefabs.PoemListWindow();
+        poems.checkLogin = true;
+        GamePrefabs.Label(poems.gameObject, "Label", "古诗");
+        poems.gameObject.AddComponent<UIButton>().onClick.Add(new EventDelegate(poems, "ShowNoRet"));
     }
 }

@@ -30,6 +30,28 @@ public static class SZUtil
 	}
 
 	/// <summary>
+	/// 学生录音文件路径：与MicphoneContral.SaveClip、DBManager.QueryPoemWithPage一致
+	/// </summary>
+	public static string getRecordPath(string sid, string poemId)
+	{
+		string filePath;
+		if (Util.getSystemType().Equals("2") || Util.getSystemType().Equals("1"))
+		{
+			filePath = Path.Combine(Application.temporaryCachePath, sid);
+		}
+		else
+		{
+			filePath = Path.Combine(Application.streamingAssetsPath, sid);
+		}
+		return Path.Combine(Path.Combine(filePath, "Clips"), poemId + ".wav");
+	}
+
+	public static bool hasRecord(string sid, string poemId)
+	{
+		return File.Exists(getRecordPath(sid, poemId));
+	}
+
+	/// <summary>
 	/// 商品详情资源包的地址（按平台）
 	/// </summary>
 	public static string getProductShowUrl(ProductShow productShow)

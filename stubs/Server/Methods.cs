@@ -74,6 +74,9 @@ namespace Server
                         case "getOrderList": return GetOrderList(f);
                         case "getDefaultExpressAddress": return GetDefaultExpressAddress(f);
                         case "updateExpressAddress": return UpdateExpressAddress(f);
+                        case "getPoemList": return GetPoemList();
+                        case "getPoemRecord": return GetPoemRecord(f);
+                        case "savePoemRecord": return SavePoemRecord(f, file);
                         default: return Fail("未知的请求方法：" + method);
                     }
                 }
