@@ -533,6 +533,8 @@ public static class GamePrefabs
         Button(window.window, "CloseButton", window, "Close");
         orders.preButton = Button(orders.gameObject, "PreButton", orders, "Pre").gameObject;
         orders.nextButton = Button(orders.gameObject, "NextButton", orders, "Next").gameObject;
+    }
+
     // The poems' text, one line per poem id (1..7), for the content bundles the server replacement names.
     static readonly string[] PoemTexts =
     {

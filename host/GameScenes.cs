@@ -78,6 +78,7 @@ public static class GameScenes
         user.gameObject.AddComponent<UIButton>().onClick.Add(new EventDelegate(user, "ShowNoRet"));
         Entry(camera, "StoreButton", "商城", GamePrefabs.GoodListWindow());
         Entry(camera, "VIPButton", "升级VIP", GamePrefabs.VIPInfoWindow()).gameObject.AddComponent<RemoveIfVIP>();
+        Entry(camera, "PoemButton", "古诗", GamePrefabs.PoemListWindow());
     }
 
     /// <summary>A button of the main scene that opens a window for a logged-in student (the upgrade one hides for VIPs).</summary>
@@ -89,10 +90,5 @@ public static class GameScenes
         GamePrefabs.Label(show.gameObject, "Label", text);
         show.gameObject.AddComponent<UIButton>().onClick.Add(new EventDelegate(show, "ShowNoRet"));
         return show;
-        ShowObject poems = GamePrefabs.Child<ShowObject>(camera, "PoemButton");
-        poems.showPrefab = GamePrefabs.PoemListWindow();
-        poems.checkLogin = true;
-        GamePrefabs.Label(poems.gameObject, "Label", "古诗");
-        poems.gameObject.AddComponent<UIButton>().onClick.Add(new EventDelegate(poems, "ShowNoRet"));
     }
 }
