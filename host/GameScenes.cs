@@ -10,6 +10,12 @@ public static class GameScenes
     {
         StandIn.RegisterScene(First, BuildFirst);
         StandIn.RegisterScene(GlobalStaticParameter.SCENE_MAIN, BuildMain);
+        foreach (string scene in new[] { GlobalStaticParameter.SCENE_STUDY_CARD, GlobalStaticParameter.SCENE_ASSOCIATE_CARD,
+            GlobalStaticParameter.SCENE_STRUCTURE_CARD, GlobalStaticParameter.SCENE_SITUATION_CARD, GlobalStaticParameter.SCENE_GAME,
+            GlobalStaticParameter.SCENE_INTELLECT_GAME })
+        {
+            StandIn.RegisterScene(scene, BuildStudy);
+        }
     }
 
     /// <summary>UI root and camera, then the global managers.</summary>
@@ -60,6 +66,8 @@ public static class GameScenes
         GameObject camera = BuildBase();
         GameObject contralor = new GameObject("SceneContralor");
         contralor.tag = "SceneContralor";
+        contralor.AddComponent<DataRequestBase>();
+        DayContentObjectContral dayContent = contralor.AddComponent<DayContentObjectContral>();
         GameObject music = new GameObject("MainMusic");
         music.SetActive(false);
         music.tag = "MainMusic";
@@ -79,6 +87,19 @@ public static class GameScenes
         Entry(camera, "StoreButton", "商城", GamePrefabs.GoodListWindow());
         Entry(camera, "VIPButton", "升级VIP", GamePrefabs.VIPInfoWindow()).gameObject.AddComponent<RemoveIfVIP>();
         Entry(camera, "PoemButton", "古诗", GamePrefabs.PoemListWindow());
+        ShowObject start = Entry(camera, "StartButton", "开始学习", GamePrefabs.DayListWindow());
+        StartButtonContral reminder = start.gameObject.AddComponent<StartButtonContral>();
+        reminder.anim = start.gameObject.AddComponent<AnimBase>();
+        TweenScale beat = start.gameObject.AddComponent<TweenScale>();
+        beat.enabled = false;
+        beat.tweenGroup = 99;
+        beat.style = UITweener.Style.PingPong;
+        reminder.unStudyFlag = GamePrefabs.Label(start.gameObject, "UnStudyFlag", "今天还没学哦").gameObject;
+        reminder.unStudyFlag.SetActive(false);
+
+        ShowObject progress = Entry(camera, "ProgressButton", "学习报告", GamePrefabs.ProgressWindow());
+        dayContent.buttonList.Add(start.gameObject);
+        dayContent.buttonList.Add(progress.gameObject);
     }
 
     /// <summary>A button of the main scene that opens a window for a logged-in student (the upgrade one hides for VIPs).</summary>
@@ -90,5 +111,14 @@ public static class GameScenes
         GamePrefabs.Label(show.gameObject, "Label", text);
         show.gameObject.AddComponent<UIButton>().onClick.Add(new EventDelegate(show, "ShowNoRet"));
         return show;
+    }
+
+    /// <summary>A study scene: the study itself comes with its screens; Escape returns to the main scene.</summary>
+    public static void BuildStudy()
+    {
+        GameObject camera = BuildBase();
+        LoadSceneByESC back = GamePrefabs.Child<LoadSceneByESC>(camera, "Back");
+        back.loadScene = GlobalStaticParameter.SCENE_MAIN;
+        back.showLoadingScene = true;
     }
 }

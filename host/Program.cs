@@ -5,9 +5,10 @@
 //   type <path> <text>    set the text of the UIInput at path
 //   key <KeyCode>         press a key for one frame (e.g. key Escape)
 //   wait <seconds>        let the frames run
-//   tree                  print the visible hierarchy with label texts, [input values] and checked toggles
+//   tree                  print the visible hierarchy with label texts, [input values], checked toggles, <sprite fill> and =slider values
 //   quit
 // A path is the object names from a root, joined by '/', e.g. "UI Root/Camera/LoginWindow(Clone)/Window/Form/LoginButton".
+// "Name#n" picks the n-th active child of that name, e.g. ".../Grid/DayButton(Clone)#2".
 using System;
 using System.Collections.Concurrent;
 using System.Text;
@@ -123,12 +124,17 @@ public static class Program
             Transform at = root.transform;
             for (int i = 1; i < names.Length && at != null; i++)
             {
+                // "Name#n": the n-th active child of that name (items of a list share their name)
+                int hash = names[i].LastIndexOf('#');
+                int nth = hash > 0 ? int.Parse(names[i].Substring(hash + 1)) : 0;
+                string name = hash > 0 ? names[i].Substring(0, hash) : names[i];
                 Transform next = null;
                 foreach (Transform child in at)
                 {
-                    if (child.name == names[i] && child.gameObject.activeInHierarchy)
+                    if (child.name == name && child.gameObject.activeInHierarchy && (nth == 0 || --nth == 0))
                     {
                         next = child;
+                        if (hash > 0) break;
                     }
                 }
                 at = next;
@@ -169,6 +175,16 @@ public static class Program
         if (input != null)
         {
             text.Append(" [").Append(input.value).Append(']');
+        }
+        UISprite sprite = node.GetComponent<UISprite>();
+        if (sprite != null && (!string.IsNullOrEmpty(sprite.spriteName) || sprite.fillAmount < 1f))
+        {
+            text.Append(" <").Append(sprite.spriteName).Append(sprite.fillAmount < 1f ? " " + sprite.fillAmount.ToString("0.##") : "").Append('>');
+        }
+        UISlider slider = node.GetComponent<UISlider>();
+        if (slider != null)
+        {
+            text.Append(" =").Append(slider.value.ToString("0.##"));
         }
         UIToggle toggle = node.GetComponent<UIToggle>();
         if (toggle != null && toggle.value)

@@ -30,6 +30,8 @@ namespace Server
             advertisement = ReadJson<List<Advertisement>>("advertisement.json").FirstOrDefault();
             courseDays = ReadJson<List<CourseDay>>("courseDays.json");
             achievements = ReadJson<List<Achievement>>("achievements.json");
+            LoadInfoSeeds();
+            LoadCourseSeeds();
         }
 
         static Answer Ok(object info, string message = "成功")
@@ -61,6 +63,10 @@ namespace Server
                         case "getMoreProducts": return Ok(moreProducts);
                         case "getAdvertisement": return advertisement != null ? Ok(advertisement) : Fail("暂无广告");
                         case "getTableTimestamp": return Ok(tables);
+                        case "getProductInfoList": return GetProductInfoList(f);
+                        case "getVersionList": return GetVersionList(f);
+                        case "getCacheDownloadList":
+                        case "getCacheDownloadListByDayId": return GetCacheDownloadList(f);
                         case "login": return Login(f);
                         case "autoRegister": return AutoRegister();
                         case "saveStudent": return SaveStudent(f);
@@ -77,7 +83,7 @@ namespace Server
                         case "getPoemList": return GetPoemList();
                         case "getPoemRecord": return GetPoemRecord(f);
                         case "savePoemRecord": return SavePoemRecord(f, file);
-                        default: return Fail("未知的请求方法：" + method);
+                        default: return CourseCall(method, f) ?? Fail("未知的请求方法：" + method);
                     }
                 }
                 catch (Exception e)
@@ -131,7 +137,7 @@ namespace Server
                 StudyTask = new StudyTask { DayId = first, TodayTask = DayCharacters(first), StudyState = "0" },
                 CharacterAmount = new CharacterAmount
                 {
-                    Id = sid, Sid = sid, Learned = "", Reject = "", Stand = "",
+                    Id = sid, Sid = sid, Learned = null, Reject = null, Stand = "",  // none: null, as the client splits any text
                     Learning = string.Join("|", DayCharacters(first).Split(',', StringSplitOptions.RemoveEmptyEntries).Select(c => c + ":" + first)),
                 },
                 StudentConfig = new StudentConfig
@@ -190,7 +196,7 @@ namespace Server
             foreach (string id in (Get(f, "id") ?? "").Split(',', StringSplitOptions.RemoveEmptyEntries))
                 if (!done.Contains(id)) done.Add(id);
             int count = type == "character"
-                ? a.CharacterAmount.Learned.Split('|', StringSplitOptions.RemoveEmptyEntries).Length
+                ? (a.CharacterAmount.Learned ?? "").Split('|', StringSplitOptions.RemoveEmptyEntries).Length
                 : done.Count;
             var earned = achievements
                 .Where(x => x.Type == type && count >= x.Count && !a.Rewards.Any(r => r.Id == x.Id))

@@ -13,8 +13,8 @@ namespace UnityEngine
 
         internal AssetBundle(Object main) { mainAsset = main; }
 
-        /// <summary>The bundle for a URL: the registered one, else one registered under the same file name
-        /// (a bundle read back from its local copy with file://), else a blank one.</summary>
+        /// <summary>The bundle for a URL: the registered one, else one registered under the same file name,
+        /// extension aside (a bundle read back from its local copy with file://, saved without its extension), else a blank one.</summary>
         internal static AssetBundle ForUrl(string url)
         {
             if (registered.TryGetValue(url, out Object main)) return new AssetBundle(main) { name = url };
@@ -27,7 +27,8 @@ namespace UnityEngine
         static string LastSegment(string url)
         {
             string path = url.Split('?')[0].Replace('\\', '/');
-            return path.Substring(path.LastIndexOf('/') + 1);
+            string name = path.Substring(path.LastIndexOf('/') + 1);
+            return name.Contains('.') ? name.Substring(0, name.LastIndexOf('.')) : name;
         }
 
         public Object Load(string name) { return Load(name, typeof(Object)); }
