@@ -67,7 +67,7 @@ public static class GamePrefabs
         return request;
     }
 
-    static RemoteDataManager RemoteData(GameObject parent)
+    public static RemoteDataManager RemoteData(GameObject parent)
     {
         RemoteDataManager remote = Child<RemoteDataManager>(parent, "RemoteDataManager");
         remote.dataRequestAPIImp = Request(remote.gameObject, false);
@@ -210,7 +210,8 @@ public static class GamePrefabs
         ad.detailObj = StandIn.NewChild(go, "Detail");
         ad.detailSprite = Child<UITexture>(ad.detailObj, "Image");
         ad.detailSprite.gameObject.AddComponent<BoxCollider>();
-        ad.detailSprite.gameObject.AddComponent<OpenUrl>();
+        OpenUrl open = ad.detailSprite.gameObject.AddComponent<OpenUrl>();
+        ad.detailSprite.gameObject.AddComponent<UIButton>().onClick.Add(new EventDelegate(open, "Open"));
         Button(ad.detailObj, "CloseButton", ad, "HideAdvertisementDetail");
         ad.iconObj.SetActive(false);
         ad.detailObj.SetActive(false);
@@ -330,6 +331,86 @@ public static class GamePrefabs
         TextField<FieldBase>(feedBack.gameObject, "Content", true);
         TextField<FieldBase>(feedBack.gameObject, "Contact", false);
         Button(body, "CloseButton", window, "Close");
+        return go;
+    }
+
+    /// <summary>A scroll view with its scroll bar (scripts reset them after showing a text).</summary>
+    static void Scroll(GameObject parent)
+    {
+        Child<UIScrollView>(parent, "ScrollView");
+        Child<UIScrollBar>(parent, "ScrollBar");
+    }
+
+    /// <summary>A button that opens a URL (OpenUrl) when clicked.</summary>
+    static GameObject UrlButton(GameObject parent, string name)
+    {
+        GameObject go = StandIn.NewChild(parent, name);
+        go.AddComponent<BoxCollider>();
+        Label(go, "Label", name);
+        go.AddComponent<UIButton>().onClick.Add(new EventDelegate(go.AddComponent<OpenUrl>(), "Open"));
+        return go;
+    }
+
+    /// <summary>Settings: help, contact us, caches and the version, each panel on its own.</summary>
+    public static GameObject SettingWindow()
+    {
+        WindowBase window;
+        GameObject go = Window("SettingWindow", out window);
+        GameObject body = window.window;
+        helpInfoContentContral help = Child<helpInfoContentContral>(body, "Help");
+        help.content = Label(help.gameObject, "Content");
+        help.remoteDataManager = RemoteData(help.gameObject);
+        contactUsContentContral contact = Child<contactUsContentContral>(body, "ContactUs");
+        contact.content = Label(contact.gameObject, "Content");
+        contact.remoteDataManager = RemoteData(contact.gameObject);
+
+        cachesContentContral caches = Child<cachesContentContral>(body, "Caches");
+        caches.showObject = Child<ShowObject>(caches.gameObject, "ShowDownload");
+        caches.showObject.showPrefab = DownloadCachesWindow();
+        Button(caches.gameObject, "WeekButton", caches, "DownWeek");
+        Button(caches.gameObject, "MonthButton", caches, "DownMonth");
+        Button(caches.gameObject, "ClearButton", caches, "ClearDown");
+
+        versionContentContral version = Child<versionContentContral>(body, "Version");
+        version.newVersoinNum = Label(version.gameObject, "Num");
+        version.newVersionDes = Label(version.gameObject, "Des");
+        version.newVersionContent = Label(version.gameObject, "Content");
+        version.updateButton = UrlButton(version.gameObject, "UpdateButton");
+        version.remoteDataManager = RemoteData(version.gameObject);
+        Scroll(version.gameObject);
+        Button(body, "CloseButton", window, "Close");
+        return go;
+    }
+
+    /// <summary>Caching a week's or a month's resources: start, stop, the finished tip.</summary>
+    static GameObject DownloadCachesWindow()
+    {
+        DownloadCachesWindowContral caches;
+        GameObject go = Window("DownloadCachesWindow", out caches);
+        GameObject body = caches.window;
+        caches.dataRequestBase = Request(go, true);
+        caches.downLoadBase = Child<DownLoadBase>(go, "Download");
+        caches.time1 = Label(body, "Time1");
+        caches.time2 = Label(body, "Time2");
+        caches.downloadButton = Button(body, "DownloadButton", caches, "DownOrStop").gameObject;
+        Button(body, "StopButton", caches, "StopDownload");
+        caches.tipLabel = Label(body, "Tip").gameObject;
+        Button(body, "CloseButton", caches, "Close");
+        return go;
+    }
+
+    /// <summary>A newer version: its number and changes, and the button that opens its download page.</summary>
+    public static GameObject VersionDownloadWindow()
+    {
+        WindowBase window;
+        GameObject go = Window("VersionDownloadWindow", out window);
+        VersionDownloadWindowContral download = go.AddComponent<VersionDownloadWindowContral>();
+        download.versionNum = Label(window.window, "Num");
+        download.versionContent = Label(window.window, "Content");
+        download.downloadButton = UrlButton(window.window, "DownloadButton");
+        download.downloadObj = StandIn.NewChild(window.window, "Downloading");
+        Scroll(window.window);
+        Button(window.window, "CloseButton", window, "Close");
         return go;
     }
 }

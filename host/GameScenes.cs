@@ -76,5 +76,41 @@ public static class GameScenes
         user.checkLogin = true;
         GamePrefabs.Label(user.gameObject, "Label", "个人中心");
         user.gameObject.AddComponent<UIButton>().onClick.Add(new EventDelegate(user, "ShowNoRet"));
+        ShowObject setting = GamePrefabs.Child<ShowObject>(camera, "SettingButton");
+        setting.showPrefab = GamePrefabs.SettingWindow();
+        setting.checkLogin = true;
+        GamePrefabs.Label(setting.gameObject, "Label", "设置");
+        setting.gameObject.AddComponent<UIButton>().onClick.Add(new EventDelegate(setting, "ShowNoRet"));
+        BuildVersionCheck(camera);
+        TipsShowControl tips = GamePrefabs.Child<TipsShowControl>(camera, "ParentTips");
+        tips.showLabel = GamePrefabs.Label(tips.gameObject, "Label");
+        GameObject decorationObj = StandIn.NewChild(camera, "Decoration");
+        decorationObj.SetActive(false);
+        RandomShowObject decoration = decorationObj.AddComponent<RandomShowObject>();
+        foreach (string name in new[] { "Sun", "Cloud", "Rainbow" })
+        {
+            decoration.objectList.Add(GamePrefabs.Child<UISprite>(decoration.gameObject, name).gameObject);
+        }
+        decoration.gameObject.SetActive(true);
+    }
+
+    /// <summary>The start-up version check: a newer version shows its download window and the "new" badge.</summary>
+    static void BuildVersionCheck(GameObject camera)
+    {
+        GameObject checkObj = StandIn.NewChild(camera, "VersionCheck");
+        checkObj.SetActive(false);
+        versionCheckContral check = checkObj.AddComponent<versionCheckContral>();
+        check.remoteDataManager = GamePrefabs.RemoteData(checkObj);
+        check.showDownloadWindow = GamePrefabs.Child<ShowObject>(checkObj, "ShowDownload");
+        check.showDownloadWindow.showPrefab = GamePrefabs.VersionDownloadWindow();
+        check.isShowDownloadWindow = true;
+        GameObject badge = StandIn.NewChild(checkObj, "NewVersion");
+        badge.AddComponent<UIPanel>().alpha = 0;
+        ViewBase view = badge.AddComponent<ViewBase>();
+        view.enabled = false;
+        GamePrefabs.Label(badge, "Label", "新版本");
+        check.eventList.Add(new EventDelegate(view, "Show"));
+        check.noEventList.Add(new EventDelegate(view, "Close"));
+        checkObj.SetActive(true);
     }
 }

@@ -94,6 +94,7 @@ public static class Program
                 {
                     return "not found: " + arg;
                 }
+                int opened = StandIn.OpenedUrls.Count;
                 if (parts[0] == "click")
                 {
                     target.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
@@ -102,7 +103,8 @@ public static class Program
                 {
                     target.SendMessage("OnPress", parts[0] == "press", SendMessageOptions.DontRequireReceiver);
                 }
-                return "ok";
+                // Application.OpenURL has no browser here: say which page would open.
+                return StandIn.OpenedUrls.Count > opened ? "ok, opened " + StandIn.OpenedUrls[opened] : "ok";
             default:
                 return "commands: click, press, release <path>; type <path> <text>; key <KeyCode>; wait <seconds>; tree; quit";
         }

@@ -70,7 +70,7 @@ public class versionCheckContral : MonoBehaviour {
                 ShowDownload();
             }
             ExcuteEventList();
-        } else {
+        } else if (productVersion != null) {
             ExcuteNoEventList();
         }
     }
