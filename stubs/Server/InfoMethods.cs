@@ -108,15 +108,6 @@ namespace Server
         public int AssetBundleSiVersion { get; set; }
     }
 
-    public class DownloadUrl
-    {
-        public string Id { get; set; }
-        public string SourceType { get; set; }
-        public string RefId { get; set; }
-        public string Url { get; set; }
-        public int Version { get; set; }
-    }
-
     public class DownloadObj
     {
         public List<Character> Characters { get; set; }

@@ -73,6 +73,7 @@ namespace Server
                         case "submitFeedback": return SubmitFeedback(f);
                         case "updateMission": return UpdateMission(f);
                         case "getTask": return GetTask(f);
+                        case "getDownloadResource": return GetDownloadResource(f);
                         default: return Fail("未知的请求方法：" + method);
                     }
                 }
@@ -105,7 +106,7 @@ namespace Server
                 Student = a.Student,
                 StudyTask = a.StudyTask,
                 CharacterAmount = a.CharacterAmount,
-                StudentServiceList = a.Services,
+                StudentServiceList = a.Services.Count > 0 ? a.Services : null,  // none: null, as the client resets VIP on it
                 TableTimestampList = tables,
                 StudentConfig = a.StudentConfig,
                 JuniorTaskList = a.JuniorTasks,
