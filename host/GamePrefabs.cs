@@ -413,4 +413,66 @@ public static class GamePrefabs
         Button(window.window, "CloseButton", window, "Close");
         return go;
     }
+
+    /// <summary>A picture from a URL (DownloadTextureAndSave on a UITexture).</summary>
+    static DownloadTextureAndSave Picture(GameObject parent, string name)
+    {
+        DownloadTextureAndSave picture = Child<DownloadTextureAndSave>(parent, name);
+        picture.uiTexture = picture.gameObject.AddComponent<UITexture>();
+        return picture;
+    }
+
+    /// <summary>More products: pages of the publisher's other apps and goods, each opening its detail.</summary>
+    public static GameObject MoreProductsWindow()
+    {
+        WindowBase window;
+        GameObject go = Window("MoreProductsWindow", out window);
+        GameObject body = window.window;
+        MoreProductListControl list = go.AddComponent<MoreProductListControl>();
+        list.ListObj = StandIn.NewChild(body, "List");
+        list.grid = Child<UIGrid>(list.ListObj, "Grid");
+        list.itemPrefab = ProductItem();
+        list.noMessageObj = Label(body, "NoMessage", "暂无产品").gameObject;
+        list.loadingObj = Label(body, "Loading", "加载中").gameObject;
+        list.pageBase = Child<PageBase>(body, "Pages");
+        list.pageBase.grid = Child<UIGrid>(list.pageBase.gameObject, "Grid");
+        list.pageBase.pageItemPrefab = Single<UIToggle>("PageItem");
+        list.preButton = Button(body, "PreButton", list, "PrePage").gameObject;
+        list.nextButton = Button(body, "NextButton", list, "NextPage").gameObject;
+        Button(body, "CloseButton", window, "Close");
+        return go;
+    }
+
+    static GameObject ProductItem()
+    {
+        GameObject go = StandIn.NewPrefab("ProductItem");
+        go.AddComponent<UIWidget>();
+        ProductItemControl item = go.AddComponent<ProductItemControl>();
+        item.result = go.AddComponent<ResultBase>();
+        item.texture = Picture(go, "Cover");
+        item.titleSprite = Child<UISprite>(go, "Title");
+        item.productColor = new Color(1f, 0.5f, 0f);
+        item.appColor = new Color(0f, 0.6f, 1f);
+        item.showDetail = Child<ShowObject>(go, "ShowDetail");
+        item.showDetail.showPrefab = ProductDetailWindow();
+        go.AddComponent<UIButton>().onClick.Add(new EventDelegate(item, "ShowDetail"));
+        return go;
+    }
+
+    static GameObject ProductDetailWindow()
+    {
+        ProductDetailWindowControl detail;
+        WindowBase window;
+        GameObject go = Window("ProductDetailWindow", out window);
+        detail = go.AddComponent<ProductDetailWindowControl>();
+        detail.resultBase = window.window.AddComponent<ResultBase>();
+        detail.iconTexture = Picture(window.window, "Icon");
+        detail.detailTexture = Picture(window.window, "Detail");
+        detail.button = Child<UIButton>(window.window, "Button");
+        detail.buttonSprite = detail.button.gameObject.AddComponent<UISprite>();
+        Button(window.window, "PreButton", detail, "Pre");
+        Button(window.window, "NextButton", detail, "Next");
+        Button(window.window, "CloseButton", window, "Close");
+        return go;
+    }
 }

@@ -81,6 +81,11 @@ public static class GameScenes
         setting.checkLogin = true;
         GamePrefabs.Label(setting.gameObject, "Label", "设置");
         setting.gameObject.AddComponent<UIButton>().onClick.Add(new EventDelegate(setting, "ShowNoRet"));
+        ShowObject more = GamePrefabs.Child<ShowObject>(camera, "MoreProductsButton");
+        more.showPrefab = GamePrefabs.MoreProductsWindow();
+        GamePrefabs.Label(more.gameObject, "Label", "更多产品");
+        more.gameObject.AddComponent<UIButton>().onClick.Add(new EventDelegate(more, "ShowNoRet"));
+        more.gameObject.AddComponent<RemoveAtPlatform>();
         BuildVersionCheck(camera);
         TipsShowControl tips = GamePrefabs.Child<TipsShowControl>(camera, "ParentTips");
         tips.showLabel = GamePrefabs.Label(tips.gameObject, "Label");

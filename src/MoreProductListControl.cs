@@ -42,10 +42,8 @@ public class MoreProductListControl : GlobalBase {
 				nowPage=nowMoreProductsWithPage.Page;
 				SetPage(nowPage,totalPage);
 				
-				if (nowPage>1&&nowPage<totalPage) {
-					preButton.SetActive(true);
-					nextButton.SetActive(true);
-				}
+				preButton.SetActive(true);
+				nextButton.SetActive(true);
 				if (nowPage==1) {
 					preButton.SetActive(false);
 				}

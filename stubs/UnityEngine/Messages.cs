@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine (not available here): SendMessage / SendMessageUpwards / BroadcastMessage by
 // reflection — every script on the object having a method of that name (any visibility, most derived declaration,
-// 0 or 1 parameter) is called; messages do not reach inactive objects.
+// 0 or 1 parameter; of two overloads the one taking the value when one is sent) is called; messages do not reach
+// inactive objects.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -11,24 +12,25 @@ namespace UnityEngine
 
     internal static class Messages
     {
-        static readonly Dictionary<(Type, string), MethodInfo> cache = new Dictionary<(Type, string), MethodInfo>();
+        static readonly Dictionary<(Type, string, bool), MethodInfo> cache = new Dictionary<(Type, string, bool), MethodInfo>();
 
-        internal static MethodInfo FindMethod(Type type, string name)
+        internal static MethodInfo FindMethod(Type type, string name, bool withValue = false)
         {
+            int want = withValue ? 1 : 0;
             lock (cache)
             {
-                if (cache.TryGetValue((type, name), out MethodInfo found)) return found;
+                if (cache.TryGetValue((type, name, withValue), out MethodInfo found)) return found;
                 for (Type t = type; t != null && t != typeof(MonoBehaviour) && t != typeof(object); t = t.BaseType)
                 {
                     MethodInfo best = null;
                     foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                     {
                         if (m.Name != name || m.IsGenericMethodDefinition || m.GetParameters().Length > 1) continue;
-                        if (best == null || m.GetParameters().Length < best.GetParameters().Length) best = m;
+                        if (best == null || best.GetParameters().Length != want && m.GetParameters().Length == want) best = m;
                     }
                     if (best != null) { found = best; break; }
                 }
-                cache[(type, name)] = found;
+                cache[(type, name, withValue)] = found;
                 return found;
             }
         }
@@ -40,7 +42,7 @@ namespace UnityEngine
             foreach (Component c in go.components.ToArray())
             {
                 if (!(c is MonoBehaviour mb) || mb.isDestroyed) continue;
-                MethodInfo m = FindMethod(mb.GetType(), name);
+                MethodInfo m = FindMethod(mb.GetType(), name, hasValue);
                 if (m == null) continue;
                 receivers++;
                 ParameterInfo[] ps = m.GetParameters();
