@@ -34,7 +34,7 @@ public class AccountTests
     }
 
     /// <summary>Registers a new account through the login window; returns it logged in, window closed.</summary>
-    static Student Register()
+    internal static Student Register()
     {
         LoginWindowContral login = OpenLogin();
         Click(login.gameObject, "Window/Form/RegisterButton");

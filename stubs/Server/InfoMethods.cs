@@ -12,6 +12,9 @@ namespace Server
         // Public for in-process tests, which may change the published versions.
         public List<ProductVersion> Versions { get; private set; }
 
+        // For in-process tests: the current ad (null: none).
+        public Advertisement CurrentAdvertisement { get { lock (gate) return advertisement; } set { lock (gate) advertisement = value; } }
+
         void LoadInfoSeeds()
         {
             productInfos = ReadJson<List<ProductInfo>>("productInfo.json");
