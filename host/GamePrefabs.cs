@@ -78,7 +78,7 @@ public static class GamePrefabs
         return request;
     }
 
-    static RemoteDataManager RemoteData(GameObject parent)
+    public static RemoteDataManager RemoteData(GameObject parent)
     {
         RemoteDataManager remote = Child<RemoteDataManager>(parent, "RemoteDataManager");
         remote.dataRequestAPIImp = Request(remote.gameObject, false);
@@ -221,7 +221,8 @@ public static class GamePrefabs
         ad.detailObj = StandIn.NewChild(go, "Detail");
         ad.detailSprite = Child<UITexture>(ad.detailObj, "Image");
         ad.detailSprite.gameObject.AddComponent<BoxCollider>();
-        ad.detailSprite.gameObject.AddComponent<OpenUrl>();
+        OpenUrl open = ad.detailSprite.gameObject.AddComponent<OpenUrl>();
+        ad.detailSprite.gameObject.AddComponent<UIButton>().onClick.Add(new EventDelegate(open, "Open"));
         Button(ad.detailObj, "CloseButton", ad, "HideAdvertisementDetail");
         ad.iconObj.SetActive(false);
         ad.detailObj.SetActive(false);
@@ -733,6 +734,140 @@ public static class GamePrefabs
         show.slider.foregroundWidget = Child<UISprite>(show.slider.gameObject, "Foreground");
         proficiency.itemPrefab = item;
         Button(body, "CloseButton", window, "Close");
+        return go;
+    }
+
+    /// <summary>A scroll view with its scroll bar (scripts reset them after showing a text).</summary>
+    static void Scroll(GameObject parent)
+    {
+        Child<UIScrollView>(parent, "ScrollView");
+        Child<UIScrollBar>(parent, "ScrollBar");
+    }
+
+    /// <summary>A button that opens a URL (OpenUrl) when clicked.</summary>
+    static GameObject UrlButton(GameObject parent, string name)
+    {
+        GameObject go = StandIn.NewChild(parent, name);
+        go.AddComponent<BoxCollider>();
+        Label(go, "Label", name);
+        go.AddComponent<UIButton>().onClick.Add(new EventDelegate(go.AddComponent<OpenUrl>(), "Open"));
+        return go;
+    }
+
+    /// <summary>Settings: help, contact us, caches and the version, each panel on its own.</summary>
+    public static GameObject SettingWindow()
+    {
+        WindowBase window;
+        GameObject go = Window("SettingWindow", out window);
+        GameObject body = window.window;
+        helpInfoContentContral help = Child<helpInfoContentContral>(body, "Help");
+        help.content = Label(help.gameObject, "Content");
+        help.remoteDataManager = RemoteData(help.gameObject);
+        contactUsContentContral contact = Child<contactUsContentContral>(body, "ContactUs");
+        contact.content = Label(contact.gameObject, "Content");
+        contact.remoteDataManager = RemoteData(contact.gameObject);
+
+        cachesContentContral caches = Child<cachesContentContral>(body, "Caches");
+        caches.showObject = Child<ShowObject>(caches.gameObject, "ShowDownload");
+        caches.showObject.showPrefab = DownloadCachesWindow();
+        Button(caches.gameObject, "WeekButton", caches, "DownWeek");
+        Button(caches.gameObject, "MonthButton", caches, "DownMonth");
+        Button(caches.gameObject, "ClearButton", caches, "ClearDown");
+
+        versionContentContral version = Child<versionContentContral>(body, "Version");
+        version.newVersoinNum = Label(version.gameObject, "Num");
+        version.newVersionDes = Label(version.gameObject, "Des");
+        version.newVersionContent = Label(version.gameObject, "Content");
+        version.updateButton = UrlButton(version.gameObject, "UpdateButton");
+        version.remoteDataManager = RemoteData(version.gameObject);
+        Scroll(version.gameObject);
+        Button(body, "CloseButton", window, "Close");
+        return go;
+    }
+
+    /// <summary>Caching a week's or a month's resources: start, stop, the finished tip.</summary>
+    static GameObject DownloadCachesWindow()
+    {
+        DownloadCachesWindowContral caches;
+        GameObject go = Window("DownloadCachesWindow", out caches);
+        GameObject body = caches.window;
+        caches.dataRequestBase = Request(go, true);
+        caches.downLoadBase = Child<DownLoadBase>(go, "Download");
+        caches.time1 = Label(body, "Time1");
+        caches.time2 = Label(body, "Time2");
+        caches.downloadButton = Button(body, "DownloadButton", caches, "DownOrStop").gameObject;
+        Button(body, "StopButton", caches, "StopDownload");
+        caches.tipLabel = Label(body, "Tip").gameObject;
+        Button(body, "CloseButton", caches, "Close");
+        return go;
+    }
+
+    /// <summary>A newer version: its number and changes, and the button that opens its download page.</summary>
+    public static GameObject VersionDownloadWindow()
+    {
+        WindowBase window;
+        GameObject go = Window("VersionDownloadWindow", out window);
+        VersionDownloadWindowContral download = go.AddComponent<VersionDownloadWindowContral>();
+        download.versionNum = Label(window.window, "Num");
+        download.versionContent = Label(window.window, "Content");
+        download.downloadButton = UrlButton(window.window, "DownloadButton");
+        download.downloadObj = StandIn.NewChild(window.window, "Downloading");
+        Scroll(window.window);
+        Button(window.window, "CloseButton", window, "Close");
+        return go;
+    }
+
+    /// <summary>More products: pages of the publisher's other apps and goods, each opening its detail.</summary>
+    public static GameObject MoreProductsWindow()
+    {
+        WindowBase window;
+        GameObject go = Window("MoreProductsWindow", out window);
+        GameObject body = window.window;
+        MoreProductListControl list = go.AddComponent<MoreProductListControl>();
+        list.ListObj = StandIn.NewChild(body, "List");
+        list.grid = Child<UIGrid>(list.ListObj, "Grid");
+        list.itemPrefab = ProductItem();
+        list.noMessageObj = Label(body, "NoMessage", "暂无产品").gameObject;
+        list.loadingObj = Label(body, "Loading", "加载中").gameObject;
+        list.pageBase = Child<PageBase>(body, "Pages");
+        list.pageBase.grid = Child<UIGrid>(list.pageBase.gameObject, "Grid");
+        list.pageBase.pageItemPrefab = Single<UIToggle>("PageItem");
+        list.preButton = Button(body, "PreButton", list, "PrePage").gameObject;
+        list.nextButton = Button(body, "NextButton", list, "NextPage").gameObject;
+        Button(body, "CloseButton", window, "Close");
+        return go;
+    }
+
+    static GameObject ProductItem()
+    {
+        GameObject go = StandIn.NewPrefab("ProductItem");
+        go.AddComponent<UIWidget>();
+        ProductItemControl item = go.AddComponent<ProductItemControl>();
+        item.result = go.AddComponent<ResultBase>();
+        item.texture = Picture(go, "Cover");
+        item.titleSprite = Child<UISprite>(go, "Title");
+        item.productColor = new Color(1f, 0.5f, 0f);
+        item.appColor = new Color(0f, 0.6f, 1f);
+        item.showDetail = Child<ShowObject>(go, "ShowDetail");
+        item.showDetail.showPrefab = ProductDetailWindow();
+        go.AddComponent<UIButton>().onClick.Add(new EventDelegate(item, "ShowDetail"));
+        return go;
+    }
+
+    static GameObject ProductDetailWindow()
+    {
+        ProductDetailWindowControl detail;
+        WindowBase window;
+        GameObject go = Window("ProductDetailWindow", out window);
+        detail = go.AddComponent<ProductDetailWindowControl>();
+        detail.resultBase = window.window.AddComponent<ResultBase>();
+        detail.iconTexture = Picture(window.window, "Icon");
+        detail.detailTexture = Picture(window.window, "Detail");
+        detail.button = Child<UIButton>(window.window, "Button");
+        detail.buttonSprite = detail.button.gameObject.AddComponent<UISprite>();
+        Button(window.window, "PreButton", detail, "Pre");
+        Button(window.window, "NextButton", detail, "Next");
+        Button(window.window, "CloseButton", window, "Close");
         return go;
     }
 }

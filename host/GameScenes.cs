@@ -100,6 +100,23 @@ public static class GameScenes
         ShowObject progress = Entry(camera, "ProgressButton", "学习报告", GamePrefabs.ProgressWindow());
         dayContent.buttonList.Add(start.gameObject);
         dayContent.buttonList.Add(progress.gameObject);
+        Entry(camera, "SettingButton", "设置", GamePrefabs.SettingWindow());
+        ShowObject more = GamePrefabs.Child<ShowObject>(camera, "MoreProductsButton");
+        more.showPrefab = GamePrefabs.MoreProductsWindow();
+        GamePrefabs.Label(more.gameObject, "Label", "更多产品");
+        more.gameObject.AddComponent<UIButton>().onClick.Add(new EventDelegate(more, "ShowNoRet"));
+        more.gameObject.AddComponent<RemoveAtPlatform>();
+        BuildVersionCheck(camera);
+        TipsShowControl tips = GamePrefabs.Child<TipsShowControl>(camera, "ParentTips");
+        tips.showLabel = GamePrefabs.Label(tips.gameObject, "Label");
+        GameObject decorationObj = StandIn.NewChild(camera, "Decoration");
+        decorationObj.SetActive(false);
+        RandomShowObject decoration = decorationObj.AddComponent<RandomShowObject>();
+        foreach (string name in new[] { "Sun", "Cloud", "Rainbow" })
+        {
+            decoration.objectList.Add(GamePrefabs.Child<UISprite>(decoration.gameObject, name).gameObject);
+        }
+        decoration.gameObject.SetActive(true);
     }
 
     /// <summary>A button of the main scene that opens a window for a logged-in student (the upgrade one hides for VIPs).</summary>
@@ -120,5 +137,25 @@ public static class GameScenes
         LoadSceneByESC back = GamePrefabs.Child<LoadSceneByESC>(camera, "Back");
         back.loadScene = GlobalStaticParameter.SCENE_MAIN;
         back.showLoadingScene = true;
+    }
+
+    /// <summary>The start-up version check: a newer version shows its download window and the "new" badge.</summary>
+    static void BuildVersionCheck(GameObject camera)
+    {
+        GameObject checkObj = StandIn.NewChild(camera, "VersionCheck");
+        checkObj.SetActive(false);
+        versionCheckContral check = checkObj.AddComponent<versionCheckContral>();
+        check.remoteDataManager = GamePrefabs.RemoteData(checkObj);
+        check.showDownloadWindow = GamePrefabs.Child<ShowObject>(checkObj, "ShowDownload");
+        check.showDownloadWindow.showPrefab = GamePrefabs.VersionDownloadWindow();
+        check.isShowDownloadWindow = true;
+        GameObject badge = StandIn.NewChild(checkObj, "NewVersion");
+        badge.AddComponent<UIPanel>().alpha = 0;
+        ViewBase view = badge.AddComponent<ViewBase>();
+        view.enabled = false;
+        GamePrefabs.Label(badge, "Label", "新版本");
+        check.eventList.Add(new EventDelegate(view, "Show"));
+        check.noEventList.Add(new EventDelegate(view, "Close"));
+        checkObj.SetActive(true);
     }
 }

@@ -1,5 +1,6 @@
 // Issue 6: the daily course — day list and stars, starting a day, day content, finishing a day, progress,
 // and the catalogue cache behind RemoteDataManager's queries.
+using System.Linq;
 using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
@@ -155,7 +156,7 @@ public class CourseTests
         Click(days[2].transform);      // learned, charged: VIP popup instead of its content or a study
         Click(days[3].transform);      // today, charged
         StandIn.Frames(20);
-        Assert.Equal(2, Boot.Camera.GetComponentsInChildren<WindowBase>().Length - 1);
+        Assert.Equal(2, Boot.Camera.GetComponentsInChildren<WindowBase>().Count(w => w.name == "VIPOnlyWindow(Clone)"));
         Assert.False(Shown("DayContentWindow"));
         Assert.Null(GlobalParameterDict.getValue(GlobalStaticParameter.GLOBAL_PARAMER_NOWDAY));
 
