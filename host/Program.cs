@@ -4,12 +4,14 @@
 //   press <path> / release <path>   send OnPress(true) / OnPress(false)
 //   type <path> <text>    set the text of the UIInput at path
 //   key <KeyCode>         press a key for one frame (e.g. key Escape)
+//   draw <x,y> <x,y> ...  one stroke with the mouse: press at the first point, move through the others, release
 //   wait <seconds>        let the frames run
 //   tree                  print the visible hierarchy with label texts, [input values] and checked toggles
 //   quit
 // A path is the object names from a root, joined by '/', e.g. "UI Root/Camera/LoginWindow(Clone)/Window/Form/LoginButton".
 using System;
 using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.Text;
 using System.Threading;
 using UnityEngine;
@@ -76,6 +78,15 @@ public static class Program
             case "key":
                 StandIn.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), arg, true));
                 return "ok";
+            case "draw":
+                List<Vector2> points = new List<Vector2>();
+                foreach (string point in arg.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries))
+                {
+                    string[] xy = point.Split(',');
+                    points.Add(new Vector2(float.Parse(xy[0]), float.Parse(xy[1])));
+                }
+                Draw(points.ToArray());
+                return "ok";
             case "type":
                 int space = arg.LastIndexOf(' ');
                 GameObject field = Find(space < 0 ? arg : arg.Substring(0, space));
@@ -104,8 +115,22 @@ public static class Program
                 }
                 return "ok";
             default:
-                return "commands: click, press, release <path>; type <path> <text>; key <KeyCode>; wait <seconds>; tree; quit";
+                return "commands: click, press, release <path>; type <path> <text>; key <KeyCode>; draw <x,y> <x,y> ...; wait <seconds>; tree; quit";
         }
+    }
+
+    /// <summary>One mouse stroke in screen pixels, a frame a point: pressed at the first, held through the rest, then released.</summary>
+    public static void Draw(params Vector2[] points)
+    {
+        for (int i = 0; i < points.Length; i++)
+        {
+            Input.mousePosition = points[i];
+            Input.mouseDown[0] = i == 0;
+            Input.mouseHeld[0] = true;
+            StandIn.Frame();
+        }
+        Input.mouseHeld[0] = false;
+        StandIn.Frame();
     }
 
     /// <summary>The active object at a path of names from a root.</summary>

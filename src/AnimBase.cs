@@ -1,5 +1,5 @@
 // Plays the NGUI tweens of its object and children (those not under another AnimBase) together, forward or back,
-// and reports the end: forward → callList runs; back → eventReciver gets callWhenBackFinish.
+// and reports the end: forward → callList runs and eventReciver gets callWhenFinish; back → eventReciver gets callWhenBackFinish.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -7,6 +7,7 @@ public class AnimBase : MonoBehaviour {
 
 	public List<EventDelegate> callList;
 	public GameObject eventReciver;
+	public string callWhenFinish;
 	public string callWhenBackFinish;
 
 	bool isPlaying;
@@ -87,6 +88,10 @@ public class AnimBase : MonoBehaviour {
 				{
 					eventDelegate.Execute();
 				}
+			}
+			if (eventReciver != null && callWhenFinish != null && callWhenFinish != string.Empty)
+			{
+				eventReciver.SendMessage(callWhenFinish, SendMessageOptions.DontRequireReceiver);
 			}
 		}
 		else if (eventReciver != null && callWhenBackFinish != null && callWhenBackFinish != string.Empty)

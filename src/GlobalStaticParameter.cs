@@ -53,6 +53,10 @@ public static class GlobalStaticParameter
 	// score (StudyCount*5 + accuracy*150) at which a character counts as mastered
 	public const float GLOBAL_MASTERY_SCORE = 100f;
 
+	// design resolution of the screens (the handwriting pad scales its area by the real screen to it)
+	public const float GLOBAL_RESOLUTION_WIDTH = 1024f;
+	public const float GLOBAL_RESOLUTION_HEIGHT = 768f;
+
 	// table names, as the server's TableTimestamp.TableName
 	public const string TABLE_DAY = "Day";
 	public const string TABLE_BOOK_CHARACTER = "DictCharacter";

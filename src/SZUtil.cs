@@ -28,4 +28,22 @@ public static class SZUtil
 		}
 		return File.Exists(path);
 	}
+
+	/// <summary>
+	/// 播放Resources中的声音：放入go的AudioSource并播放（调用者等待audio.isPlaying）
+	/// </summary>
+	public static void playSoundByResourcePath(GameObject go, string path)
+	{
+		go.GetComponent<AudioSource>().clip = Resources.Load(path) as AudioClip;
+		go.GetComponent<AudioSource>().Play();
+	}
+
+	/// <summary>
+	/// 以音量volume播放Resources中的声音
+	/// </summary>
+	public static void playSoundByResourcePath(GameObject go, string path, int volume)
+	{
+		go.GetComponent<AudioSource>().volume = volume;
+		playSoundByResourcePath(go, path);
+	}
 }

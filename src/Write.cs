@@ -528,6 +528,7 @@ public class Write : MonoBehaviour {
                     rlinePoints[0] = new Vector2(linePointss[j, 0].X, linePointss[j, 0].Y);
                 VectorLine rline = new VectorLine("DrawnLine", rlinePoints, writeColor, lineMaterial, lineWidth, LineType.Continuous, Joins.Fill);
                 relines.Add(rline);
+                nowSort++;
                 for (int i = 0; i < linePointss.GetLength(1); i++)
                 {
                     if (linePointss[j, i] == null)
@@ -535,7 +536,6 @@ public class Write : MonoBehaviour {
                         continue;
                     }
 
-                    nowSort++;
                     if (linePointss[j, i] != null)
                     {
                         Vector2 toDraw = new Vector2(linePointss[j, i].X, linePointss[j, i].Y);

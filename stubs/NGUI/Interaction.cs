@@ -255,6 +255,13 @@ public class UICamera : MonoBehaviour
 	public static GameObject hoveredObject;
 	public static GameObject selectedObject;
 
+	// As NGUI's event processing each frame: this camera is the current one.
+	void Update()
+	{
+		current = this;
+		currentCamera = GetComponent<Camera>();
+	}
+
 	public static void Notify(GameObject go, string funcName, object obj)
 	{
 		if (go != null && NGUITools.GetActive(go)) go.SendMessage(funcName, obj, SendMessageOptions.DontRequireReceiver);

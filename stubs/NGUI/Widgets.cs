@@ -51,8 +51,33 @@ public abstract class UIBasicSprite : UIWidget
 public class UISprite : UIBasicSprite
 {
 	[SerializeField] string mSpriteName = "";
+	[SerializeField] UIAtlas mAtlas;
 
 	public string spriteName { get { return mSpriteName; } set { mSpriteName = value; } }
+	public UIAtlas atlas { get { return mAtlas; } set { mAtlas = value; } }
+}
+
+// A sprite drawn from a Unity Sprite's texture; here it holds the texture it shows.
+public class UI2DSprite : UIBasicSprite
+{
+	[SerializeField] Texture mTexture;
+
+	public override Texture mainTexture { get { return mTexture; } set { mTexture = value; } }
+}
+
+// A sprite sheet: the named sprites with their place in the sheet.
+public class UIAtlas : MonoBehaviour
+{
+	public List<UISpriteData> spriteList = new List<UISpriteData>();
+
+	public UISpriteData GetSprite(string name) { return spriteList.Find(s => s.name == name); }
+}
+
+[Serializable]
+public class UISpriteData
+{
+	public string name = "Sprite";
+	public int x, y, width, height;
 }
 
 public class UITexture : UIBasicSprite

@@ -48,10 +48,18 @@ namespace UnityEngine
         public const int SystemSetting = -2;
     }
 
+    public struct Resolution
+    {
+        public int width;
+        public int height;
+    }
+
     public static class Screen
     {
         public static int width { get; set; } = 1024;
         public static int height { get; set; } = 768;
+        // The display's resolution: here the window fills it.
+        public static Resolution currentResolution { get { return new Resolution { width = width, height = height }; } }
         public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
     }
 }
