@@ -6,7 +6,7 @@
 //   key <KeyCode>         press a key for one frame (e.g. key Escape)
 //   draw <x,y> <x,y> ...  one stroke with the mouse: press at the first point, move through the others, release
 //   wait <seconds>        let the frames run
-//   tree                  print the visible hierarchy with label texts, [input values] and checked toggles
+//   tree                  print the visible hierarchy with label texts, [input values], checked toggles and sprite fills
 //   quit
 // A path is the object names from a root, joined by '/', e.g. "UI Root/Camera/LoginWindow(Clone)/Window/Form/LoginButton".
 using System;
@@ -192,6 +192,11 @@ public static class Program
         if (input != null)
         {
             text.Append(" [").Append(input.value).Append(']');
+        }
+        UIBasicSprite sprite = node.GetComponent<UIBasicSprite>();
+        if (sprite != null && sprite.type == UIBasicSprite.Type.Filled)
+        {
+            text.Append(" fill ").Append(sprite.fillAmount.ToString("0.##"));
         }
         UIToggle toggle = node.GetComponent<UIToggle>();
         if (toggle != null && toggle.value)

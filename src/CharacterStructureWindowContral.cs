@@ -106,7 +106,7 @@ public class CharacterStructureWindowContral : CharacterWindowBase
 			PlayAnim();
 			
 			getMissionManager().UpdateMission(MissionManager.Type.write,new string[]{ character.Id });
-			getStudentStatisticsManager().AddCharacterStatistics(StudentStatisticsManager.CharacterCountType.studyCount, character);
+			getStudentStatisticsManager().AddCharacterStatistics(StudentStatisticsManager.CharacterCountType.studyCount, character, 0);
         }
     }
 	

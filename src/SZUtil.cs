@@ -46,4 +46,20 @@ public static class SZUtil
 		go.GetComponent<AudioSource>().volume = volume;
 		playSoundByResourcePath(go, path);
 	}
+
+	/// <summary>
+	/// 汉字笔顺（结构、写字）AssetBundle的地址（按平台），也是它在AssetBundleManager中的key
+	/// </summary>
+	public static string getCharacterWriteUrl(Character character)
+	{
+		switch (Util.getSystemType())
+		{
+			case "1":
+				return character.AssetBundleWriteIOSUrl;
+			case "2":
+				return character.AssetBundleWriteAndroidUrl;
+			default:
+				return character.AssetBundleWritePcUrl;
+		}
+	}
 }
