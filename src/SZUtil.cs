@@ -48,6 +48,22 @@ public static class SZUtil
 	}
 
 	/// <summary>
+	/// 汉字基础资源包（读音、卡片）本平台的下载地址
+	/// </summary>
+	public static string getCharacterVoiceUrl(Character character)
+	{
+		switch (Util.getSystemType())
+		{
+			case "1":
+				return character.AssetBundleIOSUrl;
+			case "2":
+				return character.AssetBundleAndroidUrl;
+			default:
+				return character.AssetBundlePcUrl;
+		}
+	}
+
+	/// <summary>
 	/// 汉字笔顺（结构、写字）AssetBundle的地址（按平台），也是它在AssetBundleManager中的key
 	/// </summary>
 	public static string getCharacterWriteUrl(Character character)
