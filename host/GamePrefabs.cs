@@ -495,6 +495,11 @@ public static class GamePrefabs
             phrase.GetComponent<PhraseParam>().voice = new AudioClip { name = "phrase_" + id + "_" + i };
             StandIn.RegisterBundle("phrase_" + id + "_" + i + ".unity3d", phrase);
         }
+        string write = System.Array.Find(WriteCharacters, w => w.StartsWith(id + " "));
+        if (write != null)
+        {
+            StandIn.RegisterBundle("character_" + id + "_write.unity3d", WriteBundle(write));
+        }
         GameObject sentence = Single<SentenceParam>("sentence_" + id);
         sentence.GetComponent<SentenceParam>().voice = new AudioClip { name = "sentence_" + id };
         StandIn.RegisterBundle("sentence_" + id + ".unity3d", sentence);
@@ -634,6 +639,134 @@ public static class GamePrefabs
         show.slider.foregroundWidget = Child<UISprite>(show.slider.gameObject, "Foreground");
         proficiency.itemPrefab = item;
         Button(body, "CloseButton", window, "Close");
+        return go;
+    }
+
+    /// <summary>The course's characters for their write bundles: id, structure, radical, the strokes of the
+    /// radical, the strokes in order.</summary>
+    static readonly string[] WriteCharacters =
+    {
+        "1 独体结构 横 0 heng", "2 独体结构 横 0 heng,heng", "3 独体结构 横 0 heng,heng,heng", "4 独体结构 十 0,1 heng,shu",
+        "5 独体结构 人 0,1 pie,na", "6 独体结构 口 0,1,2 shu,hengzhe,heng", "7 独体结构 大 0,1,2 heng,pie,na",
+        "8 独体结构 大 1,2,3 heng,heng,pie,na", "9 独体结构 横 2 shu,heng,heng", "10 独体结构 横 0 heng,shu,dian",
+        "11 独体结构 日 0,1,2,3 shu,hengzhe,heng,heng", "12 独体结构 月 0,1,2,3 pie,hengzhegou,heng,heng",
+        "22 独体结构 山 0,1,2 shu,shuzhe,shu", "23 独体结构 水 0,1,2,3 shugou,hengpie,pie,na", "24 独体结构 火 0,1,2,3 dian,pie,pie,na",
+        "25 独体结构 木 0,1,2,3 heng,shu,pie,na", "26 独体结构 土 0,1,2 heng,shu,heng", "27 独体结构 石 0,1,2,3,4 heng,pie,shu,hengzhe,heng",
+        "28 独体结构 田 0,1,2,3,4 shu,hengzhe,heng,shu,heng", "29 独体结构 禾 0,1,2,3,4 pie,heng,shu,pie,dian",
+        "30 独体结构 米 0,1,2,3,4,5 dian,pie,heng,shu,pie,na", "31 独体结构 手 0,1,2,3 pie,heng,heng,shugou",
+        "32 上下结构 足 0,1,2,3,4,5,6 shu,hengzhe,heng,shu,heng,pie,na", "33 独体结构 心 0,1,2,3 dian,wogou,dian,dian",
+        "34 独体结构 小 0,1,2 shugou,dian,dian", "35 独体结构 竖 3 shu,hengzhe,heng,shu", "36 独体结构 撇 0 pie,heng,shuti,na",
+    };
+
+    /// <summary>A write bundle's main asset: the stroke-order prefab of one character (a WriteCharacters line).
+    /// Each stroke is a blank filled sprite under its own combo object; the whole character is one structure part.</summary>
+    public static GameObject WriteBundle(string line)
+    {
+        string[] parts = line.Split(' ');
+        WriteSequence.SoundType[] strokes = System.Array.ConvertAll(parts[4].Split(','),
+            name => (WriteSequence.SoundType)System.Enum.Parse(typeof(WriteSequence.SoundType), name));
+        GameObject go = StandIn.NewPrefab("write_" + parts[0]);
+        go.AddComponent<AudioSource>();
+        WriteSequenceWithStructrue sequence = go.AddComponent<WriteSequenceWithStructrue>();
+        sequence.structureType = (WriteSequenceWithStructrue.StructureType)System.Enum.Parse(typeof(WriteSequenceWithStructrue.StructureType), parts[1]);
+        sequence.radical = (WriteSequenceWithStructrue.Radical)System.Enum.Parse(typeof(WriteSequenceWithStructrue.Radical), parts[2]);
+        sequence.radicalList = new System.Collections.Generic.List<int>(System.Array.ConvertAll(parts[3].Split(','), int.Parse));
+        sequence.comboCounts = strokes.Length;
+        sequence.voice = new AudioClip { name = "voice_" + parts[0] };
+        sequence.backSprite = Child<UI2DSprite>(go, "Back");
+        sequence.backSprite.mainTexture = new Texture2D(2, 2);
+        WriteSequenceWithStructrue.Structure whole = new WriteSequenceWithStructrue.Structure();
+        whole.comboIndexList = new System.Collections.Generic.List<int>();
+        for (int i = 0; i < strokes.Length; i++)
+        {
+            WriteSequenceWithStructrue.SpriteCombo combo = new WriteSequenceWithStructrue.SpriteCombo();
+            combo.combo = StandIn.NewChild(go, "Combo" + (i + 1));
+            UI2DSprite sprite = Child<UI2DSprite>(combo.combo, "Stroke");
+            sprite.mainTexture = new Texture2D(2, 2);
+            sprite.type = UIBasicSprite.Type.Filled;
+            sprite.fillDirection = UIBasicSprite.FillDirection.Horizontal;
+            sequence.spriteList.Add(sprite);
+            combo.spriteIndx = new System.Collections.Generic.List<int> { i };
+            combo.sprites = new System.Collections.Generic.List<UI2DSprite> { sprite };
+            combo.type = strokes[i];
+            sequence.spriteCombos.Add(combo);
+            whole.comboIndexList.Add(i);
+        }
+        sequence.structureList.Add(whole);
+        return go;
+    }
+
+    static PlayWriteSequence WritePanel(GameObject parent, string name, PlayWriteSequence.WritePanelType type)
+    {
+        PlayWriteSequence panel = Child<PlayWriteSequence>(parent, name);
+        panel.panelType = type;
+        panel.initParent = StandIn.NewChild(panel.gameObject, "Character");
+        return panel;
+    }
+
+    /// <summary>The write pad: strokes are taken inside its collider; its buttons save, read back, clear and replay.</summary>
+    static Write WritePad(GameObject parent)
+    {
+        GameObject pad = StandIn.NewChild(parent, "Pad");
+        pad.AddComponent<BoxCollider>().size = new Vector3(400, 400, 0);
+        Write write = pad.AddComponent<Write>();
+        Button(parent, "SaveButton", write, "SaveWrite");
+        Button(parent, "ReadButton", write, "ReadLastWrite");
+        Button(parent, "ClearButton", write, "ClearWrite");
+        Button(parent, "RewriteButton", write, "ReWrite");
+        return write;
+    }
+
+    /// <summary>A label under an object that pulses (AnimBase) when the narration reaches it.</summary>
+    static UILabel PulseLabel(GameObject parent, string name, out GameObject labelObj)
+    {
+        labelObj = StandIn.NewChild(parent, name);
+        labelObj.AddComponent<AnimBase>();
+        return Label(labelObj, "Label");
+    }
+
+    /// <summary>The structure window: the narrated character with its stroke controls on the left, the write
+    /// pad (opened by the write button) on the right.</summary>
+    public static GameObject CharacterStructureWindow()
+    {
+        GameObject go = StandIn.NewPrefab("CharacterStructureWindow");
+        go.AddComponent<UIPanel>();
+        CharacterStructureWindowContral window = go.AddComponent<CharacterStructureWindowContral>();
+        window.structLabel = PulseLabel(go, "Structure", out window.structLabelObj);
+        window.bushouLabel = PulseLabel(go, "Radical", out window.bushouLabelObj);
+        window.bihuaLabel = PulseLabel(go, "Strokes", out window.bihuaLabelObj);
+        window.requireLabel = Label(go, "Require");
+        PlayWriteSequence show = WritePanel(go, "Show", PlayWriteSequence.WritePanelType.Show);
+        window.leftPanel = show.gameObject;
+        Button(show.gameObject, "NextStrokeButton", show, "PlayCombosStep");
+        Button(show.gameObject, "FirstStrokeButton", show, "PlayFirstCombo");
+        Button(show.gameObject, "ToEndButton", show, "PlayAllCombos");
+        Button(show.gameObject, "ResetButton", show, "ResetCombos");
+        PlayWriteSequence write = WritePanel(go, "Write", PlayWriteSequence.WritePanelType.Write);
+        window.rightPanel = write.gameObject;
+        write.showPanel = show;
+        write.animBase = write.gameObject.AddComponent<AnimBase>();
+        write.animBase.eventReciver = write.gameObject;
+        write.animBase.callWhenBackFinish = "DisableSelf";
+        WritePad(write.gameObject);
+        Button(write.gameObject, "CloseButton", write, "HideWirte");
+        Button(show.gameObject, "WriteButton", write, "ShowWrite");
+        return go;
+    }
+
+    /// <summary>The single writing window: the character over the write pad; it reads the character, then
+    /// shows the first stroke.</summary>
+    public static GameObject CharacterStructureWritePanel()
+    {
+        GameObject go = StandIn.NewPrefab("CharacterStructureWritePanel");
+        go.AddComponent<UIPanel>();
+        go.AddComponent<AudioSource>();
+        PlayWriteSequence panel = go.AddComponent<PlayWriteSequence>();
+        panel.panelType = PlayWriteSequence.WritePanelType.Write;
+        panel.initParent = StandIn.NewChild(go, "Character");
+        CharacterStructureWritePanelContral window = go.AddComponent<CharacterStructureWritePanelContral>();
+        window.amim = go.AddComponent<AnimBase>();
+        WritePad(go);
         return go;
     }
 }

@@ -14,7 +14,7 @@ public static class GameScenes
         StandIn.RegisterScene(GlobalStaticParameter.SCENE_ASSOCIATE_CARD, () => BuildStudy(AssociateStep, ReadStep, SentenceGameStep));
         StandIn.RegisterScene(GlobalStaticParameter.SCENE_SITUATION_CARD, () => BuildStudy(SituationStep));
         StandIn.RegisterScene(GlobalStaticParameter.SCENE_GAME, () => BuildStudy(SentenceGameStep));
-        StandIn.RegisterScene(GlobalStaticParameter.SCENE_STRUCTURE_CARD, () => BuildStudy());
+        StandIn.RegisterScene(GlobalStaticParameter.SCENE_STRUCTURE_CARD, () => BuildStudy(StructureStep));
         StandIn.RegisterScene(GlobalStaticParameter.SCENE_INTELLECT_GAME, () => BuildStudy());
     }
 
@@ -177,6 +177,20 @@ public static class GameScenes
         step.showObject.parentObj = step.gameObject;
         step.grid = GamePrefabs.Child<UIGrid>(step.gameObject, "Grid");
         step.itemPrefab = GamePrefabs.StudyButton(CharacterStudyButtonContral.StudyType.Assicuate);
+        step.prePrefab = GamePrefabs.Arrow("Pre");
+        step.nextPrefab = GamePrefabs.Arrow("Next");
+        return step;
+    }
+
+    /// <summary>结构识字: the day's characters as buttons; the structure window shows the one clicked.</summary>
+    static InitDataBase StructureStep(GameObject process)
+    {
+        CharacterStructureStudyWindow step = Step<CharacterStructureStudyWindow>(process, "StructureStep");
+        step.showObject = GamePrefabs.Child<ShowObject>(step.gameObject, "Show");
+        step.showObject.showPrefab = GamePrefabs.CharacterStructureWindow();
+        step.showObject.parentObj = step.gameObject;
+        step.grid = GamePrefabs.Child<UIGrid>(step.gameObject, "Grid");
+        step.itemPrefab = GamePrefabs.StudyButton(CharacterStudyButtonContral.StudyType.Structure);
         step.prePrefab = GamePrefabs.Arrow("Pre");
         step.nextPrefab = GamePrefabs.Arrow("Next");
         return step;

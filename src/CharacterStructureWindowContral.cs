@@ -76,7 +76,7 @@ public class CharacterStructureWindowContral : CharacterWindowBase
 			if(requireLabel != null)
 			{
 				var dictcharacter = getDBManager().FindDictCharacterByKey(value.Id, getStudentInfoManager().StudentConfig.JuniorBid);
-				if(dictcharacter.IsWrite == "1")
+				if(dictcharacter != null && dictcharacter.IsWrite == "1")
 				{
 					requireLabel.text = "会读、会写";
 				}else{

@@ -86,7 +86,7 @@ public class PlayWriteSequence : MonoBehaviour
 	
     public void DisableSelf()
     {
-        gameObject.SetActive(true);
+        gameObject.SetActive(false);
     }
 
     public void PlayAllCombosWithStruct()

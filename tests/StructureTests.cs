@@ -1,6 +1,7 @@
 // Issue 8: the structure step (stroke-order narration, stroke controls), the write pad and the single writing window.
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Runtime.Serialization.Formatters.Binary;
 using UnityEngine;
 using Xunit;
@@ -10,6 +11,13 @@ public class StructureTests
     static StudentInfoManager Info
     {
         get { return Boot.Manager<StudentInfoManager>(GlobalStaticParameter.GLOBAL_GAMEOBJECT_STUDENTINFO); }
+    }
+
+    static void Click(GameObject root, string path)
+    {
+        Transform at = root.transform.Find(path);
+        Assert.True(at != null, "no " + path);
+        at.gameObject.SendMessage("OnClick");
     }
 
     static List<WriteData> Saved()
@@ -25,50 +33,166 @@ public class StructureTests
 
     static int Lines()
     {
-        int n = 0;
-        foreach (GameObject root in StandIn.Roots())
+        return StandIn.Roots().FindAll(root => root.name == "Vector DrawnLine").Count;
+    }
+
+    static List<float> Fills(GameObject panel)
+    {
+        return panel.GetComponentInChildren<WriteSequenceWithStructrue>().spriteList.ConvertAll(sprite => sprite.fillAmount);
+    }
+
+    /// <summary>The names of the sounds the object plays in the next frames, in order.</summary>
+    static List<string> Heard(GameObject go, int frames)
+    {
+        List<string> heard = new List<string>();
+        AudioClip last = null;
+        for (int i = 0; i < frames; i++)
         {
-            if (root.name == "Vector DrawnLine") n++;
+            StandIn.Frame();
+            AudioSource audio = go.GetComponent<AudioSource>();
+            if (audio.isPlaying && audio.clip != last)
+            {
+                heard.Add(audio.clip.name);
+            }
+            last = audio.isPlaying ? audio.clip : null;
         }
-        return n;
+        return heard;
+    }
+
+    /// <summary>A registered student starts the structure study of day 1 as its day content button does;
+    /// returns the structure window once it shows the first character.</summary>
+    static CharacterStructureWindowContral Study(bool withBook)
+    {
+        Boot.App();
+        GameObject login = Info.ShowLoginWindow();
+        login.transform.Find("Window/Form/RegisterButton").gameObject.SendMessage("OnClick");
+        Boot.Until(() => Info.IsLoginWithOutLogin, "the registration");
+        login.transform.Find("Window/RegisterBack/OkButton").gameObject.SendMessage("OnClick");
+        if (withBook)
+        {
+            Info.StudentConfig.JuniorBid = "1";
+            Info.remoteDataManager.QueryDictCharacterListByIds("1", Info.gameObject, "None");
+        }
+        GameObject go = new GameObject("WriteButton");
+        StudyButtonContral button = go.AddComponent<StudyButtonContral>();
+        button.dataRequestBase = GamePrefabs.Request(go, false);
+        button.studyType = StudyButtonContral.StudyType.Structure;
+        button.StartStudyCharacterByDayId("1");
+        Boot.Until(() => Boot.Find<CharacterStructureWindowContral>() != null && Boot.Find<CharacterStructureWindowContral>().Character != null, "the first character");
+        return Boot.Find<CharacterStructureWindowContral>();
+    }
+
+    /// <summary>The structure window with the narration of 一 played out.</summary>
+    static CharacterStructureWindowContral Window()
+    {
+        CharacterStructureWindowContral window = Study(true);
+        StandIn.Frames(600);
+        return window;
     }
 
     [Fact]
-    public void WritePadSavesReplaysAndClears()
+    public void StructureStepShowsNarratesAndCountsTheCharacter()
     {
-        Boot.App();
-        LoginWindowContral login = Info.ShowLoginWindow().GetComponent<LoginWindowContral>();
-        login.transform.Find("Window/Form/RegisterButton").gameObject.SendMessage("OnClick");
-        Boot.Until(() => Info.IsLoginWithOutLogin, "the registration");
-        GameObject pad = StandIn.NewChild(Boot.Camera, "WritePad");
-        pad.AddComponent<BoxCollider>().size = new Vector3(400, 400, 0);
-        Write write = pad.AddComponent<Write>();
+        CharacterStructureWindowContral window = Study(true);
+        ProcessContralBase process = Boot.Find<ProcessContralBase>();
+        Assert.Equal(new[] { "一", "二", "三", "十" },
+            process.steps[0].GetComponentsInChildren<CharacterStudyButtonContral>().Select(b => b.label.text));
+        Assert.Equal(new[] { "独体结构", "一 部(横)", "1", "会读、会写" },
+            new[] { window.structLabel.text, window.bushouLabel.text, window.bihuaLabel.text, window.requireLabel.text });
+        Assert.Equal(new[] { "voice_1", "这个字是", "独体结构", "部首是", "横", "一共", "1画", "笔顺是", "heng" },
+            Heard(window.leftPanel.GetComponentInChildren<WriteSequenceWithStructrue>().gameObject, 600));
+        Assert.Equal(new List<float> { 1 }, Fills(window.leftPanel));
+        Assert.True(process.nextButton.activeSelf);
+        Server.State state = (Server.State)typeof(Server.ApiServer).GetField("state", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(Boot.Server);
+        Assert.Equal(new[] { "1" }, state.Accounts[Info.Student.Sid].Missions["write"]);
+        System.Collections.Hashtable collected = (System.Collections.Hashtable)typeof(StudentStatisticsManager)
+            .GetField("characterStatisticsTable", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+            .GetValue(Boot.Manager<StudentStatisticsManager>(GlobalStaticParameter.GLOBAL_GAMEOBJECT_STATISTICSMANAGER));
+        Assert.Equal(1, ((CharacterStatistics)collected["1"]).StudyCount);
+        Boot.NoErrors();
+    }
+
+    [Fact]
+    public void StrokeButtonsShowTheNextTheFirstAllAndNone()
+    {
+        CharacterStructureWindowContral window = Window();
+        Boot.Find<ProcessContralBase>().steps[0].GetComponentsInChildren<CharacterStudyButtonContral>()[3].gameObject.SendMessage("OnClick");
+        Boot.Until(() => window.Character.Id == "4", "十");
+        StandIn.Frames(30);
+        GameObject show = window.leftPanel;
+        Click(show, "NextStrokeButton");
+        StandIn.Frames(30);
+        Assert.Equal(new List<float> { 1, 0 }, Fills(show));
+        Click(show, "NextStrokeButton");
+        StandIn.Frames(30);
+        Assert.Equal(new List<float> { 1, 1 }, Fills(show));
+        Click(show, "FirstStrokeButton");
+        StandIn.Frames(30);
+        Assert.Equal(new List<float> { 1, 0 }, Fills(show));
+        Click(show, "ResetButton");
+        Assert.Equal(new List<float> { 0, 0 }, Fills(show));
+        Click(show, "ToEndButton");
+        Assert.Equal(new[] { "heng", "shu" }, Heard(show.GetComponentInChildren<WriteSequenceWithStructrue>().gameObject, 120));
+        Assert.Equal(new List<float> { 1, 1 }, Fills(show));
+        Boot.NoErrors();
+    }
+
+    [Fact]
+    public void WritePadSavesReadsClearsAndRewrites()
+    {
+        CharacterStructureWindowContral window = Window();
+        GameObject pad = window.rightPanel;
+        Assert.False(pad.activeSelf);
+        Click(window.leftPanel, "WriteButton");
         StandIn.Frames(2);
-        write.InitRect(new Character { Id = "1", Source = "一" });
+        Assert.True(pad.activeSelf);
         Program.Draw(new Vector2(-100, 0), new Vector2(-50, 0), new Vector2(0, 0), new Vector2(100, 0));
         Program.Draw(new Vector2(0, 100), new Vector2(0, 50), new Vector2(0, -100));
         Program.Draw(new Vector2(300, 300), new Vector2(350, 300));
         Assert.Equal(2, Lines());
-        write.SaveWrite();
-        WriteData row = Saved()[0];
-        Assert.Equal(Info.Student.Sid, row.Sid);
-        Assert.Equal("1", row.Cid);
+        Click(pad, "SaveButton");
+        WriteData row = Assert.Single(Saved());
+        Assert.Equal(new[] { Info.Student.Sid, "1", "一" }, new[] { row.Sid, row.Cid, row.Text });
         Vector2Serializable[,] strokes = Strokes(row);
         Assert.Equal(100f, strokes[1, 3].X);
         Assert.Equal(-100f, strokes[2, 2].Y);
         Assert.Null(strokes[3, 0]);
-        write.ClearWrite();
+        Click(pad, "ClearButton");
         StandIn.Frames(1);
         Assert.Equal(0, Lines());
-        write.ReadLastWrite();
+        Click(pad, "ReadButton");
         StandIn.Frames(2);
         Assert.Equal(1, Lines());
         StandIn.Frames(60);
         Assert.Equal(2, Lines());
         Program.Draw(new Vector2(-10, -10), new Vector2(-10, 50));
-        write.ReadLastWrite();
-        Assert.Equal(-10f, Strokes(Saved()[0])[3, 0].X);
-        Assert.Single(Saved());
+        Click(pad, "SaveButton");
+        Assert.Equal(-10f, Strokes(Assert.Single(Saved()))[3, 0].X);
+        Click(pad, "RewriteButton");
+        StandIn.Frames(2);
+        Assert.Equal(4, Lines());
+        StandIn.Frames(60);
+        Assert.Equal(6, Lines());
+        Click(pad, "CloseButton");
+        StandIn.Frames(2);
+        Assert.Equal(0, Lines());
+        Assert.False(pad.activeSelf);
+        Boot.NoErrors();
+    }
+
+    [Fact]
+    public void WritePanelReadsTheCharacterThenShowsItsFirstStroke()
+    {
+        CharacterStructureWindowContral window = Study(false);
+        Assert.Equal("会读", window.requireLabel.text);
+        ShowObject structure = new GameObject("StructureContent").AddComponent<ShowObject>();
+        structure.showPrefab = GamePrefabs.CharacterStructureWritePanel();
+        GameObject panel = structure.Show();
+        panel.GetComponent<CharacterWindowBase>().Character = window.Character;
+        panel.GetComponent<CharacterWindowBase>().PlayAnim();
+        Assert.Equal(new[] { "voice_1" }, Heard(panel, 45));
+        Assert.Equal(new[] { "heng" }, Heard(panel.GetComponentInChildren<WriteSequenceWithStructrue>().gameObject, 45));
+        Assert.Equal(new List<float> { 1 }, Fills(panel));
         Boot.NoErrors();
     }
 }
