@@ -457,6 +457,20 @@ public static class GamePrefabs
         return go;
     }
 
+    /// <summary>The sentence game's reward animation: items that each report their end (AnimBase → CallEnd).</summary>
+    public static GameAnimContralImp Rewards(GameObject parent)
+    {
+        GameAnimContralImp rewards = Child<GameAnimContralImp>(parent, "Rewards");
+        for (int i = 1; i <= 4; i++)
+        {
+            GameAnimItemControl item = Child<GameAnimItemControl>(rewards.gameObject, "Reward" + i);
+            AnimBase anim = item.gameObject.AddComponent<AnimBase>();
+            anim.callList.Add(new EventDelegate(item, "CallEnd"));
+            item.animList.Add(anim);
+        }
+        return rewards;
+    }
+
     public static GameObject AnswerItem()
     {
         GameObject go = StandIn.NewPrefab("CharacterAnswer");

@@ -213,6 +213,7 @@ public static class GameScenes
         step.answersBase = GamePrefabs.Child<CharacterAnswersBase>(step.gameObject, "Answers");
         step.answersBase.grid = GamePrefabs.Child<UIGrid>(step.answersBase.gameObject, "Grid");
         step.answersBase.itemPrefab = GamePrefabs.AnswerItem();
+        step.animContralBase = GamePrefabs.Rewards(step.gameObject);
         return step;
     }
 }

@@ -167,7 +167,11 @@ public class StudyTests
         Assert.Equal(Color.red, wrong.label.color);
         Assert.Equal(1, Collected(id).AnswerCount);
         Assert.Equal(0, Collected(id).RightCount);
-        AnswerRight(game);
+        Answers(game).First(a => a.Character.Id == id).gameObject.SendMessage("OnClick");
+        StandIn.Frame();
+        Assert.Equal("1/4", question.stepLabel.text);
+        Assert.Contains(((GameAnimContralImp)game.animContralBase).animList, a => a.callWhenFinish == "AnimFinish");
+        Boot.Until(() => game.nowIndex == 1, "the reward and the next question");
         Assert.Equal(2, Collected(id).AnswerCount);
         Assert.Equal(1, Collected(id).RightCount);
         Assert.Equal("2/4", question.stepLabel.text);
@@ -202,6 +206,8 @@ public class StudyTests
         process.scoresContral.scoreWindow.transform.Find("FinishButton").gameObject.SendMessage("OnClick");
         Boot.Until(() => StandIn.LoadedScene == GlobalStaticParameter.SCENE_MAIN, "the main scene");
         Assert.Equal(1, GlobalParameterDict.getValue("CharacterStudied"));
+        StudentInfoManager info = Boot.Manager<StudentInfoManager>(GlobalStaticParameter.GLOBAL_GAMEOBJECT_STUDENTINFO);
+        Boot.Until(() => info.StudyTask.DayId == "2", "the day marked finished");
         Boot.NoErrors();
     }
 
