@@ -79,16 +79,16 @@ public class DownLoadBase : GlobalBase {
 		{
 			foreach (Character c in data.Characters)
 			{
-				AddUrl(urls, PlatformUrl(c.AssetBundlePcUrl, c.AssetBundleAndroidUrl, c.AssetBundleIOSUrl), c.AssetBundleVersion, "1");
-				AddUrl(urls, PlatformUrl(c.AssetBundleExPcUrl, c.AssetBundleExAndroidUrl, c.AssetBundleExIOSUrl), c.AssetBundleExVersion, "1");
-				AddUrl(urls, PlatformUrl(c.AssetBundleWritePcUrl, c.AssetBundleWriteAndroidUrl, c.AssetBundleWriteIOSUrl), c.AssetBundleWriteVersion, "1");
+				AddUrl(urls, SZUtil.getCharacterVoiceUrl(c), c.AssetBundleVersion, "1");
+				AddUrl(urls, SZUtil.getCharacterGifsUrl(c), c.AssetBundleExVersion, "1");
+				AddUrl(urls, SZUtil.getCharacterWriteUrl(c), c.AssetBundleWriteVersion, "1");
 			}
 		}
 		if (data.SiCharacters != null)
 		{
 			foreach (Character c in data.SiCharacters)
 			{
-				AddUrl(urls, PlatformUrl(c.AssetBundleSiPcUrl, c.AssetBundleSiAndroidUrl, c.AssetBundleSiIOSUrl), c.AssetBundleSiVersion, "1");
+				AddUrl(urls, SZUtil.getCharacterSituationUrl(c), c.AssetBundleSiVersion, "1");
 			}
 		}
 		if (data.Reads != null)
@@ -137,22 +137,6 @@ public class DownLoadBase : GlobalBase {
 			item.Version = version;
 			item.SourceType = sourceType;
 			urls.Add(item);
-		}
-	}
-
-	/// <summary>
-	/// 按平台取资源地址："1" iOS，"2" Android，其他PC
-	/// </summary>
-	static string PlatformUrl(string pcUrl, string androidUrl, string iosUrl)
-	{
-		switch (Util.getSystemType())
-		{
-			case "1":
-				return iosUrl;
-			case "2":
-				return androidUrl;
-			default:
-				return pcUrl;
 		}
 	}
 

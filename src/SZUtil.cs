@@ -34,15 +34,7 @@ public static class SZUtil
 	/// </summary>
 	public static string getCharacterVoiceUrl(Character character)
 	{
-		switch (Util.getSystemType())
-		{
-			case "1":
-				return character.AssetBundleIOSUrl;
-			case "2":
-				return character.AssetBundleAndroidUrl;
-			default:
-				return character.AssetBundlePcUrl;
-		}
+		return PlatformUrl(character.AssetBundlePcUrl, character.AssetBundleAndroidUrl, character.AssetBundleIOSUrl);
 	}
 
 	/// <summary>
