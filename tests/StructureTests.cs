@@ -59,7 +59,8 @@ public class StructureTests
         return heard;
     }
 
-    /// <summary>A registered student starts the structure study of day 1 as its day content button does;
+    /// <summary>A registered student (with a chosen book whose characters are loaded, as the book selection and
+    /// the junior dictionary leave it, or none) starts the structure study of day 1 as its day content button does;
     /// returns the structure window once it shows the first character.</summary>
     static CharacterStructureWindowContral Study(bool withBook)
     {
@@ -85,7 +86,7 @@ public class StructureTests
     /// <summary>The structure window with the narration of 一 played out.</summary>
     static CharacterStructureWindowContral Window()
     {
-        CharacterStructureWindowContral window = Study(true);
+        CharacterStructureWindowContral window = Study(false);
         StandIn.Frames(600);
         return window;
     }
