@@ -35,6 +35,11 @@ public static class GamePrefabs
             StandIn.RegisterBundle("http://" + GlobalStaticParameter.GLOBAL_LOGINSERVERIP + "/files/good_" + i + ".unity3d", content);
         }
         RegisterPoemBundles();
+        RegisterStudy();
+        for (int id = 1; id <= 40; id++)
+        {
+            RegisterCharacterBundles(id.ToString());
+        }
     }
 
     static void Register(string path, GameObject prefab)
@@ -618,6 +623,206 @@ public static class GamePrefabs
         Button(window.window, "CloseButton", window, "Close");
         return go;
     }
+
+    // ---- The study scene: its steps' items and character windows ----
+
+    /// <summary>A character button of a study step: clicking loads its bundles (UIButton → LoadCharacter).</summary>
+    public static GameObject StudyButton(CharacterStudyButtonContral.StudyType type)
+    {
+        GameObject go = StandIn.NewPrefab("CharacterStudyButton");
+        CharacterStudyButtonContral button = go.AddComponent<CharacterStudyButtonContral>();
+        button.studyType = type;
+        button.label = Child<UILabel>(go, "Label");
+        button.anim = go.AddComponent<AnimBase>();
+        button.downloadBase = go.AddComponent<DownLoadBase>();
+        Child<UIToggle>(go, "Toggle");
+        go.AddComponent<UIButton>().onClick.Add(new EventDelegate(button, "LoadCharacter"));
+        return go;
+    }
+
+    public static GameObject Arrow(string name)
+    {
+        GameObject go = StandIn.NewPrefab(name);
+        go.AddComponent<UIButton>();
+        return go;
+    }
+
+    static T Voiced<T>(GameObject parent, string name) where T : Component
+    {
+        GameObject go = parent == null ? StandIn.NewPrefab(name) : StandIn.NewChild(parent, name);
+        go.AddComponent<AudioSource>();
+        return go.AddComponent<T>();
+    }
+
+    static CharacterCard Card(GameObject parent)
+    {
+        CharacterCard card = Voiced<CharacterCard>(parent, "CharacterCard");
+        card.ziLabel = Label(card.gameObject, "Zi");
+        card.spellLabel = Label(card.gameObject, "Spell");
+        card.gameObject.AddComponent<AnimBase>();
+        return card;
+    }
+
+    static PhraseGrid Phrases(GameObject parent, SentenceButton sentence)
+    {
+        PhraseGrid phrases = Child<PhraseGrid>(parent, "PhraseGrid");
+        phrases.grid = Child<UIGrid>(phrases.gameObject, "Grid");
+        PhraseButton item = Voiced<PhraseButton>(null, "PhraseButton");
+        item.text = Label(item.gameObject, "Text");
+        item.gameObject.AddComponent<UIButton>().onClick.Add(new EventDelegate(item, "Click"));
+        phrases.itemPrefab = item.gameObject;
+        phrases.sentenceButton = sentence;
+        return phrases;
+    }
+
+    static SentenceButton Sentence(GameObject parent)
+    {
+        SentenceButton sentence = Voiced<SentenceButton>(parent, "SentenceButton");
+        sentence.sentenceLabel = Label(sentence.gameObject, "Sentence");
+        sentence.gameObject.AddComponent<UIButton>().onClick.Add(new EventDelegate(sentence, "Click"));
+        return sentence;
+    }
+
+    /// <summary>卡片识字: the card, its phrases one by one, then the sentence.</summary>
+    public static GameObject CardWindow()
+    {
+        GameObject go = StandIn.NewPrefab("CharacterCardWindow");
+        CharacterCardWindowContral window = go.AddComponent<CharacterCardWindowContral>();
+        window.characterCard = Card(go);
+        window.phraseGrid = Phrases(go, Sentence(go));
+        return go;
+    }
+
+    /// <summary>联想识字: the card, the associate picture sequence, phrases and sentence; 字/词 switch.</summary>
+    public static GameObject AssociateWindow()
+    {
+        GameObject go = StandIn.NewPrefab("CharacterAssociateWindow");
+        go.AddComponent<WindowBase>();
+        CharacterAssociateWindowContral window = go.AddComponent<CharacterAssociateWindowContral>();
+        window.characterCard = Card(go);
+        window.sentenceButton = Sentence(go);
+        window.phraseGrid = Phrases(go, window.sentenceButton);
+        window.imgsAnim = Child<AnimBase>(go, "Images");
+        window.associateAnimPlay = Voiced<AssociateAnimPlay>(window.imgsAnim.gameObject, "AssociateAnim");
+        window.associateAnimPlay.spriteRenderer = Child<SpriteRenderer>(window.associateAnimPlay.gameObject, "Sprite");
+        window.associateAnimPlay.whiteRenderer = Child<SpriteRenderer>(window.associateAnimPlay.gameObject, "White");
+        window.imgsAnim.callList.Add(new EventDelegate(window.associateAnimPlay, "PlayAnim"));
+        phraseShowButtonContral toggle = Child<phraseShowButtonContral>(go, "PhraseShowButton");
+        toggle.target = go;
+        toggle.method = "ShowPhraseOrCharacter";
+        toggle.text = Child<UISprite>(toggle.gameObject, "Sprite");
+        toggle.gameObject.AddComponent<UIButton>().onClick.Add(new EventDelegate(toggle, "ChangeContent"));
+        return go;
+    }
+
+    /// <summary>语境识字: the card; when its animation ends the situation is shown and its sentence read.</summary>
+    public static GameObject SituationWindow()
+    {
+        GameObject go = StandIn.NewPrefab("CharacterSituationWindow");
+        go.AddComponent<WindowBase>();
+        CharacterSituationWindowContral window = go.AddComponent<CharacterSituationWindowContral>();
+        window.characterCard = Card(go);
+        AnimBase cardAnim = window.characterCard.GetComponent<AnimBase>();
+        cardAnim.callList.Add(new EventDelegate(window, "ShowSituation"));
+        cardAnim.callList.Add(new EventDelegate(window, "PlaySentence"));
+        window.content = StandIn.NewChild(go, "Content");
+        window.playButton = Button(go, "PlayButton", window, "PlaySentence").gameObject;
+        return go;
+    }
+
+    /// <summary>A read-step button: clicking reads its character (UIButton → Play).</summary>
+    public static GameObject ReadButton()
+    {
+        CharacterReadButtonContral button = Voiced<CharacterReadButtonContral>(null, "CharacterReadButton");
+        GameObject go = button.gameObject;
+        button.ziLabel = Label(go, "Zi");
+        button.spellLabel = Label(go, "Spell");
+        button.growUpAnim = go.AddComponent<AnimBase>();
+        button.checkObj = StandIn.NewChild(go, "Check");
+        go.AddComponent<UIButton>().onClick.Add(new EventDelegate(button, "Play"));
+        return go;
+    }
+
+    /// <summary>The sentence game's reward animation: items that each report their end (AnimBase → CallEnd).</summary>
+    public static GameAnimContralImp Rewards(GameObject parent)
+    {
+        GameAnimContralImp rewards = Child<GameAnimContralImp>(parent, "Rewards");
+        for (int i = 1; i <= 4; i++)
+        {
+            GameAnimItemControl item = Child<GameAnimItemControl>(rewards.gameObject, "Reward" + i);
+            AnimBase anim = item.gameObject.AddComponent<AnimBase>();
+            anim.callList.Add(new EventDelegate(item, "CallEnd"));
+            item.animList.Add(anim);
+        }
+        return rewards;
+    }
+
+    public static GameObject AnswerItem()
+    {
+        GameObject go = StandIn.NewPrefab("CharacterAnswer");
+        go.AddComponent<CharacterAnswerBase>().label = Label(go, "Label");
+        return go;
+    }
+
+    /// <summary>What the study scene loads from Resources: the situation's font, pointer and zoom window.</summary>
+    public static void RegisterStudy()
+    {
+        Register("Fonts/FZKT_FIX", Single<UIFont>("FZKT_FIX"));
+        Register("Prefabs/Items/point", StandIn.NewPrefab("point"));
+        SituationShowWindow zoom = Voiced<SituationShowWindow>(null, "SituationShowWindow");
+        zoom.label = Label(zoom.gameObject, "Label");
+        zoom.animObj = StandIn.NewChild(zoom.gameObject, "Anim");
+        zoom.animObj.AddComponent<GrowUpAnimation>();
+        Register("Prefabs/Items/Character/SituationShowWindow", zoom.gameObject);
+    }
+
+    /// <summary>A character's bundles (engine content): voice, associate pictures, situation, phrase and sentence voices.</summary>
+    public static void RegisterCharacterBundles(string id)
+    {
+        CharacterExtend voice = Single<CharacterExtend>("voice_" + id).GetComponent<CharacterExtend>();
+        voice.voice = new AudioClip { name = "voice_" + id };
+        StandIn.RegisterBundle("character_" + id + ".unity3d", voice.gameObject);
+        AssociateResource gifs = Single<AssociateResource>("gifs_" + id).GetComponent<AssociateResource>();
+        gifs.voice = new AudioClip { name = "associate_" + id };
+        gifs.timeConfig.Add(0.5f);
+        gifs.backSpriteList.Add(new Sprite());
+        gifs.blackSprite = gifs.whiteSprite = gifs.colorSprite = new Sprite();
+        StandIn.RegisterBundle("character_" + id + "_ex.unity3d", gifs.gameObject);
+        StandIn.RegisterBundle("character_" + id + "_si.unity3d", Situation(id));
+        for (int i = 1; i <= 2; i++)
+        {
+            GameObject phrase = Single<PhraseParam>("phrase_" + id + "_" + i);
+            phrase.GetComponent<PhraseParam>().voice = new AudioClip { name = "phrase_" + id + "_" + i };
+            StandIn.RegisterBundle("phrase_" + id + "_" + i + ".unity3d", phrase);
+        }
+        string write = System.Array.Find(WriteCharacters, w => w.StartsWith(id + " "));
+        if (write != null)
+        {
+            StandIn.RegisterBundle("character_" + id + "_write.unity3d", WriteBundle(write));
+        }
+        GameObject sentence = Single<SentenceParam>("sentence_" + id);
+        sentence.GetComponent<SentenceParam>().voice = new AudioClip { name = "sentence_" + id };
+        StandIn.RegisterBundle("sentence_" + id + ".unity3d", sentence);
+    }
+
+    /// <summary>A situation prefab: a sentence with one key word (its voice, its zoom window on click).</summary>
+    static GameObject Situation(string id)
+    {
+        GameObject go = Single<SituationContral>("situation_" + id);
+        textAnim text = Voiced<textAnim>(go, "Sentence");
+        text.gameObject.AddComponent<GrowUpAnimation>();
+        text.backLabel = Label(text.gameObject, "Back", "情景句子" + id);
+        text.voice = new AudioClip { name = "situation_" + id };
+        text.target = go;
+        text.method = "ShowButton";
+        keyTextAnim key = Voiced<keyTextAnim>(text.gameObject, "Key");
+        key.keyLabel = Label(key.gameObject, "Label", "句子");
+        key.voice = new AudioClip { name = "key_" + id };
+        key.gameObject.AddComponent<UIButton>().onClick.Add(new EventDelegate(key, "ShowZoom"));
+        text.keyLabels.Add(key);
+        return go;
+    }
+
     /// <summary>A message window (WindowBase) with a text and a close button.</summary>
     static GameObject Notice(string name, string text)
     {
@@ -868,6 +1073,134 @@ public static class GamePrefabs
         Button(window.window, "PreButton", detail, "Pre");
         Button(window.window, "NextButton", detail, "Next");
         Button(window.window, "CloseButton", window, "Close");
+        return go;
+    }
+
+    /// <summary>The course's characters for their write bundles: id, structure, radical, the strokes of the
+    /// radical, the strokes in order.</summary>
+    static readonly string[] WriteCharacters =
+    {
+        "1 独体结构 横 0 heng", "2 独体结构 横 0 heng,heng", "3 独体结构 横 0 heng,heng,heng", "4 独体结构 十 0,1 heng,shu",
+        "5 独体结构 人 0,1 pie,na", "6 独体结构 口 0,1,2 shu,hengzhe,heng", "7 独体结构 大 0,1,2 heng,pie,na",
+        "8 独体结构 大 1,2,3 heng,heng,pie,na", "9 独体结构 横 2 shu,heng,heng", "10 独体结构 横 0 heng,shu,dian",
+        "11 独体结构 日 0,1,2,3 shu,hengzhe,heng,heng", "12 独体结构 月 0,1,2,3 pie,hengzhegou,heng,heng",
+        "22 独体结构 山 0,1,2 shu,shuzhe,shu", "23 独体结构 水 0,1,2,3 shugou,hengpie,pie,na", "24 独体结构 火 0,1,2,3 dian,pie,pie,na",
+        "25 独体结构 木 0,1,2,3 heng,shu,pie,na", "26 独体结构 土 0,1,2 heng,shu,heng", "27 独体结构 石 0,1,2,3,4 heng,pie,shu,hengzhe,heng",
+        "28 独体结构 田 0,1,2,3,4 shu,hengzhe,heng,shu,heng", "29 独体结构 禾 0,1,2,3,4 pie,heng,shu,pie,dian",
+        "30 独体结构 米 0,1,2,3,4,5 dian,pie,heng,shu,pie,na", "31 独体结构 手 0,1,2,3 pie,heng,heng,shugou",
+        "32 上下结构 足 0,1,2,3,4,5,6 shu,hengzhe,heng,shu,heng,pie,na", "33 独体结构 心 0,1,2,3 dian,wogou,dian,dian",
+        "34 独体结构 小 0,1,2 shugou,dian,dian", "35 独体结构 竖 3 shu,hengzhe,heng,shu", "36 独体结构 撇 0 pie,heng,shuti,na",
+    };
+
+    /// <summary>A write bundle's main asset: the stroke-order prefab of one character (a WriteCharacters line).
+    /// Each stroke is a blank filled sprite under its own combo object; the whole character is one structure part.</summary>
+    public static GameObject WriteBundle(string line)
+    {
+        string[] parts = line.Split(' ');
+        WriteSequence.SoundType[] strokes = System.Array.ConvertAll(parts[4].Split(','),
+            name => (WriteSequence.SoundType)System.Enum.Parse(typeof(WriteSequence.SoundType), name));
+        GameObject go = StandIn.NewPrefab("write_" + parts[0]);
+        go.AddComponent<AudioSource>();
+        WriteSequenceWithStructrue sequence = go.AddComponent<WriteSequenceWithStructrue>();
+        sequence.structureType = (WriteSequenceWithStructrue.StructureType)System.Enum.Parse(typeof(WriteSequenceWithStructrue.StructureType), parts[1]);
+        sequence.radical = (WriteSequenceWithStructrue.Radical)System.Enum.Parse(typeof(WriteSequenceWithStructrue.Radical), parts[2]);
+        sequence.radicalList = new System.Collections.Generic.List<int>(System.Array.ConvertAll(parts[3].Split(','), int.Parse));
+        sequence.comboCounts = strokes.Length;
+        sequence.voice = new AudioClip { name = "voice_" + parts[0] };
+        sequence.backSprite = Child<UI2DSprite>(go, "Back");
+        sequence.backSprite.mainTexture = new Texture2D(2, 2);
+        WriteSequenceWithStructrue.Structure whole = new WriteSequenceWithStructrue.Structure();
+        whole.comboIndexList = new System.Collections.Generic.List<int>();
+        for (int i = 0; i < strokes.Length; i++)
+        {
+            WriteSequenceWithStructrue.SpriteCombo combo = new WriteSequenceWithStructrue.SpriteCombo();
+            combo.combo = StandIn.NewChild(go, "Combo" + (i + 1));
+            UI2DSprite sprite = Child<UI2DSprite>(combo.combo, "Stroke");
+            sprite.mainTexture = new Texture2D(2, 2);
+            sprite.type = UIBasicSprite.Type.Filled;
+            sprite.fillDirection = UIBasicSprite.FillDirection.Horizontal;
+            sequence.spriteList.Add(sprite);
+            combo.spriteIndx = new System.Collections.Generic.List<int> { i };
+            combo.sprites = new System.Collections.Generic.List<UI2DSprite> { sprite };
+            combo.type = strokes[i];
+            sequence.spriteCombos.Add(combo);
+            whole.comboIndexList.Add(i);
+        }
+        sequence.structureList.Add(whole);
+        return go;
+    }
+
+    static PlayWriteSequence WritePanel(GameObject parent, string name, PlayWriteSequence.WritePanelType type)
+    {
+        PlayWriteSequence panel = Child<PlayWriteSequence>(parent, name);
+        panel.panelType = type;
+        panel.initParent = StandIn.NewChild(panel.gameObject, "Character");
+        return panel;
+    }
+
+    /// <summary>The write pad: strokes are taken inside its collider; its buttons save, read back, clear and replay.</summary>
+    static Write WritePad(GameObject parent)
+    {
+        GameObject pad = StandIn.NewChild(parent, "Pad");
+        pad.AddComponent<BoxCollider>().size = new Vector3(400, 400, 0);
+        Write write = pad.AddComponent<Write>();
+        Button(parent, "SaveButton", write, "SaveWrite");
+        Button(parent, "ReadButton", write, "ReadLastWrite");
+        Button(parent, "ClearButton", write, "ClearWrite");
+        Button(parent, "RewriteButton", write, "ReWrite");
+        return write;
+    }
+
+    /// <summary>A label under an object that pulses (AnimBase) when the narration reaches it.</summary>
+    static UILabel PulseLabel(GameObject parent, string name, out GameObject labelObj)
+    {
+        labelObj = StandIn.NewChild(parent, name);
+        labelObj.AddComponent<AnimBase>();
+        return Label(labelObj, "Label");
+    }
+
+    /// <summary>The structure window: the narrated character with its stroke controls on the left, the write
+    /// pad (opened by the write button) on the right.</summary>
+    public static GameObject CharacterStructureWindow()
+    {
+        GameObject go = StandIn.NewPrefab("CharacterStructureWindow");
+        go.AddComponent<UIPanel>();
+        CharacterStructureWindowContral window = go.AddComponent<CharacterStructureWindowContral>();
+        window.structLabel = PulseLabel(go, "Structure", out window.structLabelObj);
+        window.bushouLabel = PulseLabel(go, "Radical", out window.bushouLabelObj);
+        window.bihuaLabel = PulseLabel(go, "Strokes", out window.bihuaLabelObj);
+        window.requireLabel = Label(go, "Require");
+        PlayWriteSequence show = WritePanel(go, "Show", PlayWriteSequence.WritePanelType.Show);
+        window.leftPanel = show.gameObject;
+        Button(show.gameObject, "NextStrokeButton", show, "PlayCombosStep");
+        Button(show.gameObject, "FirstStrokeButton", show, "PlayFirstCombo");
+        Button(show.gameObject, "ToEndButton", show, "PlayAllCombos");
+        Button(show.gameObject, "ResetButton", show, "ResetCombos");
+        PlayWriteSequence write = WritePanel(go, "Write", PlayWriteSequence.WritePanelType.Write);
+        window.rightPanel = write.gameObject;
+        write.showPanel = show;
+        write.animBase = write.gameObject.AddComponent<AnimBase>();
+        write.animBase.eventReciver = write.gameObject;
+        write.animBase.callWhenBackFinish = "DisableSelf";
+        WritePad(write.gameObject);
+        Button(write.gameObject, "CloseButton", write, "HideWirte");
+        Button(show.gameObject, "WriteButton", write, "ShowWrite");
+        return go;
+    }
+
+    /// <summary>The single writing window: the character over the write pad; it reads the character, then
+    /// shows the first stroke.</summary>
+    public static GameObject CharacterStructureWritePanel()
+    {
+        GameObject go = StandIn.NewPrefab("CharacterStructureWritePanel");
+        go.AddComponent<UIPanel>();
+        go.AddComponent<AudioSource>();
+        PlayWriteSequence panel = go.AddComponent<PlayWriteSequence>();
+        panel.panelType = PlayWriteSequence.WritePanelType.Write;
+        panel.initParent = StandIn.NewChild(go, "Character");
+        CharacterStructureWritePanelContral window = go.AddComponent<CharacterStructureWritePanelContral>();
+        window.amim = go.AddComponent<AnimBase>();
+        WritePad(go);
         return go;
     }
 }

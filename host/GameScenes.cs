@@ -10,12 +10,12 @@ public static class GameScenes
     {
         StandIn.RegisterScene(First, BuildFirst);
         StandIn.RegisterScene(GlobalStaticParameter.SCENE_MAIN, BuildMain);
-        foreach (string scene in new[] { GlobalStaticParameter.SCENE_STUDY_CARD, GlobalStaticParameter.SCENE_ASSOCIATE_CARD,
-            GlobalStaticParameter.SCENE_STRUCTURE_CARD, GlobalStaticParameter.SCENE_SITUATION_CARD, GlobalStaticParameter.SCENE_GAME,
-            GlobalStaticParameter.SCENE_INTELLECT_GAME })
-        {
-            StandIn.RegisterScene(scene, BuildStudy);
-        }
+        StandIn.RegisterScene(GlobalStaticParameter.SCENE_STUDY_CARD, () => BuildStudy(CardStep, ReadStep, SentenceGameStep));
+        StandIn.RegisterScene(GlobalStaticParameter.SCENE_ASSOCIATE_CARD, () => BuildStudy(AssociateStep, ReadStep, SentenceGameStep));
+        StandIn.RegisterScene(GlobalStaticParameter.SCENE_SITUATION_CARD, () => BuildStudy(SituationStep));
+        StandIn.RegisterScene(GlobalStaticParameter.SCENE_GAME, () => BuildStudy(SentenceGameStep));
+        StandIn.RegisterScene(GlobalStaticParameter.SCENE_STRUCTURE_CARD, () => BuildStudy(StructureStep));
+        StandIn.RegisterScene(GlobalStaticParameter.SCENE_INTELLECT_GAME, () => BuildStudy());
     }
 
     /// <summary>UI root and camera, then the global managers.</summary>
@@ -130,13 +130,127 @@ public static class GameScenes
         return show;
     }
 
-    /// <summary>A study scene: the study itself comes with its screens; Escape returns to the main scene.</summary>
-    public static void BuildStudy()
+    /// <summary>A study scene: Escape returns to the main scene; the process controller with its steps in order,
+    /// Next/Pre, and the score window (a scene whose screens are not here yet has none).</summary>
+    public static void BuildStudy(params System.Func<GameObject, InitDataBase>[] steps)
     {
         GameObject camera = BuildBase();
         LoadSceneByESC back = GamePrefabs.Child<LoadSceneByESC>(camera, "Back");
         back.loadScene = GlobalStaticParameter.SCENE_MAIN;
         back.showLoadingScene = true;
+        if (steps.Length == 0)
+        {
+            return;
+        }
+        ProcessContralBase process = GamePrefabs.Child<ProcessContralBase>(camera, "Process");
+        foreach (System.Func<GameObject, InitDataBase> step in steps)
+        {
+            process.steps.Add(step(process.gameObject));
+        }
+        process.nextButton = GamePrefabs.Button(process.gameObject, "NextButton", process, "Next").gameObject;
+        process.preButton = GamePrefabs.Button(process.gameObject, "PreButton", process, "Pre").gameObject;
+        process.scoresContral = GamePrefabs.Child<ScoresContral>(process.gameObject, "Scores");
+        GameObject window = StandIn.NewChild(process.scoresContral.gameObject, "ScoreWindow");
+        window.SetActive(false);
+        process.scoresContral.scoreWindow = window;
+        process.scoresContral.scoreLabel = GamePrefabs.Label(window, "Score");
+        for (int i = 1; i <= 3; i++)
+        {
+            process.scoresContral.stars.Add(GamePrefabs.Child<UISprite>(window, "Star" + i).gameObject);
+        }
+        GamePrefabs.Button(window, "FinishButton", process, "Finish");
+    }
+
+    /// <summary>A step object, inactive until the process controller shows it.</summary>
+    static T Step<T>(GameObject process, string name) where T : InitDataBase
+    {
+        GameObject go = StandIn.NewChild(process, name);
+        go.SetActive(false);
+        return go.AddComponent<T>();
+    }
+
+    static InitDataBase CardStep(GameObject process)
+    {
+        return CharacterButtons(Step<CharacterCardStudyWindowContral>(process, "CardStep"), GamePrefabs.CardWindow(), CharacterStudyButtonContral.StudyType.Card);
+    }
+
+    static InitDataBase SituationStep(GameObject process)
+    {
+        return CharacterButtons(Step<CharacterCardStudyWindowContral>(process, "SituationStep"), GamePrefabs.SituationWindow(), CharacterStudyButtonContral.StudyType.Situation);
+    }
+
+    static CharacterCardStudyWindowContral CharacterButtons(CharacterCardStudyWindowContral step, GameObject window, CharacterStudyButtonContral.StudyType type)
+    {
+        step.showObject = GamePrefabs.Child<ShowObject>(step.gameObject, "Show");
+        step.showObject.showPrefab = window;
+        step.showObject.parentObj = step.gameObject;
+        step.grid = GamePrefabs.Child<UIGrid>(step.gameObject, "Grid");
+        step.itemPrefab = GamePrefabs.StudyButton(type);
+        step.prePrefab = GamePrefabs.Arrow("Pre");
+        step.nextPrefab = GamePrefabs.Arrow("Next");
+        return step;
+    }
+
+    static InitDataBase AssociateStep(GameObject process)
+    {
+        CharacterAssociateStudyWindowContral step = Step<CharacterAssociateStudyWindowContral>(process, "AssociateStep");
+        step.showObject = GamePrefabs.Child<ShowObject>(step.gameObject, "Show");
+        step.showObject.showPrefab = GamePrefabs.AssociateWindow();
+        step.showObject.parentObj = step.gameObject;
+        step.grid = GamePrefabs.Child<UIGrid>(step.gameObject, "Grid");
+        step.itemPrefab = GamePrefabs.StudyButton(CharacterStudyButtonContral.StudyType.Assicuate);
+        step.prePrefab = GamePrefabs.Arrow("Pre");
+        step.nextPrefab = GamePrefabs.Arrow("Next");
+        return step;
+    }
+
+    /// <summary>结构识字: the day's characters as buttons; the structure window shows the one clicked.</summary>
+    static InitDataBase StructureStep(GameObject process)
+    {
+        CharacterStructureStudyWindow step = Step<CharacterStructureStudyWindow>(process, "StructureStep");
+        step.showObject = GamePrefabs.Child<ShowObject>(step.gameObject, "Show");
+        step.showObject.showPrefab = GamePrefabs.CharacterStructureWindow();
+        step.showObject.parentObj = step.gameObject;
+        step.grid = GamePrefabs.Child<UIGrid>(step.gameObject, "Grid");
+        step.itemPrefab = GamePrefabs.StudyButton(CharacterStudyButtonContral.StudyType.Structure);
+        step.prePrefab = GamePrefabs.Arrow("Pre");
+        step.nextPrefab = GamePrefabs.Arrow("Next");
+        return step;
+    }
+
+    static InitDataBase ReadStep(GameObject process)
+    {
+        CharacterReadStudyWindowContral step = Step<CharacterReadStudyWindowContral>(process, "ReadStep");
+        step.grid = GamePrefabs.Child<UIGrid>(step.gameObject, "Grid");
+        step.itemPrefab = GamePrefabs.ReadButton();
+        step.downloadBase = GamePrefabs.Child<DownLoadBase>(step.gameObject, "Download");
+        return step;
+    }
+
+    /// <summary>组句: the question (a sentence with one section blank) and the answer options.</summary>
+    static InitDataBase SentenceGameStep(GameObject process)
+    {
+        SentenceGameWindowContral step = Step<SentenceGameWindowContral>(process, "SentenceGameStep");
+        step.gameObject.AddComponent<AudioSource>();
+        step.downloadBase = GamePrefabs.Child<DownLoadBase>(step.gameObject, "Download");
+        CharacterQuestionBase question = GamePrefabs.Child<CharacterQuestionBase>(step.gameObject, "Question");
+        question.audioSource = question.gameObject.AddComponent<AudioSource>();
+        question.stepLabel = GamePrefabs.Label(question.gameObject, "Step");
+        UILabel[] sections = new UILabel[4];
+        for (int i = 0; i < 4; i++)
+        {
+            sections[i] = GamePrefabs.Label(GamePrefabs.Child<UISprite>(question.gameObject, "Section" + (i + 1)).gameObject, "Label");
+        }
+        question.sentenceSect1Label = sections[0];
+        question.sentenceSect2Label = sections[1];
+        question.sentenceSect3Label = sections[2];
+        question.sentenceSect4Label = sections[3];
+        step.nowQuestion = question;
+        step.answersBase = GamePrefabs.Child<CharacterAnswersBase>(step.gameObject, "Answers");
+        step.answersBase.grid = GamePrefabs.Child<UIGrid>(step.answersBase.gameObject, "Grid");
+        step.answersBase.itemPrefab = GamePrefabs.AnswerItem();
+        step.animContralBase = GamePrefabs.Rewards(step.gameObject);
+        return step;
     }
 
     /// <summary>The start-up version check: a newer version shows its download window and the "new" badge.</summary>

@@ -4,6 +4,7 @@
 //   press <path> / release <path>   send OnPress(true) / OnPress(false)
 //   type <path> <text>    set the text of the UIInput at path
 //   key <KeyCode>         press a key for one frame (e.g. key Escape)
+//   draw <x,y> <x,y> ...  one stroke with the mouse: press at the first point, move through the others, release
 //   wait <seconds>        let the frames run
 //   tree                  print the visible hierarchy with label texts, [input values], checked toggles, <sprite fill> and =slider values
 //   quit
@@ -11,6 +12,7 @@
 // "Name#n" picks the n-th active child of that name, e.g. ".../Grid/DayButton(Clone)#2".
 using System;
 using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.Text;
 using System.Threading;
 using UnityEngine;
@@ -77,6 +79,15 @@ public static class Program
             case "key":
                 StandIn.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), arg, true));
                 return "ok";
+            case "draw":
+                List<Vector2> points = new List<Vector2>();
+                foreach (string point in arg.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries))
+                {
+                    string[] xy = point.Split(',');
+                    points.Add(new Vector2(float.Parse(xy[0]), float.Parse(xy[1])));
+                }
+                Draw(points.ToArray());
+                return "ok";
             case "type":
                 int space = arg.LastIndexOf(' ');
                 GameObject field = Find(space < 0 ? arg : arg.Substring(0, space));
@@ -107,8 +118,22 @@ public static class Program
                 // Application.OpenURL has no browser here: say which page would open.
                 return StandIn.OpenedUrls.Count > opened ? "ok, opened " + StandIn.OpenedUrls[opened] : "ok";
             default:
-                return "commands: click, press, release <path>; type <path> <text>; key <KeyCode>; wait <seconds>; tree; quit";
+                return "commands: click, press, release <path>; type <path> <text>; key <KeyCode>; draw <x,y> <x,y> ...; wait <seconds>; tree; quit";
         }
+    }
+
+    /// <summary>One mouse stroke in screen pixels, a frame a point: pressed at the first, held through the rest, then released.</summary>
+    public static void Draw(params Vector2[] points)
+    {
+        for (int i = 0; i < points.Length; i++)
+        {
+            Input.mousePosition = points[i];
+            Input.mouseDown[0] = i == 0;
+            Input.mouseHeld[0] = true;
+            StandIn.Frame();
+        }
+        Input.mouseHeld[0] = false;
+        StandIn.Frame();
     }
 
     /// <summary>The active object at a path of names from a root.</summary>
@@ -180,6 +205,11 @@ public static class Program
         if (sprite != null && (!string.IsNullOrEmpty(sprite.spriteName) || sprite.fillAmount < 1f))
         {
             text.Append(" <").Append(sprite.spriteName).Append(sprite.fillAmount < 1f ? " " + sprite.fillAmount.ToString("0.##") : "").Append('>');
+        }
+        UI2DSprite stroke = node.GetComponent<UI2DSprite>();
+        if (stroke != null && stroke.type == UIBasicSprite.Type.Filled)
+        {
+            text.Append(" <").Append(stroke.fillAmount.ToString("0.##")).Append('>');
         }
         UISlider slider = node.GetComponent<UISlider>();
         if (slider != null)

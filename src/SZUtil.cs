@@ -89,18 +89,91 @@ public static class SZUtil
 	}
 
 	/// <summary>
+	/// 播放Resources中的声音：放入go的AudioSource并播放（调用者等待audio.isPlaying）
+	/// </summary>
+	public static void playSoundByResourcePath(GameObject go, string path)
+	{
+		go.GetComponent<AudioSource>().clip = Resources.Load(path) as AudioClip;
+		go.GetComponent<AudioSource>().Play();
+	}
+
+	/// <summary>
+	/// 以音量volume播放Resources中的声音
+	/// </summary>
+	public static void playSoundByResourcePath(GameObject go, string path, int volume)
+	{
+		go.GetComponent<AudioSource>().volume = volume;
+		playSoundByResourcePath(go, path);
+	}
+
+	/// <summary>
 	/// 汉字基础资源包（读音、卡片）本平台的下载地址
 	/// </summary>
 	public static string getCharacterVoiceUrl(Character character)
 	{
+		return PlatformUrl(character.AssetBundlePcUrl, character.AssetBundleAndroidUrl, character.AssetBundleIOSUrl);
+	}
+
+	/// <summary>
+	/// 按平台取地址："1" iOS，"2" Android，其他PC
+	/// </summary>
+	static string PlatformUrl(string pcUrl, string androidUrl, string iosUrl)
+	{
 		switch (Util.getSystemType())
 		{
 			case "1":
-				return character.AssetBundleIOSUrl;
+				return iosUrl;
 			case "2":
-				return character.AssetBundleAndroidUrl;
+				return androidUrl;
 			default:
-				return character.AssetBundlePcUrl;
+				return pcUrl;
 		}
+	}
+
+	/// <summary>
+	/// 汉字联想动画资源包本平台的下载地址
+	/// </summary>
+	public static string getCharacterGifsUrl(Character character)
+	{
+		return PlatformUrl(character.AssetBundleExPcUrl, character.AssetBundleExAndroidUrl, character.AssetBundleExIOSUrl);
+	}
+
+	/// <summary>
+	/// 汉字情景资源包本平台的下载地址
+	/// </summary>
+	public static string getCharacterSituationUrl(Character character)
+	{
+		return PlatformUrl(character.AssetBundleSiPcUrl, character.AssetBundleSiAndroidUrl, character.AssetBundleSiIOSUrl);
+	}
+
+	/// <summary>
+	/// 汉字书写资源包本平台的下载地址
+	/// </summary>
+	public static string getCharacterWriteUrl(Character character)
+	{
+		return PlatformUrl(character.AssetBundleWritePcUrl, character.AssetBundleWriteAndroidUrl, character.AssetBundleWriteIOSUrl);
+	}
+
+	public static string getPhraseVoiceUrl(Phrase phrase)
+	{
+		return phrase == null ? null : PlatformUrl(phrase.AssetBundlePcUrl, phrase.AssetBundleAndroidUrl, phrase.AssetBundleIOSUrl);
+	}
+
+	public static string getSentenceVoiceUrl(Sentence sentence)
+	{
+		return sentence == null ? null : PlatformUrl(sentence.AssetBundlePcUrl, sentence.AssetBundleAndroidUrl, sentence.AssetBundleIOSUrl);
+	}
+
+	/// <summary>
+	/// 答对、答错的音效
+	/// </summary>
+	public static void PlayRight()
+	{
+		NGUITools.PlaySound((AudioClip)Resources.Load("Sound/Effects/right"));
+	}
+
+	public static void PlayWrong()
+	{
+		NGUITools.PlaySound((AudioClip)Resources.Load("Sound/Effects/wrong"));
 	}
 }

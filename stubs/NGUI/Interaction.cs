@@ -255,6 +255,13 @@ public class UICamera : MonoBehaviour
 	public static GameObject hoveredObject;
 	public static GameObject selectedObject;
 
+	// As NGUI's event processing each frame: this camera is the current one.
+	void Update()
+	{
+		current = this;
+		currentCamera = GetComponent<Camera>();
+	}
+
 	public static void Notify(GameObject go, string funcName, object obj)
 	{
 		if (go != null && NGUITools.GetActive(go)) go.SendMessage(funcName, obj, SendMessageOptions.DontRequireReceiver);
@@ -271,4 +278,24 @@ public class UIAnchor : MonoBehaviour
 	public Side side = Side.Center;
 	public Vector2 relativeOffset = Vector2.zero;
 	public Vector2 pixelOffset = Vector2.zero;
+}
+
+// Plays a clip when the object is clicked.
+public class UIPlaySound : MonoBehaviour
+{
+	public AudioClip audioClip;
+	public float volume = 1f;
+
+	void OnClick() { NGUITools.PlaySound(audioClip, volume); }
+}
+
+// An item the user drags; here the host or a test moves it.
+public class UIDragDropItem : MonoBehaviour
+{
+}
+
+// A place a dragged item is dropped into.
+public class UIDragDropContainer : MonoBehaviour
+{
+	public Transform reparentTarget;
 }

@@ -83,6 +83,7 @@ namespace Server
                         case "getPoemList": return GetPoemList();
                         case "getPoemRecord": return GetPoemRecord(f);
                         case "savePoemRecord": return SavePoemRecord(f, file);
+                        case "getCharacter": return GetCharacter(f);
                         default: return CourseCall(method, f) ?? Fail("未知的请求方法：" + method);
                     }
                 }
