@@ -73,6 +73,18 @@ public class StudyTests
         Assert.Equal(CharacterStudyButtonContral.State.learned, buttons[0].CharacterState);
         Assert.True(process.nextButton.activeSelf);
         Assert.Equal(1, StudyCount("4"));
+
+        // More than six characters: pages of five with arrows.
+        List<Character> day = ((DayContent)GlobalParameterDict.getValue(GlobalStaticParameter.GLOBAL_PARAMER_NOWDAY)).TodayTask;
+        List<Character> eight = day.Concat(day.Select(c => { Character copy = (Character)c.Clone(); copy.Id = "copy" + c.Id; return copy; })).ToList();
+        process.steps[0].InitData(eight);
+        StandIn.Frame();
+        Transform grid = ((CharacterCardStudyWindowContral)process.steps[0]).grid.transform;
+        Assert.Equal(new[] { "一", "二", "三", "十", "一", "" }, grid.GetComponentsInChildren<UIButton>().Select(b => b.GetComponent<CharacterStudyButtonContral>() == null ? "" : b.GetComponent<CharacterStudyButtonContral>().label.text));
+        grid.GetComponentsInChildren<UIButton>().Last().gameObject.SendMessage("OnClick");
+        StandIn.Frame();
+        Assert.Equal(new[] { "", "二", "三", "十" }, grid.GetComponentsInChildren<UIButton>().Select(b => b.GetComponent<CharacterStudyButtonContral>() == null ? "" : b.GetComponent<CharacterStudyButtonContral>().label.text));
+        Boot.Until(() => card.Character.Id == "copy2", "the first character of page 2");
         Boot.NoErrors();
     }
 
