@@ -1,5 +1,6 @@
 // Host example: the prefab assets that Unity's editor would hold (components and inspector wiring
 // the scripts expect), registered under their Resources paths. Tests reuse these builders.
+using System.Collections.Generic;
 using UnityEngine;
 
 public static class GamePrefabs
@@ -25,6 +26,16 @@ public static class GamePrefabs
         Register("Prefabs/Windows/ConfirmWindow", ConfirmWindow<ConfirmWindow>("ConfirmWindow", true));
         Register("Prefabs/Windows/PressToConfirmWindow", PressToConfirmWindow());
         Register("Prefabs/Games/items/rightMark", RightMark());
+        Register("Prefabs/Windows/AnswerToConfirm", AnswerToConfirmWindow());
+        Register("Prefabs/Windows/DialogWindow/VIPOnlyWindow", VIPOnlyWindow());
+        for (int i = 1; i <= 7; i++)
+        {
+            // the product details that the server replacement names (engine content: a plain object each)
+            GameObject content = StandIn.NewPrefab("GoodContent" + i);
+            Label(content, "Text", "商品详情");
+            StandIn.RegisterBundle("http://" + GlobalStaticParameter.GLOBAL_LOGINSERVERIP + "/files/good_" + i + ".unity3d", content);
+        }
+        RegisterPoemBundles();
         RegisterStudy();
         for (int id = 1; id <= 40; id++)
         {
@@ -73,7 +84,7 @@ public static class GamePrefabs
         return request;
     }
 
-    static RemoteDataManager RemoteData(GameObject parent)
+    public static RemoteDataManager RemoteData(GameObject parent)
     {
         RemoteDataManager remote = Child<RemoteDataManager>(parent, "RemoteDataManager");
         remote.dataRequestAPIImp = Request(remote.gameObject, false);
@@ -216,7 +227,8 @@ public static class GamePrefabs
         ad.detailObj = StandIn.NewChild(go, "Detail");
         ad.detailSprite = Child<UITexture>(ad.detailObj, "Image");
         ad.detailSprite.gameObject.AddComponent<BoxCollider>();
-        ad.detailSprite.gameObject.AddComponent<OpenUrl>();
+        OpenUrl open = ad.detailSprite.gameObject.AddComponent<OpenUrl>();
+        ad.detailSprite.gameObject.AddComponent<UIButton>().onClick.Add(new EventDelegate(open, "Open"));
         Button(ad.detailObj, "CloseButton", ad, "HideAdvertisementDetail");
         ad.iconObj.SetActive(false);
         ad.detailObj.SetActive(false);
@@ -335,59 +347,284 @@ public static class GamePrefabs
         feedBackContentContral feedBack = Content<feedBackContentContral>(body, "FeedBack");
         TextField<FieldBase>(feedBack.gameObject, "Content", true);
         TextField<FieldBase>(feedBack.gameObject, "Contact", false);
+        Orders(body);
+        ShowObject address = Child<ShowObject>(body, "AddressButton");
+        address.showPrefab = ExpressAddressWindow();
+        Label(address.gameObject, "Label", "收货地址");
+        address.gameObject.AddComponent<UIButton>().onClick.Add(new EventDelegate(address, "ShowNoRet"));
         Button(body, "CloseButton", window, "Close");
         return go;
     }
 
-    /// <summary>The mark a found difference gets (ClickItem sizes its sprite).</summary>
-    static GameObject RightMark()
+    /// <summary>Parental gate on desktops: a sum to answer.</summary>
+    static GameObject AnswerToConfirmWindow()
     {
-        GameObject go = StandIn.NewPrefab("rightMark");
-        go.AddComponent<UISprite>().spriteName = "对";
+        GameObject go = ConfirmWindow<AnswerToConfirm>("AnswerToConfirm", false);
+        AnswerToConfirm answer = go.GetComponent<AnswerToConfirm>();
+        answer.questionLabel = Label(answer.window, "Question");
+        answer.answerInput = Child<UIInput>(answer.window, "Answer");
+        answer.tipsLabel = Label(answer.window, "Tips");
+        Button(answer.window, "ConfirmButton", answer, "CheckAnswer");
         return go;
     }
 
-    /// <summary>The mini-game day list: the days five a page, previous and next page.</summary>
-    public static GameObject MiniGameListWindow()
+    static GameObject VIPOnlyWindow()
     {
         WindowBase window;
-        GameObject go = Window("MiniGameListWindow", out window);
+        GameObject go = Window("VIPOnlyWindow", out window);
+        Label(window.window, "Message", "此功能仅限VIP会员使用");
+        Button(window.window, "CloseButton", window, "Close");
+        return go;
+    }
+
+    /// <summary>A label that shows the property of the same name (ResultBase).</summary>
+    static FieldValueBase ValueField(GameObject parent, string name, string preUnit = null)
+    {
+        FieldValueBase field = Child<FieldValueBase>(parent, name);
+        field.valueLabel = field.gameObject.AddComponent<UILabel>();
+        field.showUnit = preUnit != null;
+        field.preUnit = preUnit;
+        return field;
+    }
+
+    static DownloadTextureAndSave Picture(GameObject parent, string name)
+    {
+        DownloadTextureAndSave picture = Child<DownloadTextureAndSave>(parent, name);
+        picture.uiTexture = picture.gameObject.AddComponent<UITexture>();
+        return picture;
+    }
+
+    /// <summary>The store: six products a page; a product opens its detail.</summary>
+    public static GameObject GoodListWindow()
+    {
+        WindowBase window;
+        GameObject go = Window("GoodListWindow", out window);
+        GoodListWindowContral list = go.AddComponent<GoodListWindowContral>();
+        list.remoteDataManager = RemoteData(go);
+        list.grid = Child<UIGrid>(window.window, "Grid");
+        list.nowPageLabel = Label(window.window, "Page");
+        list.preButton = Button(window.window, "PreButton", list, "PrePage").gameObject;
+        list.nextButton = Button(window.window, "NextButton", list, "NextPage").gameObject;
+        Button(window.window, "CloseButton", window, "Close");
+
+        GameObject item = StandIn.NewPrefab("GoodItem");
+        GoodItemContral good = item.AddComponent<GoodItemContral>();
+        good.result = item.AddComponent<ResultBase>();
+        ValueField(item, "Title");
+        ValueField(item, "Price", "￥");
+        good.vipPrice = ValueField(item, "VipPrice", "VIP￥").gameObject;
+        good.isHot = Label(item, "IsHot", "热卖").gameObject;
+        good.texture = Picture(item, "Cover");
+        good.showDetail = Child<ShowObject>(item, "Detail");
+        good.showDetail.showPrefab = GoodDetailWindow();
+        item.AddComponent<UIButton>().onClick.Add(new EventDelegate(good, "ShowDetail"));
+        list.itemPrefab = item;
+        return go;
+    }
+
+    static GameObject GoodDetailWindow()
+    {
+        WindowBase window;
+        GameObject go = Window("GoodDetailWindow", out window);
         GameObject body = window.window;
-        MiniGameListWindowControl list = go.AddComponent<MiniGameListWindowControl>();
-        list.dataRequestBase = Request(go, true);
-        list.grid = Child<UIGrid>(body, "Grid");
-        list.pageBase = Child<PageBase>(body, "Pages");
-        list.pageBase.grid = list.pageBase.gameObject.AddComponent<UIGrid>();
-        list.pageBase.pageItemPrefab = Single<UIToggle>("Page");
-        list.preButton = Button(body, "PreButton", list, "PrePage").gameObject;
-        list.nextButton = Button(body, "NextButton", list, "NextPage").gameObject;
-        list.itemPrefab = MiniGameDayButton();
+        GoodDetailWindowContral detail = go.AddComponent<GoodDetailWindowContral>();
+        detail.goodResult = Child<ResultBase>(body, "Good");
+        GameObject good = detail.goodResult.gameObject;
+        ValueField(good, "Title");
+        ValueField(good, "Des");
+        ValueField(good, "Price", "￥");
+        detail.vipPrice = ValueField(good, "VipPrice", "VIP￥").gameObject;
+        detail.vipInfo = StandIn.NewChild(body, "VIPInfo");
+        detail.serviceResult = detail.vipInfo.AddComponent<ResultBase>();
+        Label(detail.vipInfo, "Label", "您的VIP会员有效期至");
+        ValueField(detail.vipInfo, "EndTime").isDate = true;
+        detail.texture = Picture(body, "Cover");
+        detail.scrollBox = Child<ScrollBoxWindowContral>(body, "ScrollBox");
+        detail.scrollBox.scrollView = detail.scrollBox.gameObject.AddComponent<UIScrollView>();
+        detail.dataRequestBase = Request(go, true);
+        detail.downLoadBase = Child<DownLoadBase>(go, "Download");
+        detail.paySelectShow = Child<ShowObject>(go, "PaySelect");
+        detail.paySelectShow.showPrefab = PaySelectWindow();
+        Button(body, "PayButton", detail, "ToPay");
         Button(body, "CloseButton", window, "Close");
         return go;
     }
 
-    /// <summary>A day of the list: its number on the state's background, the VIP lock; a click starts its games.</summary>
-    static GameObject MiniGameDayButton()
+    /// <summary>Ways to pay on this platform (the desktop's web pay pages); real goods ask for the address first.</summary>
+    static GameObject PaySelectWindow()
     {
-        GameObject go = StandIn.NewPrefab("Day");
-        MiniGameDayButtonControl day = go.AddComponent<MiniGameDayButtonControl>();
-        Study(go, StudyButtonContral.StudyType.IntellectGame);
-        day.background = go.AddComponent<UISprite>();
-        day.num = Label(go, "Num");
-        day.unstudyColor = Color.grey;
-        day.studyingColor = Color.red;
-        day.studyedColor = Color.white;
-        day.lockObj = Child<UISprite>(go, "Lock").gameObject;
-        day.lockObj.GetComponent<UISprite>().spriteName = "锁";
-        day.showUnStudyObj = Child<ShowObject>(go, "UnStudy");
-        day.showUnStudyObj.showPrefab = Notice("UnStudyWindow", "还没有学到这一天，先学习今天的内容吧");
-        day.showContentObj = Child<ShowObject>(go, "Content");
-        day.showAllStudyFinishObj = Child<ShowObject>(go, "AllFinish");
-        day.showAllStudyFinishObj.showPrefab = Notice("AllFinishWindow", "今天的内容都学完了");
-        go.AddComponent<BoxCollider>();
-        go.AddComponent<UIButton>().onClick.Add(new EventDelegate(day, "StartDayStudy"));
+        WindowBase window;
+        GameObject go = Window("PaySelectWindow", out window);
+        PaySelectWindowContral pay = go.AddComponent<PaySelectWindowContral>();
+        pay.pcPayObject = StandIn.NewChild(window.window, "PC");
+        Button(pay.pcPayObject, "WebPayButton", pay, "PayWithPCWeb");
+        Button(pay.pcPayObject, "BankPayButton", pay, "PayWithPCBankWeb");
+        pay.showExpressWindow = Child<ShowObject>(go, "ExpressAddress");
+        pay.showExpressWindow.showPrefab = ExpressAddressWindow();
+        pay.dataRequestBase = Request(go, true);
+        Button(window.window, "CloseButton", window, "Close");
         return go;
     }
+
+    static GameObject ExpressAddressWindow()
+    {
+        WindowBase window;
+        GameObject go = Window("ExpressAddressWindow", out window);
+        SetExpressAddressWindowContral express = go.AddComponent<SetExpressAddressWindowContral>();
+        express.form = Child<FormBase>(window.window, "Form");
+        express.resultBase = express.form.gameObject.AddComponent<ResultBase>();
+        TextField<FieldBase>(express.form.gameObject, "Contact", true);
+        TextField<FieldBase>(express.form.gameObject, "Phone", true);
+        TextField<FieldBase>(express.form.gameObject, "Address", true);
+        TextField<FieldBase>(express.form.gameObject, "PostCode", false);
+        express.submitButton = Button(window.window, "SubmitButton", express, "Submit");
+        express.tips = Label(window.window, "Tips", "提交后将为您下单并前往支付").gameObject;
+        express.tips.SetActive(false);
+        express.dataRequestBase = Request(go, true);
+        Button(window.window, "CloseButton", window, "Close");
+        return go;
+    }
+
+    /// <summary>VIP upgrade: the VIP product's price; paying goes through the parental gate.</summary>
+    public static GameObject VIPInfoWindow()
+    {
+        WindowBase window;
+        GameObject go = Window("VIPInfoWindow", out window);
+        VIPInfoWindowContral vip = go.AddComponent<VIPInfoWindowContral>();
+        go.AddComponent<SendMessageObject>().method = "ShowContent";
+        vip.remoteDataManager = RemoteData(go);
+        vip.content = Label(window.window, "Content", "开通VIP会员，全部课程随意学");
+        vip.priceLabel = Label(window.window, "Price");
+        vip.paySelectShow = Child<ShowObject>(go, "PaySelect");
+        vip.paySelectShow.showPrefab = PaySelectWindow();
+        vip.payButton = Button(window.window, "PayButton", vip, "ConfirmToShow").gameObject;
+        Button(window.window, "CloseButton", window, "Close");
+        return go;
+    }
+
+    /// <summary>The fields of an order (ResultBase); the state reads as paid or not.</summary>
+    static void OrderFields(GameObject parent, bool detail)
+    {
+        ValueField(parent, "Serial");
+        ValueField(parent, "Products");
+        ValueField(parent, "Amount", "￥");
+        ValueField(parent, "CreateTime").isDate = true;
+        FieldValueBase state = ValueField(parent, "State");
+        state.tranceShow = true;
+        state.stringTranList = new List<string> { "0", "1" };
+        state.stringShowList = new List<string> { "未付款", "已付款" };
+        if (detail)
+        {
+            ValueField(parent, "Contact");
+            ValueField(parent, "Phone");
+            ValueField(parent, "Address");
+        }
+    }
+
+    /// <summary>The student's orders in the personal centre, five a page; an order opens its detail.</summary>
+    static void Orders(GameObject body)
+    {
+        ordersContentContral orders = Child<ordersContentContral>(body, "Orders");
+        orders.resultBase = orders.gameObject.AddComponent<ResultBase>();
+        orders.dataRequestBase = Request(orders.gameObject, true);
+        ListFieldBase list = Child<ListFieldBase>(orders.gameObject, "OrderRecordList");
+        list.grid = Child<UIGrid>(list.gameObject, "Grid");
+        list.item = StandIn.NewPrefab("OrderItem");
+        list.item.AddComponent<UIEventTrigger>();
+        ResultBase item = list.item.AddComponent<ResultBase>();
+        OrderFields(list.item, false);
+        WindowBase window;
+        item.detailWindowPrefab = Window("OrderDetailWindow", out window);
+        item.detailWindowPrefab.AddComponent<ResultBase>();
+        OrderFields(window.window, true);
+        Button(window.window, "CloseButton", window, "Close");
+        orders.preButton = Button(orders.gameObject, "PreButton", orders, "Pre").gameObject;
+        orders.nextButton = Button(orders.gameObject, "NextButton", orders, "Next").gameObject;
+    }
+
+    // The poems' text, one line per poem id (1..7), for the content bundles the server replacement names.
+    static readonly string[] PoemTexts =
+    {
+        "床前明月光疑是地上霜举头望明月低头思故乡",
+        "春眠不觉晓处处闻啼鸟夜来风雨声花落知多少",
+        "鹅鹅鹅曲项向天歌白毛浮绿水红掌拨清波",
+        "白日依山尽黄河入海流欲穷千里目更上一层楼",
+        "锄禾日当午汗滴禾下土谁知盘中餐粒粒皆辛苦",
+        "千山鸟飞绝万径人踪灭孤舟蓑笠翁独钓寒江雪",
+        "人之初性本善性相近习相远",
+    };
+
+    /// <summary>Each poem's content bundle: the recitation and the text, five characters a row.</summary>
+    static void RegisterPoemBundles()
+    {
+        for (int i = 0; i < PoemTexts.Length; i++)
+        {
+            GameObject content = StandIn.NewPrefab("PoemContent" + (i + 1));
+            content.AddComponent<AudioSource>().clip = Resources.Load("Sound/Poem/" + (i + 1)) as AudioClip;
+            content.AddComponent<TextReadContral>();
+            for (int c = 0; c < PoemTexts[i].Length; c++)
+            {
+                Label(content, "Character" + (c + 1), PoemTexts[i].Substring(c, 1)).transform.localPosition = new Vector3(c % 5 * 60, -(c / 5) * 80, 0);
+            }
+            StandIn.RegisterBundle("http://" + GlobalStaticParameter.GLOBAL_LOGINSERVERIP + "/files/poem" + (i + 1) + ".unity3d", content);
+        }
+    }
+
+    /// <summary>The poems: type tabs, the poems of the chosen type, and the content to listen, record and replay.</summary>
+    public static GameObject PoemListWindow()
+    {
+        WindowBase window;
+        GameObject go = Window("PoemListWindow", out window);
+        PoemListWindowContral poems = go.AddComponent<PoemListWindowContral>();
+        poems.grid = Child<UIGrid>(window.window, "TypeGrid");
+        GameObject tab = StandIn.NewPrefab("PoemTypeButton");
+        tab.AddComponent<UIToggle>();
+        tab.AddComponent<poemTypeButton>().label = Label(tab, "Label");
+        poems.itemPrefab = tab;
+
+        PoemTypeListContral list = Child<PoemTypeListContral>(window.window, "PoemList");
+        poems.listContral = list;
+        list.target = go;
+        list.grid = Child<UIGrid>(list.gameObject, "Grid");
+        list.remoteDataManager = RemoteData(list.gameObject);
+        list.preButton = Button(list.gameObject, "PreButton", list, "PrePage").gameObject;
+        list.nextButton = Button(list.gameObject, "NextButton", list, "NextPage").gameObject;
+        list.pageLabel = Label(list.gameObject, "Page");
+        GameObject item = StandIn.NewPrefab("PoemButton");
+        poemButtonContral button = item.AddComponent<poemButtonContral>();
+        button.label = Label(item, "Title");
+        button.recordTag = Label(item, "RecordTag", "已录音").gameObject;
+        button.dataRequestBase = Request(item, false);
+        button.downLoadBase = Child<DownLoadBase>(item, "DownLoad");
+        item.AddComponent<UIButton>().onClick.Add(new EventDelegate(button, "ShowPoem"));
+        list.itemPrefab = item;
+
+        GameObject contentObject = StandIn.NewChild(window.window, "PoemContent");
+        PoemContentContral content = contentObject.AddComponent<PoemContentContral>();
+        poems.contentContral = content;
+        content.scrolView = Child<UIScrollView>(contentObject, "ScrollView");
+        content.scrolView.gameObject.AddComponent<UIPanel>();
+        content.contentGameObject = StandIn.NewChild(content.scrolView.gameObject, "Content");
+        content.scrollBar = Child<UIScrollBar>(contentObject, "ScrollBar");
+        content.scrollBar.value = 0f;
+        Button(contentObject, "PlayButton", content, "PlaySound");
+        Button(contentObject, "ReadButton", content, "ReadSelf");
+        Button(contentObject, "BackButton", poems, "ShowListContent");
+        GameObject replay = StandIn.NewChild(contentObject, "ReplayButton");
+        replay.AddComponent<AudioSource>();
+        content.replayRecordButton = replay.AddComponent<ReplayRecord>();
+        Label(replay, "Label", "ReplayButton");
+        replay.AddComponent<UIButton>().onClick.Add(new EventDelegate(content.replayRecordButton, "PlayRecord"));
+        GameObject mic = StandIn.NewChild(contentObject, "Micphone");
+        mic.AddComponent<AudioSource>();
+        content.micphone = mic.AddComponent<MicphoneContral>();
+        content.micphone.micObj = Label(mic, "Recording", "录音中").gameObject;
+        content.micphone.dataRequestAPIImp = Request(mic, false);
+        contentObject.SetActive(false);
+        Button(window.window, "CloseButton", window, "Close");
+        return go;
+    }
+
     // ---- The study scene: its steps' items and character windows ----
 
     /// <summary>A character button of a study step: clicking loads its bundles (UIButton → LoadCharacter).</summary>
@@ -507,6 +744,20 @@ public static class GamePrefabs
         return go;
     }
 
+    /// <summary>The sentence game's reward animation: items that each report their end (AnimBase → CallEnd).</summary>
+    public static GameAnimContralImp Rewards(GameObject parent)
+    {
+        GameAnimContralImp rewards = Child<GameAnimContralImp>(parent, "Rewards");
+        for (int i = 1; i <= 4; i++)
+        {
+            GameAnimItemControl item = Child<GameAnimItemControl>(rewards.gameObject, "Reward" + i);
+            AnimBase anim = item.gameObject.AddComponent<AnimBase>();
+            anim.callList.Add(new EventDelegate(item, "CallEnd"));
+            item.animList.Add(anim);
+        }
+        return rewards;
+    }
+
     public static GameObject AnswerItem()
     {
         GameObject go = StandIn.NewPrefab("CharacterAnswer");
@@ -544,6 +795,11 @@ public static class GamePrefabs
             GameObject phrase = Single<PhraseParam>("phrase_" + id + "_" + i);
             phrase.GetComponent<PhraseParam>().voice = new AudioClip { name = "phrase_" + id + "_" + i };
             StandIn.RegisterBundle("phrase_" + id + "_" + i + ".unity3d", phrase);
+        }
+        string write = System.Array.Find(WriteCharacters, w => w.StartsWith(id + " "));
+        if (write != null)
+        {
+            StandIn.RegisterBundle("character_" + id + "_write.unity3d", WriteBundle(write));
         }
         GameObject sentence = Single<SentenceParam>("sentence_" + id);
         sentence.GetComponent<SentenceParam>().voice = new AudioClip { name = "sentence_" + id };
@@ -684,6 +940,318 @@ public static class GamePrefabs
         show.slider.foregroundWidget = Child<UISprite>(show.slider.gameObject, "Foreground");
         proficiency.itemPrefab = item;
         Button(body, "CloseButton", window, "Close");
+        return go;
+    }
+
+    /// <summary>A scroll view with its scroll bar (scripts reset them after showing a text).</summary>
+    static void Scroll(GameObject parent)
+    {
+        Child<UIScrollView>(parent, "ScrollView");
+        Child<UIScrollBar>(parent, "ScrollBar");
+    }
+
+    /// <summary>A button that opens a URL (OpenUrl) when clicked.</summary>
+    static GameObject UrlButton(GameObject parent, string name)
+    {
+        GameObject go = StandIn.NewChild(parent, name);
+        go.AddComponent<BoxCollider>();
+        Label(go, "Label", name);
+        go.AddComponent<UIButton>().onClick.Add(new EventDelegate(go.AddComponent<OpenUrl>(), "Open"));
+        return go;
+    }
+
+    /// <summary>Settings: help, contact us, caches and the version, each panel on its own.</summary>
+    public static GameObject SettingWindow()
+    {
+        WindowBase window;
+        GameObject go = Window("SettingWindow", out window);
+        GameObject body = window.window;
+        helpInfoContentContral help = Child<helpInfoContentContral>(body, "Help");
+        help.content = Label(help.gameObject, "Content");
+        help.remoteDataManager = RemoteData(help.gameObject);
+        contactUsContentContral contact = Child<contactUsContentContral>(body, "ContactUs");
+        contact.content = Label(contact.gameObject, "Content");
+        contact.remoteDataManager = RemoteData(contact.gameObject);
+
+        cachesContentContral caches = Child<cachesContentContral>(body, "Caches");
+        caches.showObject = Child<ShowObject>(caches.gameObject, "ShowDownload");
+        caches.showObject.showPrefab = DownloadCachesWindow();
+        Button(caches.gameObject, "WeekButton", caches, "DownWeek");
+        Button(caches.gameObject, "MonthButton", caches, "DownMonth");
+        Button(caches.gameObject, "ClearButton", caches, "ClearDown");
+
+        versionContentContral version = Child<versionContentContral>(body, "Version");
+        version.newVersoinNum = Label(version.gameObject, "Num");
+        version.newVersionDes = Label(version.gameObject, "Des");
+        version.newVersionContent = Label(version.gameObject, "Content");
+        version.updateButton = UrlButton(version.gameObject, "UpdateButton");
+        version.remoteDataManager = RemoteData(version.gameObject);
+        Scroll(version.gameObject);
+        Button(body, "CloseButton", window, "Close");
+        return go;
+    }
+
+    /// <summary>Caching a week's or a month's resources: start, stop, the finished tip.</summary>
+    static GameObject DownloadCachesWindow()
+    {
+        DownloadCachesWindowContral caches;
+        GameObject go = Window("DownloadCachesWindow", out caches);
+        GameObject body = caches.window;
+        caches.dataRequestBase = Request(go, true);
+        caches.downLoadBase = Child<DownLoadBase>(go, "Download");
+        caches.time1 = Label(body, "Time1");
+        caches.time2 = Label(body, "Time2");
+        caches.downloadButton = Button(body, "DownloadButton", caches, "DownOrStop").gameObject;
+        Button(body, "StopButton", caches, "StopDownload");
+        caches.tipLabel = Label(body, "Tip").gameObject;
+        Button(body, "CloseButton", caches, "Close");
+        return go;
+    }
+
+    /// <summary>A newer version: its number and changes, and the button that opens its download page.</summary>
+    public static GameObject VersionDownloadWindow()
+    {
+        WindowBase window;
+        GameObject go = Window("VersionDownloadWindow", out window);
+        VersionDownloadWindowContral download = go.AddComponent<VersionDownloadWindowContral>();
+        download.versionNum = Label(window.window, "Num");
+        download.versionContent = Label(window.window, "Content");
+        download.downloadButton = UrlButton(window.window, "DownloadButton");
+        download.downloadObj = StandIn.NewChild(window.window, "Downloading");
+        Scroll(window.window);
+        Button(window.window, "CloseButton", window, "Close");
+        return go;
+    }
+
+    /// <summary>More products: pages of the publisher's other apps and goods, each opening its detail.</summary>
+    public static GameObject MoreProductsWindow()
+    {
+        WindowBase window;
+        GameObject go = Window("MoreProductsWindow", out window);
+        GameObject body = window.window;
+        MoreProductListControl list = go.AddComponent<MoreProductListControl>();
+        list.ListObj = StandIn.NewChild(body, "List");
+        list.grid = Child<UIGrid>(list.ListObj, "Grid");
+        list.itemPrefab = ProductItem();
+        list.noMessageObj = Label(body, "NoMessage", "暂无产品").gameObject;
+        list.loadingObj = Label(body, "Loading", "加载中").gameObject;
+        list.pageBase = Child<PageBase>(body, "Pages");
+        list.pageBase.grid = Child<UIGrid>(list.pageBase.gameObject, "Grid");
+        list.pageBase.pageItemPrefab = Single<UIToggle>("PageItem");
+        list.preButton = Button(body, "PreButton", list, "PrePage").gameObject;
+        list.nextButton = Button(body, "NextButton", list, "NextPage").gameObject;
+        Button(body, "CloseButton", window, "Close");
+        return go;
+    }
+
+    static GameObject ProductItem()
+    {
+        GameObject go = StandIn.NewPrefab("ProductItem");
+        go.AddComponent<UIWidget>();
+        ProductItemControl item = go.AddComponent<ProductItemControl>();
+        item.result = go.AddComponent<ResultBase>();
+        item.texture = Picture(go, "Cover");
+        item.titleSprite = Child<UISprite>(go, "Title");
+        item.productColor = new Color(1f, 0.5f, 0f);
+        item.appColor = new Color(0f, 0.6f, 1f);
+        item.showDetail = Child<ShowObject>(go, "ShowDetail");
+        item.showDetail.showPrefab = ProductDetailWindow();
+        go.AddComponent<UIButton>().onClick.Add(new EventDelegate(item, "ShowDetail"));
+        return go;
+    }
+
+    static GameObject ProductDetailWindow()
+    {
+        ProductDetailWindowControl detail;
+        WindowBase window;
+        GameObject go = Window("ProductDetailWindow", out window);
+        detail = go.AddComponent<ProductDetailWindowControl>();
+        detail.resultBase = window.window.AddComponent<ResultBase>();
+        detail.iconTexture = Picture(window.window, "Icon");
+        detail.detailTexture = Picture(window.window, "Detail");
+        detail.button = Child<UIButton>(window.window, "Button");
+        detail.buttonSprite = detail.button.gameObject.AddComponent<UISprite>();
+        Button(window.window, "PreButton", detail, "Pre");
+        Button(window.window, "NextButton", detail, "Next");
+        Button(window.window, "CloseButton", window, "Close");
+        return go;
+    }
+
+    /// <summary>The course's characters for their write bundles: id, structure, radical, the strokes of the
+    /// radical, the strokes in order.</summary>
+    static readonly string[] WriteCharacters =
+    {
+        "1 独体结构 横 0 heng", "2 独体结构 横 0 heng,heng", "3 独体结构 横 0 heng,heng,heng", "4 独体结构 十 0,1 heng,shu",
+        "5 独体结构 人 0,1 pie,na", "6 独体结构 口 0,1,2 shu,hengzhe,heng", "7 独体结构 大 0,1,2 heng,pie,na",
+        "8 独体结构 大 1,2,3 heng,heng,pie,na", "9 独体结构 横 2 shu,heng,heng", "10 独体结构 横 0 heng,shu,dian",
+        "11 独体结构 日 0,1,2,3 shu,hengzhe,heng,heng", "12 独体结构 月 0,1,2,3 pie,hengzhegou,heng,heng",
+        "22 独体结构 山 0,1,2 shu,shuzhe,shu", "23 独体结构 水 0,1,2,3 shugou,hengpie,pie,na", "24 独体结构 火 0,1,2,3 dian,pie,pie,na",
+        "25 独体结构 木 0,1,2,3 heng,shu,pie,na", "26 独体结构 土 0,1,2 heng,shu,heng", "27 独体结构 石 0,1,2,3,4 heng,pie,shu,hengzhe,heng",
+        "28 独体结构 田 0,1,2,3,4 shu,hengzhe,heng,shu,heng", "29 独体结构 禾 0,1,2,3,4 pie,heng,shu,pie,dian",
+        "30 独体结构 米 0,1,2,3,4,5 dian,pie,heng,shu,pie,na", "31 独体结构 手 0,1,2,3 pie,heng,heng,shugou",
+        "32 上下结构 足 0,1,2,3,4,5,6 shu,hengzhe,heng,shu,heng,pie,na", "33 独体结构 心 0,1,2,3 dian,wogou,dian,dian",
+        "34 独体结构 小 0,1,2 shugou,dian,dian", "35 独体结构 竖 3 shu,hengzhe,heng,shu", "36 独体结构 撇 0 pie,heng,shuti,na",
+    };
+
+    /// <summary>A write bundle's main asset: the stroke-order prefab of one character (a WriteCharacters line).
+    /// Each stroke is a blank filled sprite under its own combo object; the whole character is one structure part.</summary>
+    public static GameObject WriteBundle(string line)
+    {
+        string[] parts = line.Split(' ');
+        WriteSequence.SoundType[] strokes = System.Array.ConvertAll(parts[4].Split(','),
+            name => (WriteSequence.SoundType)System.Enum.Parse(typeof(WriteSequence.SoundType), name));
+        GameObject go = StandIn.NewPrefab("write_" + parts[0]);
+        go.AddComponent<AudioSource>();
+        WriteSequenceWithStructrue sequence = go.AddComponent<WriteSequenceWithStructrue>();
+        sequence.structureType = (WriteSequenceWithStructrue.StructureType)System.Enum.Parse(typeof(WriteSequenceWithStructrue.StructureType), parts[1]);
+        sequence.radical = (WriteSequenceWithStructrue.Radical)System.Enum.Parse(typeof(WriteSequenceWithStructrue.Radical), parts[2]);
+        sequence.radicalList = new System.Collections.Generic.List<int>(System.Array.ConvertAll(parts[3].Split(','), int.Parse));
+        sequence.comboCounts = strokes.Length;
+        sequence.voice = new AudioClip { name = "voice_" + parts[0] };
+        sequence.backSprite = Child<UI2DSprite>(go, "Back");
+        sequence.backSprite.mainTexture = new Texture2D(2, 2);
+        WriteSequenceWithStructrue.Structure whole = new WriteSequenceWithStructrue.Structure();
+        whole.comboIndexList = new System.Collections.Generic.List<int>();
+        for (int i = 0; i < strokes.Length; i++)
+        {
+            WriteSequenceWithStructrue.SpriteCombo combo = new WriteSequenceWithStructrue.SpriteCombo();
+            combo.combo = StandIn.NewChild(go, "Combo" + (i + 1));
+            UI2DSprite sprite = Child<UI2DSprite>(combo.combo, "Stroke");
+            sprite.mainTexture = new Texture2D(2, 2);
+            sprite.type = UIBasicSprite.Type.Filled;
+            sprite.fillDirection = UIBasicSprite.FillDirection.Horizontal;
+            sequence.spriteList.Add(sprite);
+            combo.spriteIndx = new System.Collections.Generic.List<int> { i };
+            combo.sprites = new System.Collections.Generic.List<UI2DSprite> { sprite };
+            combo.type = strokes[i];
+            sequence.spriteCombos.Add(combo);
+            whole.comboIndexList.Add(i);
+        }
+        sequence.structureList.Add(whole);
+        return go;
+    }
+
+    static PlayWriteSequence WritePanel(GameObject parent, string name, PlayWriteSequence.WritePanelType type)
+    {
+        PlayWriteSequence panel = Child<PlayWriteSequence>(parent, name);
+        panel.panelType = type;
+        panel.initParent = StandIn.NewChild(panel.gameObject, "Character");
+        return panel;
+    }
+
+    /// <summary>The write pad: strokes are taken inside its collider; its buttons save, read back, clear and replay.</summary>
+    static Write WritePad(GameObject parent)
+    {
+        GameObject pad = StandIn.NewChild(parent, "Pad");
+        pad.AddComponent<BoxCollider>().size = new Vector3(400, 400, 0);
+        Write write = pad.AddComponent<Write>();
+        Button(parent, "SaveButton", write, "SaveWrite");
+        Button(parent, "ReadButton", write, "ReadLastWrite");
+        Button(parent, "ClearButton", write, "ClearWrite");
+        Button(parent, "RewriteButton", write, "ReWrite");
+        return write;
+    }
+
+    /// <summary>A label under an object that pulses (AnimBase) when the narration reaches it.</summary>
+    static UILabel PulseLabel(GameObject parent, string name, out GameObject labelObj)
+    {
+        labelObj = StandIn.NewChild(parent, name);
+        labelObj.AddComponent<AnimBase>();
+        return Label(labelObj, "Label");
+    }
+
+    /// <summary>The structure window: the narrated character with its stroke controls on the left, the write
+    /// pad (opened by the write button) on the right.</summary>
+    public static GameObject CharacterStructureWindow()
+    {
+        GameObject go = StandIn.NewPrefab("CharacterStructureWindow");
+        go.AddComponent<UIPanel>();
+        CharacterStructureWindowContral window = go.AddComponent<CharacterStructureWindowContral>();
+        window.structLabel = PulseLabel(go, "Structure", out window.structLabelObj);
+        window.bushouLabel = PulseLabel(go, "Radical", out window.bushouLabelObj);
+        window.bihuaLabel = PulseLabel(go, "Strokes", out window.bihuaLabelObj);
+        window.requireLabel = Label(go, "Require");
+        PlayWriteSequence show = WritePanel(go, "Show", PlayWriteSequence.WritePanelType.Show);
+        window.leftPanel = show.gameObject;
+        Button(show.gameObject, "NextStrokeButton", show, "PlayCombosStep");
+        Button(show.gameObject, "FirstStrokeButton", show, "PlayFirstCombo");
+        Button(show.gameObject, "ToEndButton", show, "PlayAllCombos");
+        Button(show.gameObject, "ResetButton", show, "ResetCombos");
+        PlayWriteSequence write = WritePanel(go, "Write", PlayWriteSequence.WritePanelType.Write);
+        window.rightPanel = write.gameObject;
+        write.showPanel = show;
+        write.animBase = write.gameObject.AddComponent<AnimBase>();
+        write.animBase.eventReciver = write.gameObject;
+        write.animBase.callWhenBackFinish = "DisableSelf";
+        WritePad(write.gameObject);
+        Button(write.gameObject, "CloseButton", write, "HideWirte");
+        Button(show.gameObject, "WriteButton", write, "ShowWrite");
+        return go;
+    }
+
+    /// <summary>The single writing window: the character over the write pad; it reads the character, then
+    /// shows the first stroke.</summary>
+    public static GameObject CharacterStructureWritePanel()
+    {
+        GameObject go = StandIn.NewPrefab("CharacterStructureWritePanel");
+        go.AddComponent<UIPanel>();
+        go.AddComponent<AudioSource>();
+        PlayWriteSequence panel = go.AddComponent<PlayWriteSequence>();
+        panel.panelType = PlayWriteSequence.WritePanelType.Write;
+        panel.initParent = StandIn.NewChild(go, "Character");
+        CharacterStructureWritePanelContral window = go.AddComponent<CharacterStructureWritePanelContral>();
+        window.amim = go.AddComponent<AnimBase>();
+        WritePad(go);
+        return go;
+    }
+
+    /// <summary>The mark a found difference gets (ClickItem sizes its sprite).</summary>
+    static GameObject RightMark()
+    {
+        GameObject go = StandIn.NewPrefab("rightMark");
+        go.AddComponent<UISprite>().spriteName = "对";
+        return go;
+    }
+
+    /// <summary>The mini-game day list: the days five a page, previous and next page.</summary>
+    public static GameObject MiniGameListWindow()
+    {
+        WindowBase window;
+        GameObject go = Window("MiniGameListWindow", out window);
+        GameObject body = window.window;
+        MiniGameListWindowControl list = go.AddComponent<MiniGameListWindowControl>();
+        list.dataRequestBase = Request(go, true);
+        list.grid = Child<UIGrid>(body, "Grid");
+        list.pageBase = Child<PageBase>(body, "Pages");
+        list.pageBase.grid = list.pageBase.gameObject.AddComponent<UIGrid>();
+        list.pageBase.pageItemPrefab = Single<UIToggle>("Page");
+        list.preButton = Button(body, "PreButton", list, "PrePage").gameObject;
+        list.nextButton = Button(body, "NextButton", list, "NextPage").gameObject;
+        list.itemPrefab = MiniGameDayButton();
+        Button(body, "CloseButton", window, "Close");
+        return go;
+    }
+
+    /// <summary>A day of the list: its number on the state's background, the VIP lock; a click starts its games.</summary>
+    static GameObject MiniGameDayButton()
+    {
+        GameObject go = StandIn.NewPrefab("Day");
+        MiniGameDayButtonControl day = go.AddComponent<MiniGameDayButtonControl>();
+        Study(go, StudyButtonContral.StudyType.IntellectGame);
+        day.background = go.AddComponent<UISprite>();
+        day.num = Label(go, "Num");
+        day.unstudyColor = Color.grey;
+        day.studyingColor = Color.red;
+        day.studyedColor = Color.white;
+        day.lockObj = Child<UISprite>(go, "Lock").gameObject;
+        day.lockObj.GetComponent<UISprite>().spriteName = "锁";
+        day.showUnStudyObj = Child<ShowObject>(go, "UnStudy");
+        day.showUnStudyObj.showPrefab = Notice("UnStudyWindow", "还没有学到这一天，先学习今天的内容吧");
+        day.showContentObj = Child<ShowObject>(go, "Content");
+        day.showAllStudyFinishObj = Child<ShowObject>(go, "AllFinish");
+        day.showAllStudyFinishObj.showPrefab = Notice("AllFinishWindow", "今天的内容都学完了");
+        go.AddComponent<BoxCollider>();
+        go.AddComponent<UIButton>().onClick.Add(new EventDelegate(day, "StartDayStudy"));
         return go;
     }
 }

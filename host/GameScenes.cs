@@ -14,7 +14,7 @@ public static class GameScenes
         StandIn.RegisterScene(GlobalStaticParameter.SCENE_ASSOCIATE_CARD, () => BuildStudy(AssociateStep, ReadStep, SentenceGameStep));
         StandIn.RegisterScene(GlobalStaticParameter.SCENE_SITUATION_CARD, () => BuildStudy(SituationStep));
         StandIn.RegisterScene(GlobalStaticParameter.SCENE_GAME, () => BuildStudy(SentenceGameStep));
-        StandIn.RegisterScene(GlobalStaticParameter.SCENE_STRUCTURE_CARD, () => BuildStudy());
+        StandIn.RegisterScene(GlobalStaticParameter.SCENE_STRUCTURE_CARD, () => BuildStudy(StructureStep));
         StandIn.RegisterScene(GlobalStaticParameter.SCENE_INTELLECT_GAME, BuildIntellectGame);
         RegisterGameBundles();
     }
@@ -85,12 +85,10 @@ public static class GameScenes
         user.checkLogin = true;
         GamePrefabs.Label(user.gameObject, "Label", "个人中心");
         user.gameObject.AddComponent<UIButton>().onClick.Add(new EventDelegate(user, "ShowNoRet"));
-
-        ShowObject start = GamePrefabs.Child<ShowObject>(camera, "StartButton");
-        start.showPrefab = GamePrefabs.DayListWindow();
-        start.checkLogin = true;
-        GamePrefabs.Label(start.gameObject, "Label", "开始学习");
-        start.gameObject.AddComponent<UIButton>().onClick.Add(new EventDelegate(start, "ShowNoRet"));
+        Entry(camera, "StoreButton", "商城", GamePrefabs.GoodListWindow());
+        Entry(camera, "VIPButton", "升级VIP", GamePrefabs.VIPInfoWindow()).gameObject.AddComponent<RemoveIfVIP>();
+        Entry(camera, "PoemButton", "古诗", GamePrefabs.PoemListWindow());
+        ShowObject start = Entry(camera, "StartButton", "开始学习", GamePrefabs.DayListWindow());
         StartButtonContral reminder = start.gameObject.AddComponent<StartButtonContral>();
         reminder.anim = start.gameObject.AddComponent<AnimBase>();
         TweenScale beat = start.gameObject.AddComponent<TweenScale>();
@@ -100,19 +98,38 @@ public static class GameScenes
         reminder.unStudyFlag = GamePrefabs.Label(start.gameObject, "UnStudyFlag", "今天还没学哦").gameObject;
         reminder.unStudyFlag.SetActive(false);
 
-        ShowObject progress = GamePrefabs.Child<ShowObject>(camera, "ProgressButton");
-        progress.showPrefab = GamePrefabs.ProgressWindow();
-        progress.checkLogin = true;
-        GamePrefabs.Label(progress.gameObject, "Label", "学习报告");
-        progress.gameObject.AddComponent<UIButton>().onClick.Add(new EventDelegate(progress, "ShowNoRet"));
+        ShowObject progress = Entry(camera, "ProgressButton", "学习报告", GamePrefabs.ProgressWindow());
         dayContent.buttonList.Add(start.gameObject);
         dayContent.buttonList.Add(progress.gameObject);
+        Entry(camera, "MiniGameButton", "趣味游戏", GamePrefabs.MiniGameListWindow());
+        Entry(camera, "SettingButton", "设置", GamePrefabs.SettingWindow());
+        ShowObject more = GamePrefabs.Child<ShowObject>(camera, "MoreProductsButton");
+        more.showPrefab = GamePrefabs.MoreProductsWindow();
+        GamePrefabs.Label(more.gameObject, "Label", "更多产品");
+        more.gameObject.AddComponent<UIButton>().onClick.Add(new EventDelegate(more, "ShowNoRet"));
+        more.gameObject.AddComponent<RemoveAtPlatform>();
+        BuildVersionCheck(camera);
+        TipsShowControl tips = GamePrefabs.Child<TipsShowControl>(camera, "ParentTips");
+        tips.showLabel = GamePrefabs.Label(tips.gameObject, "Label");
+        GameObject decorationObj = StandIn.NewChild(camera, "Decoration");
+        decorationObj.SetActive(false);
+        RandomShowObject decoration = decorationObj.AddComponent<RandomShowObject>();
+        foreach (string name in new[] { "Sun", "Cloud", "Rainbow" })
+        {
+            decoration.objectList.Add(GamePrefabs.Child<UISprite>(decoration.gameObject, name).gameObject);
+        }
+        decoration.gameObject.SetActive(true);
+    }
 
-        ShowObject games = GamePrefabs.Child<ShowObject>(camera, "MiniGameButton");
-        games.showPrefab = GamePrefabs.MiniGameListWindow();
-        games.checkLogin = true;
-        GamePrefabs.Label(games.gameObject, "Label", "趣味游戏");
-        games.gameObject.AddComponent<UIButton>().onClick.Add(new EventDelegate(games, "ShowNoRet"));
+    /// <summary>A button of the main scene that opens a window for a logged-in student (the upgrade one hides for VIPs).</summary>
+    static ShowObject Entry(GameObject camera, string name, string text, GameObject window)
+    {
+        ShowObject show = GamePrefabs.Child<ShowObject>(camera, name);
+        show.showPrefab = window;
+        show.checkLogin = true;
+        GamePrefabs.Label(show.gameObject, "Label", text);
+        show.gameObject.AddComponent<UIButton>().onClick.Add(new EventDelegate(show, "ShowNoRet"));
+        return show;
     }
 
     /// <summary>A study scene: Escape returns to the main scene; the process controller with its steps in order,
@@ -151,6 +168,7 @@ public static class GameScenes
         }
         GamePrefabs.Button(window, button, process, method);
     }
+
 
     /// <summary>A step object, inactive until the process controller shows it.</summary>
     static T Step<T>(GameObject process, string name) where T : InitDataBase
@@ -195,6 +213,20 @@ public static class GameScenes
         return step;
     }
 
+    /// <summary>结构识字: the day's characters as buttons; the structure window shows the one clicked.</summary>
+    static InitDataBase StructureStep(GameObject process)
+    {
+        CharacterStructureStudyWindow step = Step<CharacterStructureStudyWindow>(process, "StructureStep");
+        step.showObject = GamePrefabs.Child<ShowObject>(step.gameObject, "Show");
+        step.showObject.showPrefab = GamePrefabs.CharacterStructureWindow();
+        step.showObject.parentObj = step.gameObject;
+        step.grid = GamePrefabs.Child<UIGrid>(step.gameObject, "Grid");
+        step.itemPrefab = GamePrefabs.StudyButton(CharacterStudyButtonContral.StudyType.Structure);
+        step.prePrefab = GamePrefabs.Arrow("Pre");
+        step.nextPrefab = GamePrefabs.Arrow("Next");
+        return step;
+    }
+
     static InitDataBase ReadStep(GameObject process)
     {
         CharacterReadStudyWindowContral step = Step<CharacterReadStudyWindowContral>(process, "ReadStep");
@@ -226,7 +258,28 @@ public static class GameScenes
         step.answersBase = GamePrefabs.Child<CharacterAnswersBase>(step.gameObject, "Answers");
         step.answersBase.grid = GamePrefabs.Child<UIGrid>(step.answersBase.gameObject, "Grid");
         step.answersBase.itemPrefab = GamePrefabs.AnswerItem();
+        step.animContralBase = GamePrefabs.Rewards(step.gameObject);
         return step;
+    }
+
+    /// <summary>The start-up version check: a newer version shows its download window and the "new" badge.</summary>
+    static void BuildVersionCheck(GameObject camera)
+    {
+        GameObject checkObj = StandIn.NewChild(camera, "VersionCheck");
+        checkObj.SetActive(false);
+        versionCheckContral check = checkObj.AddComponent<versionCheckContral>();
+        check.remoteDataManager = GamePrefabs.RemoteData(checkObj);
+        check.showDownloadWindow = GamePrefabs.Child<ShowObject>(checkObj, "ShowDownload");
+        check.showDownloadWindow.showPrefab = GamePrefabs.VersionDownloadWindow();
+        check.isShowDownloadWindow = true;
+        GameObject badge = StandIn.NewChild(checkObj, "NewVersion");
+        badge.AddComponent<UIPanel>().alpha = 0;
+        ViewBase view = badge.AddComponent<ViewBase>();
+        view.enabled = false;
+        GamePrefabs.Label(badge, "Label", "新版本");
+        check.eventList.Add(new EventDelegate(view, "Show"));
+        check.noEventList.Add(new EventDelegate(view, "Close"));
+        checkObj.SetActive(true);
     }
 
     /// <summary>The mini-game scene: Escape returns to the main scene; the controller with the question timer, the

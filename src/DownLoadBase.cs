@@ -11,6 +11,7 @@ public class DownLoadBase : GlobalBase {
 		texture,
 		productShow,
 		poemRecord,
+		poem,
 		character,
 		read
 	}
@@ -68,6 +69,121 @@ public class DownLoadBase : GlobalBase {
 	}
 
 	/// <summary>
+	/// 下载诗词内容（sourceType 9，已下载的新版本不再下载）和学生的录音（存到SZUtil.getRecordPath），完成后调用target的callback
+	/// </summary>
+	public IEnumerator DownloadPoemsCoroutine(List<DownloadUrl> urls, GameObject target, string callback, bool isShowLoading)
+	{
+		this.isShowLoading = isShowLoading;
+		isDownloading = true;
+		DBManager db = getDBManager();
+		foreach (DownloadUrl url in urls)
+		{
+			bool isPoem = "9".Equals(url.SourceType);
+			if (isPoem && db.checkIsDownload(url.Url, DownloadType.poem, url.Version))
+			{
+				continue;
+			}
+			WWW www = new WWW(url.Url);
+			yield return www;
+			if (www.error != null)
+			{
+				Debug.Log(url.Url + " " + www.error);
+				isDownloading = false;
+				ShowError(www.error);
+				yield break;
+			}
+			if (isPoem)
+			{
+				db.saveDownloadResource(url.Url, www, url.Version, url.RefId, DownloadType.poem);
+			}
+			else
+			{
+				string path = SZUtil.getRecordPath(getStudentInfoManager().Student.Sid, url.RefId);
+				Directory.CreateDirectory(Path.GetDirectoryName(path));
+				File.WriteAllBytes(path, www.bytes);
+			}
+		}
+		isDownloading = false;
+		if (target != null)
+		{
+			target.SendMessage(callback, SendMessageOptions.DontRequireReceiver);
+		}
+	}
+
+	/// <summary>
+	/// 加载AssetBundle（有本地文件读本地）放入AssetBundleManager，键为url，完成后调用target的callback
+	/// </summary>
+	public IEnumerator LoadAssetbundlesByUrlsCoroutine(List<string> urls, GameObject target, string callback)
+	{
+		isLoading = true;
+		DBManager db = getDBManager();
+		foreach (string url in urls)
+		{
+			string path = db.getAssetPath(url);
+			WWW www = new WWW(File.Exists(path) ? Util.getRealLoadPath(path) : url);
+			yield return www;
+			if (www.error != null)
+			{
+				Debug.Log(url + " " + www.error);
+				isLoading = false;
+				ShowError(www.error);
+				yield break;
+			}
+			getAssetBundleManager().addAssetBundle(url, www.assetBundle);
+		}
+		isLoading = false;
+		if (target != null)
+		{
+			target.SendMessage(callback, SendMessageOptions.DontRequireReceiver);
+		}
+	}
+
+	/// <summary>
+	/// 下载商品详情资源包（已下载且版本不旧则跳过），完成后通知target的callback
+	/// </summary>
+	public IEnumerator DownloadGoodCoroutine(DownloadUrl url, GameObject target, string callback)
+	{
+		DBManager db = getDBManager();
+		if (!db.checkIsDownload(url.Url, DownloadType.productShow, url.Version))
+		{
+			isDownloading = true;
+			WWW www = new WWW(url.Url);
+			yield return www;
+			isDownloading = false;
+			if (www.error != null)
+			{
+				Debug.Log(url.Url + " " + www.error);
+				yield break;
+			}
+			db.saveDownloadResource(url.Url, www, url.Version, null, DownloadType.productShow);
+		}
+		target.SendMessage(callback, SendMessageOptions.DontRequireReceiver);
+	}
+
+	/// <summary>
+	/// 加载资源包到AssetBundleManager（以url为键，优先读本地文件），完成后通知target的callback
+	/// </summary>
+	public IEnumerator LoadAssetbundleByUrlCoroutine(string url, GameObject target, string callback)
+	{
+		AssetBundleManager manager = getAssetBundleManager();
+		if (manager.getAssetBundle(url) == null)
+		{
+			isLoading = true;
+			string path = getDBManager().getAssetPath(url);
+			WWW www = new WWW(path != string.Empty && File.Exists(path) ? "file://" + path : url);
+			yield return www;
+			isLoading = false;
+			if (www.error != null)
+			{
+				Debug.Log(url + " " + www.error);
+				yield break;
+			}
+			manager.addAssetBundle(url, www.assetBundle);
+		}
+		target.SendMessage(callback, SendMessageOptions.DontRequireReceiver);
+	}
+
+	/// <summary>
 	/// 缓存多天的资源（字、字的情景、阅读），已下载的跳过；全部完成后调用target的callback，Stop()则中止
 	/// </summary>
 	public IEnumerator downloadDaysAllResource(DownloadObj data, GameObject target, string callback, bool isShowLoading)
@@ -79,16 +195,16 @@ public class DownLoadBase : GlobalBase {
 		{
 			foreach (Character c in data.Characters)
 			{
-				AddUrl(urls, PlatformUrl(c.AssetBundlePcUrl, c.AssetBundleAndroidUrl, c.AssetBundleIOSUrl), c.AssetBundleVersion, "1");
-				AddUrl(urls, PlatformUrl(c.AssetBundleExPcUrl, c.AssetBundleExAndroidUrl, c.AssetBundleExIOSUrl), c.AssetBundleExVersion, "1");
-				AddUrl(urls, PlatformUrl(c.AssetBundleWritePcUrl, c.AssetBundleWriteAndroidUrl, c.AssetBundleWriteIOSUrl), c.AssetBundleWriteVersion, "1");
+				AddUrl(urls, SZUtil.getCharacterVoiceUrl(c), c.AssetBundleVersion, "1");
+				AddUrl(urls, SZUtil.getCharacterGifsUrl(c), c.AssetBundleExVersion, "1");
+				AddUrl(urls, SZUtil.getCharacterWriteUrl(c), c.AssetBundleWriteVersion, "1");
 			}
 		}
 		if (data.SiCharacters != null)
 		{
 			foreach (Character c in data.SiCharacters)
 			{
-				AddUrl(urls, PlatformUrl(c.AssetBundleSiPcUrl, c.AssetBundleSiAndroidUrl, c.AssetBundleSiIOSUrl), c.AssetBundleSiVersion, "1");
+				AddUrl(urls, SZUtil.getCharacterSituationUrl(c), c.AssetBundleSiVersion, "1");
 			}
 		}
 		if (data.Reads != null)
@@ -137,22 +253,6 @@ public class DownLoadBase : GlobalBase {
 			item.Version = version;
 			item.SourceType = sourceType;
 			urls.Add(item);
-		}
-	}
-
-	/// <summary>
-	/// 按平台取资源地址："1" iOS，"2" Android，其他PC
-	/// </summary>
-	static string PlatformUrl(string pcUrl, string androidUrl, string iosUrl)
-	{
-		switch (Util.getSystemType())
-		{
-			case "1":
-				return iosUrl;
-			case "2":
-				return androidUrl;
-			default:
-				return pcUrl;
 		}
 	}
 
@@ -253,15 +353,6 @@ public class DownLoadBase : GlobalBase {
 	{
 		this.isShowLoading = isShowLoading;
 		yield return StartCoroutine(DownloadBundleCoroutine(SZUtil.getCharacterVoiceUrl(character), character.AssetBundleVersion));
-		Callback(target, callback);
-	}
-
-	/// <summary>
-	/// 加载资源包到AssetBundleManager（以url为键，优先读本地文件）
-	/// </summary>
-	public IEnumerator LoadAssetbundleByUrlCoroutine(string url, GameObject target, string callback)
-	{
-		yield return StartCoroutine(LoadBundleCoroutine(url, 0));
 		Callback(target, callback);
 	}
 

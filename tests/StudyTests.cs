@@ -73,6 +73,18 @@ public class StudyTests
         Assert.Equal(CharacterStudyButtonContral.State.learned, buttons[0].CharacterState);
         Assert.True(process.nextButton.activeSelf);
         Assert.Equal(1, StudyCount("4"));
+
+        // More than six characters: pages of five with arrows.
+        List<Character> day = ((DayContent)GlobalParameterDict.getValue(GlobalStaticParameter.GLOBAL_PARAMER_NOWDAY)).TodayTask;
+        List<Character> eight = day.Concat(day.Select(c => { Character copy = (Character)c.Clone(); copy.Id = "copy" + c.Id; return copy; })).ToList();
+        process.steps[0].InitData(eight);
+        StandIn.Frame();
+        Transform grid = ((CharacterCardStudyWindowContral)process.steps[0]).grid.transform;
+        Assert.Equal(new[] { "一", "二", "三", "十", "一", "" }, grid.GetComponentsInChildren<UIButton>().Select(b => b.GetComponent<CharacterStudyButtonContral>() == null ? "" : b.GetComponent<CharacterStudyButtonContral>().label.text));
+        grid.GetComponentsInChildren<UIButton>().Last().gameObject.SendMessage("OnClick");
+        StandIn.Frame();
+        Assert.Equal(new[] { "", "二", "三", "十" }, grid.GetComponentsInChildren<UIButton>().Select(b => b.GetComponent<CharacterStudyButtonContral>() == null ? "" : b.GetComponent<CharacterStudyButtonContral>().label.text));
+        Boot.Until(() => card.Character.Id == "copy2", "the first character of page 2");
         Boot.NoErrors();
     }
 
@@ -167,7 +179,11 @@ public class StudyTests
         Assert.Equal(Color.red, wrong.label.color);
         Assert.Equal(1, Collected(id).AnswerCount);
         Assert.Equal(0, Collected(id).RightCount);
-        AnswerRight(game);
+        Answers(game).First(a => a.Character.Id == id).gameObject.SendMessage("OnClick");
+        StandIn.Frame();
+        Assert.Equal("1/4", question.stepLabel.text);
+        Assert.Contains(((GameAnimContralImp)game.animContralBase).animList, a => a.callWhenFinish == "AnimFinish");
+        Boot.Until(() => game.nowIndex == 1, "the reward and the next question");
         Assert.Equal(2, Collected(id).AnswerCount);
         Assert.Equal(1, Collected(id).RightCount);
         Assert.Equal("2/4", question.stepLabel.text);
@@ -202,6 +218,8 @@ public class StudyTests
         process.scoresContral.scoreWindow.transform.Find("FinishButton").gameObject.SendMessage("OnClick");
         Boot.Until(() => StandIn.LoadedScene == GlobalStaticParameter.SCENE_MAIN, "the main scene");
         Assert.Equal(1, GlobalParameterDict.getValue("CharacterStudied"));
+        StudentInfoManager info = Boot.Manager<StudentInfoManager>(GlobalStaticParameter.GLOBAL_GAMEOBJECT_STUDENTINFO);
+        Boot.Until(() => info.StudyTask.DayId == "2", "the day marked finished");
         Boot.NoErrors();
     }
 

@@ -70,7 +70,7 @@ namespace Server
                 string path = ctx.Request.Url.AbsolutePath;
                 Match m = Regex.Match(path, "^/v1/(login|api)/([^/]+)$");
                 if (ctx.Request.HttpMethod == "GET" && path.StartsWith("/files/"))
-                    Write(ctx, 200, "application/octet-stream", path.EndsWith(".png") ? BlankPng : Encoding.UTF8.GetBytes(path));
+                    Write(ctx, 200, "application/octet-stream", path.EndsWith(".png") ? BlankPng : Recording(path) ?? Encoding.UTF8.GetBytes(path));
                 else if (ctx.Request.HttpMethod == "POST" && m.Success)
                 {
                     byte[] files;

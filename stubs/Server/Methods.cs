@@ -76,6 +76,15 @@ namespace Server
                         case "getTask": return GetTask(f);
                         case "getMiniGameDayList": return GetMiniGameDayList();
                         case "saveAbilityStatistics": return SaveAbilityStatistics(f);
+                        case "getDownloadResource": return GetDownloadResource(f);
+                        case "getProductShowList": return Ok(Products);
+                        case "saveOrder": return SaveOrder(f);
+                        case "getOrderList": return GetOrderList(f);
+                        case "getDefaultExpressAddress": return GetDefaultExpressAddress(f);
+                        case "updateExpressAddress": return UpdateExpressAddress(f);
+                        case "getPoemList": return GetPoemList();
+                        case "getPoemRecord": return GetPoemRecord(f);
+                        case "savePoemRecord": return SavePoemRecord(f, file);
                         case "getCharacter": return GetCharacter(f);
                         default: return CourseCall(method, f) ?? Fail("未知的请求方法：" + method);
                     }
@@ -109,7 +118,7 @@ namespace Server
                 Student = a.Student,
                 StudyTask = a.StudyTask,
                 CharacterAmount = a.CharacterAmount,
-                StudentServiceList = a.Services,
+                StudentServiceList = a.Services.Count > 0 ? a.Services : null,  // none: null, as the client resets VIP on it
                 TableTimestampList = tables,
                 StudentConfig = a.StudentConfig,
                 JuniorTaskList = a.JuniorTasks,

@@ -13,21 +13,22 @@ namespace UnityEngine
 
         internal AssetBundle(Object main) { mainAsset = main; }
 
-        /// <summary>The bundle for a URL: the registered one, else one registered under the same file name
-        /// without its extension (a bundle read back from its local copy with file://, saved without one), else a blank one.</summary>
+        /// <summary>The bundle for a URL: the registered one, else one registered under the same file name,
+        /// extension aside (a bundle read back from its local copy with file://, saved without its extension), else a blank one.</summary>
         internal static AssetBundle ForUrl(string url)
         {
             if (registered.TryGetValue(url, out Object main)) return new AssetBundle(main) { name = url };
             string file = LastSegment(url);
             foreach (KeyValuePair<string, Object> pair in registered)
-                if (System.IO.Path.GetFileNameWithoutExtension(LastSegment(pair.Key)) == System.IO.Path.GetFileNameWithoutExtension(file)) return new AssetBundle(pair.Value) { name = url };
+                if (LastSegment(pair.Key) == file) return new AssetBundle(pair.Value) { name = url };
             return new AssetBundle(new TextAsset { name = file }) { name = url };
         }
 
         static string LastSegment(string url)
         {
             string path = url.Split('?')[0].Replace('\\', '/');
-            return path.Substring(path.LastIndexOf('/') + 1);
+            string name = path.Substring(path.LastIndexOf('/') + 1);
+            return name.Contains('.') ? name.Substring(0, name.LastIndexOf('.')) : name;
         }
 
         public Object Load(string name) { return Load(name, typeof(Object)); }
