@@ -294,7 +294,6 @@ public class UIButtonMessage : MonoBehaviour
 	}
 }
 
-// A place items can be dropped on: they move under reparentTarget (this object when none).
 // Plays a clip when the object is clicked.
 public class UIPlaySound : MonoBehaviour
 {
@@ -304,13 +303,8 @@ public class UIPlaySound : MonoBehaviour
 	void OnClick() { NGUITools.PlaySound(audioClip, volume); }
 }
 
-public class UIDragDropContainer : MonoBehaviour
-{
-	public Transform reparentTarget;
-}
-
-// An item dragged between OnDragStart and OnDragEnd: released over a container (UICamera.hoveredObject or one of its
-// parents) it moves under it, else it goes back where it came from.
+// An item the user drags (the host or a test sends OnDragStart, then OnDragEnd over UICamera.hoveredObject): released
+// over a container (that object or one of its parents) it moves under it, else it goes back where it came from.
 public class UIDragDropItem : MonoBehaviour
 {
 	Transform mParent;
@@ -331,4 +325,10 @@ public class UIDragDropItem : MonoBehaviour
 		transform.localPosition = Vector3.zero;
 		mParent = null;
 	}
+}
+
+// A place a dragged item is dropped into.
+public class UIDragDropContainer : MonoBehaviour
+{
+	public Transform reparentTarget;
 }

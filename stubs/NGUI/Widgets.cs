@@ -57,7 +57,7 @@ public class UISprite : UIBasicSprite
 	public UIAtlas atlas { get { return mAtlas; } set { mAtlas = value; } }
 }
 
-// A sprite drawn from a Unity Sprite's texture; here it holds the texture it shows.
+// A sprite drawn from a Unity Sprite's texture; here it holds the sprite and texture it shows.
 public class UI2DSprite : UIBasicSprite
 {
 	[SerializeField] Texture mTexture;
