@@ -56,16 +56,7 @@ public static class SZUtil
 	/// </summary>
 	public static string getProductShowUrl(ProductShow productShow)
 	{
-		string systemType = Util.getSystemType();
-		if (systemType.Equals("1"))
-		{
-			return productShow.AssetBundleIOSUrl;
-		}
-		if (systemType.Equals("2"))
-		{
-			return productShow.AssetBundleAndroidUrl;
-		}
-		return productShow.AssetBundlePcUrl;
+		return PlatformUrl(productShow.AssetBundlePcUrl, productShow.AssetBundleAndroidUrl, productShow.AssetBundleIOSUrl);
 	}
 
 	/// <summary>
