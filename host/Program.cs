@@ -5,6 +5,7 @@
 //   type <path> <text>    set the text of the UIInput at path
 //   drag <path> > <path>  drag the first object and drop it on the second (OnDragStart, then OnDragEnd over it)
 //   key <KeyCode>         press a key for one frame (e.g. key Escape)
+//   draw <x,y> <x,y> ...  one stroke with the mouse: press at the first point, move through the others, release
 //   wait <seconds>        let the frames run
 //   tree                  print the visible hierarchy with label texts, [input values], checked toggles, <sprite fill>, <picture names> and =slider values
 //   quit
@@ -12,6 +13,7 @@
 // "Name#n" picks the n-th active child of that name, e.g. ".../Grid/DayButton(Clone)#2".
 using System;
 using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.Text;
 using System.Threading;
 using UnityEngine;
@@ -78,6 +80,15 @@ public static class Program
             case "key":
                 StandIn.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), arg, true));
                 return "ok";
+            case "draw":
+                List<Vector2> points = new List<Vector2>();
+                foreach (string point in arg.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries))
+                {
+                    string[] xy = point.Split(',');
+                    points.Add(new Vector2(float.Parse(xy[0]), float.Parse(xy[1])));
+                }
+                Draw(points.ToArray());
+                return "ok";
             case "type":
                 int space = arg.LastIndexOf(' ');
                 GameObject field = Find(space < 0 ? arg : arg.Substring(0, space));
@@ -109,6 +120,7 @@ public static class Program
                 {
                     return "not found: " + arg;
                 }
+                int opened = StandIn.OpenedUrls.Count;
                 if (parts[0] == "click")
                 {
                     target.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
@@ -117,10 +129,25 @@ public static class Program
                 {
                     target.SendMessage("OnPress", parts[0] == "press", SendMessageOptions.DontRequireReceiver);
                 }
-                return "ok";
+                // Application.OpenURL has no browser here: say which page would open.
+                return StandIn.OpenedUrls.Count > opened ? "ok, opened " + StandIn.OpenedUrls[opened] : "ok";
             default:
-                return "commands: click, press, release <path>; type <path> <text>; drag <path> > <path>; key <KeyCode>; wait <seconds>; tree; quit";
+                return "commands: click, press, release <path>; type <path> <text>; drag <path> > <path>; key <KeyCode>; draw <x,y> <x,y> ...; wait <seconds>; tree; quit";
         }
+    }
+
+    /// <summary>One mouse stroke in screen pixels, a frame a point: pressed at the first, held through the rest, then released.</summary>
+    public static void Draw(params Vector2[] points)
+    {
+        for (int i = 0; i < points.Length; i++)
+        {
+            Input.mousePosition = points[i];
+            Input.mouseDown[0] = i == 0;
+            Input.mouseHeld[0] = true;
+            StandIn.Frame();
+        }
+        Input.mouseHeld[0] = false;
+        StandIn.Frame();
     }
 
     /// <summary>The active object at a path of names from a root.</summary>
@@ -199,6 +226,10 @@ public static class Program
         if (picture != null)
         {
             text.Append(" <").Append(picture.name).Append('>');
+        }
+        if (sprite2D != null && sprite2D.type == UIBasicSprite.Type.Filled)
+        {
+            text.Append(" <").Append(sprite2D.fillAmount.ToString("0.##")).Append('>');
         }
         UISlider slider = node.GetComponent<UISlider>();
         if (slider != null)

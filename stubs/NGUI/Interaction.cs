@@ -255,6 +255,13 @@ public class UICamera : MonoBehaviour
 	public static GameObject hoveredObject;
 	public static GameObject selectedObject;
 
+	// As NGUI's event processing each frame: this camera is the current one.
+	void Update()
+	{
+		current = this;
+		currentCamera = GetComponent<Camera>();
+	}
+
 	public static void Notify(GameObject go, string funcName, object obj)
 	{
 		if (go != null && NGUITools.GetActive(go)) go.SendMessage(funcName, obj, SendMessageOptions.DontRequireReceiver);
@@ -287,7 +294,6 @@ public class UIButtonMessage : MonoBehaviour
 	}
 }
 
-// A place items can be dropped on: they move under reparentTarget (this object when none).
 // Plays a clip when the object is clicked.
 public class UIPlaySound : MonoBehaviour
 {
@@ -297,13 +303,8 @@ public class UIPlaySound : MonoBehaviour
 	void OnClick() { NGUITools.PlaySound(audioClip, volume); }
 }
 
-public class UIDragDropContainer : MonoBehaviour
-{
-	public Transform reparentTarget;
-}
-
-// An item dragged between OnDragStart and OnDragEnd: released over a container (UICamera.hoveredObject or one of its
-// parents) it moves under it, else it goes back where it came from.
+// An item the user drags (the host or a test sends OnDragStart, then OnDragEnd over UICamera.hoveredObject): released
+// over a container (that object or one of its parents) it moves under it, else it goes back where it came from.
 public class UIDragDropItem : MonoBehaviour
 {
 	Transform mParent;
@@ -324,4 +325,10 @@ public class UIDragDropItem : MonoBehaviour
 		transform.localPosition = Vector3.zero;
 		mParent = null;
 	}
+}
+
+// A place a dragged item is dropped into.
+public class UIDragDropContainer : MonoBehaviour
+{
+	public Transform reparentTarget;
 }

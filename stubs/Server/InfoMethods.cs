@@ -12,6 +12,9 @@ namespace Server
         // Public for in-process tests, which may change the published versions.
         public List<ProductVersion> Versions { get; private set; }
 
+        // For in-process tests: the current ad (null: none).
+        public Advertisement CurrentAdvertisement { get { lock (gate) return advertisement; } set { lock (gate) advertisement = value; } }
+
         void LoadInfoSeeds()
         {
             productInfos = ReadJson<List<ProductInfo>>("productInfo.json");
@@ -106,15 +109,6 @@ namespace Server
         public int AssetBundleExVersion { get; set; }
         public int AssetBundleWriteVersion { get; set; }
         public int AssetBundleSiVersion { get; set; }
-    }
-
-    public class DownloadUrl
-    {
-        public string Id { get; set; }
-        public string SourceType { get; set; }
-        public string RefId { get; set; }
-        public string Url { get; set; }
-        public int Version { get; set; }
     }
 
     public class DownloadObj
