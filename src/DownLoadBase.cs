@@ -257,6 +257,85 @@ public class DownLoadBase : GlobalBase {
 	}
 
 	/// <summary>
+	/// 汉字的资源包地址：读音，按需联想、情景、书写，再加词语和句子
+	/// </summary>
+	static List<DownloadUrl> CharacterUrls(Character character, bool gifs, bool situation, bool write)
+	{
+		List<DownloadUrl> urls = new List<DownloadUrl>();
+		AddUrl(urls, SZUtil.getCharacterVoiceUrl(character), character.AssetBundleVersion, "1");
+		if (gifs)
+		{
+			AddUrl(urls, SZUtil.getCharacterGifsUrl(character), character.AssetBundleExVersion, "1");
+		}
+		if (situation)
+		{
+			AddUrl(urls, SZUtil.getCharacterSituationUrl(character), character.AssetBundleSiVersion, "1");
+		}
+		if (write)
+		{
+			AddUrl(urls, SZUtil.getCharacterWriteUrl(character), character.AssetBundleWriteVersion, "1");
+		}
+		if (character.Phrases != null)
+		{
+			foreach (Phrase phrase in character.Phrases)
+			{
+				AddUrl(urls, SZUtil.getPhraseVoiceUrl(phrase), phrase.AssetBundleVersion, "1");
+			}
+		}
+		if (character.Sentence != null)
+		{
+			AddUrl(urls, SZUtil.getSentenceVoiceUrl(character.Sentence), character.Sentence.AssetBundleVersion, "1");
+		}
+		return urls;
+	}
+
+	IEnumerator DownloadUrlsCoroutine(List<DownloadUrl> urls, GameObject target, string callback, bool isShowLoading)
+	{
+		this.isShowLoading = isShowLoading;
+		foreach (DownloadUrl url in urls)
+		{
+			yield return StartCoroutine(DownloadBundleCoroutine(url.Url, url.Version));
+		}
+		Callback(target, callback);
+	}
+
+	/// <summary>
+	/// 下载汉字的全部资源包（字典）
+	/// </summary>
+	public IEnumerator DownloadCharacterAllCoroutine(Character character, GameObject target, string callback, bool isShowLoading)
+	{
+		return DownloadUrlsCoroutine(CharacterUrls(character, true, true, true), target, callback, isShowLoading);
+	}
+
+	/// <summary>
+	/// 下载汉字的读音、词语和句子资源包（卡片）
+	/// </summary>
+	public IEnumerator DownloadCharacterVoiceAllCoroutine(Character character, GameObject target, string callback, bool isShowLoading)
+	{
+		return DownloadUrlsCoroutine(CharacterUrls(character, false, false, false), target, callback, isShowLoading);
+	}
+
+	/// <summary>
+	/// 下载结构识字的资源包：读音、书写、词语和句子
+	/// </summary>
+	public IEnumerator DownloadCharacterStructureCoroutine(Character character, GameObject target, string callback, bool isShowLoading)
+	{
+		return DownloadUrlsCoroutine(CharacterUrls(character, false, false, true), target, callback, isShowLoading);
+	}
+
+	/// <summary>
+	/// 加载汉字的全部资源包到AssetBundleManager
+	/// </summary>
+	public IEnumerator LoadCharacterAllCoroutine(Character character, GameObject target, string callback)
+	{
+		foreach (DownloadUrl url in CharacterUrls(character, true, true, true))
+		{
+			yield return StartCoroutine(LoadBundleCoroutine(url.Url, url.Version));
+		}
+		Callback(target, callback);
+	}
+
+	/// <summary>
 	/// 加载资源包到AssetBundleManager（以url为键，优先读本地文件）
 	/// </summary>
 	public IEnumerator LoadAssetbundleByUrlCoroutine(string url, GameObject target, string callback)

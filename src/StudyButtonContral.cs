@@ -1,6 +1,8 @@
 // Starts a study of a day: asks the server for the day's content (getDayContent), keeps it as the current day
-// (GLOBAL_PARAMER_NOWDAY) and loads the study scene of that kind. Charged days (>2) need VIP.
+// (GLOBAL_PARAMER_NOWDAY) and loads the study scene of that kind. Charged days (>2) need VIP. A review of chosen
+// characters (getCharacter for each) becomes a day of its own in the same way.
 using System.Collections;
+using System.Collections.Generic;
 using UnityEngine;
 
 public class StudyButtonContral : GlobalBase
@@ -25,6 +27,8 @@ public class StudyButtonContral : GlobalBase
 	public bool showLoadingScene = true;
 
 	private string studyScene;
+	private string[] reviewCids;
+	private List<Character> reviewCharacters;
 
 	string SceneOf(StudyType type)
 	{
@@ -83,6 +87,46 @@ public class StudyButtonContral : GlobalBase
 	public void StudyGame(string sid, string dayId)
 	{
 		StartStudy(sid, dayId, GlobalStaticParameter.SCENE_INTELLECT_GAME);
+	}
+
+	/// <summary>
+	/// 自选复习：选中的字（逗号分隔的id）逐个取得后作为学习场景的字
+	/// </summary>
+	public void StartReviewStudy(string cids)
+	{
+		reviewCids = cids.Split(',');
+		reviewCharacters = new List<Character>();
+		GetReviewCharacter();
+	}
+
+	private void GetReviewCharacter()
+	{
+		if (reviewCharacters.Count == reviewCids.Length)
+		{
+			DayContent day = new DayContent();
+			day.TodayTask = reviewCharacters;
+			day.SituationTask = reviewCharacters;
+			GlobalParameterDict.setValue(GlobalStaticParameter.GLOBAL_PARAMER_NOWDAY, day);
+			StartCoroutine(getScenesManager().loadSceneAsync(SceneOf(studyType), showLoadingScene));
+			return;
+		}
+		Hashtable ht = new Hashtable();
+		ht.Add("method", "getCharacter");
+		ht.Add("callBack", "GetReviewCharacterCallBack");
+		ht.Add("cid", reviewCids[reviewCharacters.Count]);
+		dataRequestBase.PostToServer<Character>(gameObject, ht, DataRequestBase.ServerType.API, true);
+	}
+
+	private void GetReviewCharacterCallBack(Hashtable ret)
+	{
+		ServerMessage serverMsg = ret["message"] as ServerMessage;
+		if (!serverMsg.Code.Equals("1"))
+		{
+			ShowError(serverMsg.Message);
+			return;
+		}
+		reviewCharacters.Add(ret["info"] as Character);
+		GetReviewCharacter();
 	}
 
 	private void StartStudy(string sid, string dayId, string scene)

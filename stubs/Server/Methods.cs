@@ -75,6 +75,7 @@ namespace Server
                         case "updateMission": return UpdateMission(f);
                         case "getTask": return GetTask(f);
                         case "getCharacter": return GetCharacter(f);
+                        case "setCharacterState": return SetCharacterState(f);
                         default: return CourseCall(method, f) ?? Fail("未知的请求方法：" + method);
                     }
                 }
