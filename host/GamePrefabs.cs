@@ -783,4 +783,142 @@ public static class GamePrefabs
         WritePad(go);
         return go;
     }
+
+    // ---- The dictionary and the DIY review ----
+
+    /// <summary>A character's proficiency: its character and a slider (CharacterProficiencyShowItem).</summary>
+    static CharacterProficiencyShowItem Proficiency(GameObject go)
+    {
+        CharacterProficiencyShowItem show = go.AddComponent<CharacterProficiencyShowItem>();
+        show.remoteDataManager = RemoteData(go);
+        show.label = Label(go, "Label");
+        show.slider = Child<UISlider>(go, "Slider");
+        show.slider.foregroundWidget = Child<UISprite>(show.slider.gameObject, "Foreground");
+        return show;
+    }
+
+    /// <summary>The common-character dictionary: fifteen characters a page, the page label and arrows, the
+    /// learning-state editor (VIP only); a character opens its content window.</summary>
+    public static GameObject DictWindow()
+    {
+        WindowBase window;
+        GameObject go = Window("DictWindow", out window);
+        DictWindowContral dict = go.AddComponent<DictWindowContral>();
+        dict.remoteDataManager = RemoteData(go);
+        dict.grid = Child<UIGrid>(window.window, "Grid");
+        dict.nowPageLabel = Label(window.window, "Page");
+        dict.preButton = Button(window.window, "PreButton", dict, "PrePage").gameObject;
+        dict.nextButton = Button(window.window, "NextButton", dict, "NextPage").gameObject;
+        dict.showVIPOnly = Child<ShowObject>(go, "VipOnly");
+        dict.showVIPOnly.showPrefab = Notice("VIPOnlyWindow", "开通会员后才能使用");
+        dict.configWindowShow = Child<ShowObject>(go, "Config");
+        dict.configWindowShow.showPrefab = DictConfigWindow();
+        Button(window.window, "ConfigButton", dict, "ShowConfigWindow");
+        Button(window.window, "CloseButton", window, "Close");
+
+        GameObject item = StandIn.NewPrefab("DictCharacterButton");
+        DictCharacterButtonContral button = item.AddComponent<DictCharacterButtonContral>();
+        button.background = Child<UISprite>(item, "Background");
+        button.label = Label(item, "Label");
+        button.spellLabel = Label(item, "Spell");
+        button.lockObj = StandIn.NewChild(item, "Lock");
+        button.dataRequestBase = Request(item, true);
+        button.downloadBase = item.AddComponent<DownLoadBase>();
+        button.showObject = Child<ShowObject>(item, "Content");
+        button.showObject.showPrefab = DictCharacterContentWindow();
+        button.showUnStudyObject = Child<ShowObject>(item, "UnStudy");
+        button.showUnStudyObject.showPrefab = Notice("UnStudyCharacterWindow", "还没学到这个字哦");
+        item.AddComponent<UIButton>().onClick.Add(new EventDelegate(button, "ShowCharacter"));
+        dict.itemPrefab = item;
+        return go;
+    }
+
+    /// <summary>A character's content: its proficiency and the card, associate, situation and structure tabs
+    /// (radio toggles; each shows its window in Content).</summary>
+    static GameObject DictCharacterContentWindow()
+    {
+        WindowBase window;
+        GameObject go = Window("DictCharacterContentWindow", out window);
+        DictCharacterContentWindowContral content = go.AddComponent<DictCharacterContentWindowContral>();
+        content.type = DictCharacterContentButtonBase.ContentType.Card;
+        content.proficiencyItem = Proficiency(StandIn.NewChild(window.window, "Proficiency"));
+        GameObject tabs = Child<UIGrid>(window.window, "Tabs").gameObject;
+        GameObject area = StandIn.NewChild(window.window, "Content");
+        GameObject vip = Notice("VIPOnlyWindow", "开通会员后才能查看");
+        GameObject[] windows = { CardWindow(), AssociateWindow(), SituationWindow(), CharacterStructureWritePanel() };
+        for (int i = 0; i < windows.Length; i++)
+        {
+            DictCharacterContentButtonBase.ContentType type = (DictCharacterContentButtonBase.ContentType)i;
+            DictCharacterContentButtonBase tab = Child<DictCharacterContentButtonBase>(tabs, type + "Tab");
+            tab.contentType = type;
+            tab.downloadBase = tab.gameObject.AddComponent<DownLoadBase>();
+            tab.toggle = tab.gameObject.AddComponent<UIToggle>();
+            tab.toggle.group = 41;
+            tab.toggle.onChange.Add(new EventDelegate(tab, "StateChange"));
+            tab.showObject = Child<ShowObject>(tab.gameObject, "Show");
+            tab.showObject.showPrefab = windows[i];
+            tab.showObject.parentObj = area;
+            tab.showVIPOnly = Child<ShowObject>(tab.gameObject, "VipOnly");
+            tab.showVIPOnly.showPrefab = vip;
+        }
+        Button(window.window, "CloseButton", window, "Close");
+        return go;
+    }
+
+    /// <summary>The learning-state editor: a click cycles a character's state, submit saves the changes.</summary>
+    static GameObject DictConfigWindow()
+    {
+        WindowBase window;
+        GameObject go = Window("DictConfigWindow", out window);
+        DictConfigWindowContral config = go.AddComponent<DictConfigWindowContral>();
+        config.remoteDataManager = RemoteData(go);
+        config.dataRequestBase = Request(go, true);
+        config.grid = Child<UIGrid>(window.window, "Grid");
+        config.nowPageLabel = Label(window.window, "Page");
+        config.preButton = Button(window.window, "PreButton", config, "PrePage").gameObject;
+        config.nextButton = Button(window.window, "NextButton", config, "NextPage").gameObject;
+        Button(window.window, "SubmitButton", config, "Sumbit");
+        Button(window.window, "CloseButton", window, "Close");
+
+        GameObject item = StandIn.NewPrefab("DictCharacterConfigButton");
+        DictCharacterConfigButtonContral button = item.AddComponent<DictCharacterConfigButtonContral>();
+        button.background = Child<UISprite>(item, "Background");
+        button.label = Label(item, "Label");
+        item.AddComponent<UIButton>().onClick.Add(new EventDelegate(button, "ChangeState"));
+        config.itemPrefab = item;
+        return go;
+    }
+
+    /// <summary>The DIY review: learned characters by proficiency (order toggle, ten a page); a click moves one to
+    /// the review list (ten at most) and back; start studies the chosen ones.</summary>
+    public static GameObject DIYReviewWindow()
+    {
+        WindowBase window;
+        GameObject go = Window("DIYReviewWindow", out window);
+        DIYReviewWindowContral review = go.AddComponent<DIYReviewWindowContral>();
+        review.remoteDataManager = RemoteData(go);
+        review.grid = Child<UIGrid>(window.window, "Grid");
+        review.toReviewGrid = Child<UIGrid>(window.window, "ReviewGrid");
+        review.toggle = Child<UIToggle>(window.window, "AscToggle");
+        review.toggle.onChange.Add(new EventDelegate(review, "ChangeSort"));
+        review.preButton = Button(window.window, "PreButton", review, "PrePage").gameObject;
+        review.nextButton = Button(window.window, "NextButton", review, "NextPage").gameObject;
+        UIButton start = Button(window.window, "StartButton", review, "StartReview");
+        review.startButtonSprite = start.gameObject.AddComponent<UISprite>();
+        start.gameObject.AddComponent<BoxCollider>();
+        review.studyButtonContral = Study(StandIn.NewChild(go, "Study"), StudyButtonContral.StudyType.Card);
+        Button(window.window, "ClearButton", review, "Clear");
+        Button(window.window, "CloseButton", window, "Close");
+
+        GameObject learned = StandIn.NewPrefab("LearnedCharacter");
+        learned.AddComponent<UIButton>().onClick.Add(new EventDelegate(Proficiency(learned), "Send"));
+        review.learnedItemPrefab = learned;
+        GameObject chosen = StandIn.NewPrefab("ReviewCharacter");
+        CharacterShowOnly show = chosen.AddComponent<CharacterShowOnly>();
+        show.label = Label(chosen, "Label");
+        show.remoteDataManager = RemoteData(chosen);
+        chosen.AddComponent<UIButton>().onClick.Add(new EventDelegate(show, "Send"));
+        review.toReviewItemPrefab = chosen;
+        return go;
+    }
 }

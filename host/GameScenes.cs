@@ -104,6 +104,18 @@ public static class GameScenes
         progress.checkLogin = true;
         GamePrefabs.Label(progress.gameObject, "Label", "学习报告");
         progress.gameObject.AddComponent<UIButton>().onClick.Add(new EventDelegate(progress, "ShowNoRet"));
+
+        ShowObject dict = GamePrefabs.Child<ShowObject>(camera, "DictButton");
+        dict.showPrefab = GamePrefabs.DictWindow();
+        dict.checkLogin = true;
+        GamePrefabs.Label(dict.gameObject, "Label", "字典");
+        dict.gameObject.AddComponent<UIButton>().onClick.Add(new EventDelegate(dict, "ShowNoRet"));
+
+        ShowObject review = GamePrefabs.Child<ShowObject>(camera, "DIYReviewButton");
+        review.showPrefab = GamePrefabs.DIYReviewWindow();
+        review.checkLogin = true;
+        GamePrefabs.Label(review.gameObject, "Label", "自选复习");
+        review.gameObject.AddComponent<UIButton>().onClick.Add(new EventDelegate(review, "ShowNoRet"));
         dayContent.buttonList.Add(start.gameObject);
         dayContent.buttonList.Add(progress.gameObject);
     }

@@ -50,6 +50,10 @@ public class DictCharacterContentWindowContral : GlobalBase
 
 	void OnDestroy()
 	{
+		GameObject mainMusic = GameObject.FindGameObjectWithTag("MainMusic");
+		if (mainMusic != null && mainMusic.GetComponent<MuteAudioSource>() != null) {
+			mainMusic.GetComponent<MuteAudioSource>().SetAudioSourceUnMuteTemp();
+		}
 	}
 	
 	
