@@ -23,7 +23,7 @@ public class CourseTests
     }
 
     /// <summary>A new student, registered through the login window, in the main scene.</summary>
-    static string MainScene()
+    internal static string MainScene()
     {
         Boot.App();
         LoginWindowContral login = Info.ShowLoginWindow().GetComponent<LoginWindowContral>();
@@ -35,7 +35,7 @@ public class CourseTests
     }
 
     /// <summary>Back on the main scene after a study, as the study scene leaves it: the day and the "studied" mark.</summary>
-    static void FinishDay(string dayId)
+    internal static void FinishDay(string dayId)
     {
         GlobalParameterDict.setValue(GlobalStaticParameter.GLOBAL_PARAMER_NOWDAY, new DayContent { DayId = dayId });
         GlobalParameterDict.setValue("CharacterStudied", 1);
@@ -45,7 +45,7 @@ public class CourseTests
     }
 
     /// <summary>The next start: the student is logged in again by himself, which brings his stars and statistics.</summary>
-    static void Restart()
+    internal static void Restart()
     {
         Boot.Fresh(StandIn.DataFolder);
         Boot.Until(() => Info.IsLoginWithOutLogin && Info.DayStarsInited(), "the automatic login");
