@@ -105,19 +105,20 @@ public static class GameScenes
         GamePrefabs.Label(progress.gameObject, "Label", "学习报告");
         progress.gameObject.AddComponent<UIButton>().onClick.Add(new EventDelegate(progress, "ShowNoRet"));
 
-        ShowObject dict = GamePrefabs.Child<ShowObject>(camera, "DictButton");
-        dict.showPrefab = GamePrefabs.DictWindow();
-        dict.checkLogin = true;
-        GamePrefabs.Label(dict.gameObject, "Label", "字典");
-        dict.gameObject.AddComponent<UIButton>().onClick.Add(new EventDelegate(dict, "ShowNoRet"));
-
-        ShowObject review = GamePrefabs.Child<ShowObject>(camera, "DIYReviewButton");
-        review.showPrefab = GamePrefabs.DIYReviewWindow();
-        review.checkLogin = true;
-        GamePrefabs.Label(review.gameObject, "Label", "自选复习");
-        review.gameObject.AddComponent<UIButton>().onClick.Add(new EventDelegate(review, "ShowNoRet"));
+        WindowButton(camera, "DictButton", "字典", GamePrefabs.DictWindow());
+        WindowButton(camera, "DIYReviewButton", "自选复习", GamePrefabs.DIYReviewWindow());
         dayContent.buttonList.Add(start.gameObject);
         dayContent.buttonList.Add(progress.gameObject);
+    }
+
+    /// <summary>A main-scene button that opens a window once the student is logged in.</summary>
+    static void WindowButton(GameObject camera, string name, string label, GameObject window)
+    {
+        ShowObject show = GamePrefabs.Child<ShowObject>(camera, name);
+        show.showPrefab = window;
+        show.checkLogin = true;
+        GamePrefabs.Label(show.gameObject, "Label", label);
+        show.gameObject.AddComponent<UIButton>().onClick.Add(new EventDelegate(show, "ShowNoRet"));
     }
 
     /// <summary>A study scene: Escape returns to the main scene; the process controller with its steps in order,
