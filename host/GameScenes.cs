@@ -100,6 +100,8 @@ public static class GameScenes
         reminder.unStudyFlag.SetActive(false);
 
         ShowObject progress = Entry(camera, "ProgressButton", "学习报告", GamePrefabs.ProgressWindow());
+        Entry(camera, "DictButton", "字典", GamePrefabs.DictWindow());
+        Entry(camera, "DIYReviewButton", "自选复习", GamePrefabs.DIYReviewWindow());
         dayContent.buttonList.Add(start.gameObject);
         dayContent.buttonList.Add(progress.gameObject);
         Entry(camera, "MiniGameButton", "趣味游戏", GamePrefabs.MiniGameListWindow());

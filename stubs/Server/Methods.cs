@@ -88,6 +88,7 @@ namespace Server
                         case "getPoemRecord": return GetPoemRecord(f);
                         case "savePoemRecord": return SavePoemRecord(f, file);
                         case "getCharacter": return GetCharacter(f);
+                        case "setCharacterState": return SetCharacterState(f);
                         default: return CourseCall(method, f) ?? Fail("未知的请求方法：" + method);
                     }
                 }
