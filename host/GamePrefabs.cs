@@ -2,7 +2,7 @@
 // the scripts expect), registered under their Resources paths. Tests reuse these builders.
 using UnityEngine;
 
-public static class GamePrefabs
+public static partial class GamePrefabs
 {
     public const string GlobalPath = "Prefabs/GlobalPrefabs/";
 

@@ -104,6 +104,11 @@ public static class GameScenes
         progress.checkLogin = true;
         GamePrefabs.Label(progress.gameObject, "Label", "学习报告");
         progress.gameObject.AddComponent<UIButton>().onClick.Add(new EventDelegate(progress, "ShowNoRet"));
+        ShowObject junior = GamePrefabs.Child<ShowObject>(camera, "JuniorButton");
+        junior.showPrefab = GamePrefabs.JuniorDayListWindow();
+        junior.checkLogin = true;
+        GamePrefabs.Label(junior.gameObject, "Label", "课本同步");
+        junior.gameObject.AddComponent<UIButton>().onClick.Add(new EventDelegate(junior, "ShowNoRet"));
         dayContent.buttonList.Add(start.gameObject);
         dayContent.buttonList.Add(progress.gameObject);
     }

@@ -67,7 +67,7 @@ public class JuniorDayStarControl : GlobalBase {
 		float health=0;
 		foreach (CharacterStatistics item in statisticsList) {
 
-			health+=float.Parse((item.StudyCount*5+float.Parse(item.RightCount.ToString())*150/float.Parse(item.AnswerCount.ToString())).ToString())/GlobalStaticParameter.GLOBAL_MASTERY_SCORE;
+			health+=float.Parse((item.StudyCount*5+(item.AnswerCount==0?0f:float.Parse(item.RightCount.ToString())*150/float.Parse(item.AnswerCount.ToString()))).ToString())/GlobalStaticParameter.GLOBAL_MASTERY_SCORE;
 		}
 		health/=float.Parse(statisticsList.Count.ToString());
 

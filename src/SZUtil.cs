@@ -1,9 +1,40 @@
 // The project's own static helpers for its content (local files of downloaded resources).
+using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 
 public static class SZUtil
 {
+	/// <summary>
+	/// 教材目录：书目id即DictCharacter、BookLesson中的Bid（1为常用字字典，不在其中）
+	/// </summary>
+	static readonly string[] bookNames = { "人教版一年级上册", "人教版一年级下册", "苏教版一年级上册", "苏教版一年级下册" };
+
+	public static List<Book> GetBookList()
+	{
+		List<Book> list = new List<Book>();
+		for (int i = 0; i < bookNames.Length; i++)
+		{
+			Book book = new Book();
+			book.Id = i + 2;
+			book.Name = bookNames[i];
+			list.Add(book);
+		}
+		return list;
+	}
+
+	public static Book GetBook(string bid)
+	{
+		foreach (Book book in GetBookList())
+		{
+			if (book.Id.ToString() == bid)
+			{
+				return book;
+			}
+		}
+		return null;
+	}
+
 	/// <summary>
 	/// 检查下载的资源文件是否存在。url为下载日志中加密后的url；路径与DBManager.saveDownloadResource一致
 	/// </summary>

@@ -1,5 +1,6 @@
 // Starts a study of a day: asks the server for the day's content (getDayContent), keeps it as the current day
-// (GLOBAL_PARAMER_NOWDAY) and loads the study scene of that kind. Charged days (>2) need VIP.
+// (GLOBAL_PARAMER_NOWDAY) and loads the study scene of that kind. Charged days (>2) need VIP. A textbook lesson's
+// characters come from the local dictionary instead.
 using System.Collections;
 using UnityEngine;
 
@@ -83,6 +84,17 @@ public class StudyButtonContral : GlobalBase
 	public void StudyGame(string sid, string dayId)
 	{
 		StartStudy(sid, dayId, GlobalStaticParameter.SCENE_INTELLECT_GAME);
+	}
+
+	/// <summary>
+	/// 学习课本的一课：这一课的生字作为学习场景的汉字
+	/// </summary>
+	public void StartStudyByLesson()
+	{
+		DayContent dayContent = new DayContent();
+		dayContent.TodayTask = getDBManager().QueryCharacterByLesson(lesson);
+		GlobalParameterDict.setValue(GlobalStaticParameter.GLOBAL_PARAMER_NOWDAY, dayContent);
+		StartCoroutine(getScenesManager().loadSceneAsync(GlobalStaticParameter.SCENE_STUDY_CARD, showLoadingScene));
 	}
 
 	private void StartStudy(string sid, string dayId, string scene)

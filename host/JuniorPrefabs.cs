@@ -1,0 +1,71 @@
+// Host example: the textbook ("junior") course's prefabs: the lesson list with its book button, the lesson item,
+// the book selection (opened inside the list, which its save refreshes).
+using System.Collections.Generic;
+using UnityEngine;
+
+public static partial class GamePrefabs
+{
+    /// <summary>The chosen book, six lessons a page with arrows, and the book selection shown inside this window.</summary>
+    public static GameObject JuniorDayListWindow()
+    {
+        WindowBase window;
+        GameObject go = Window("JuniorDayListWindow", out window);
+        GameObject body = window.window;
+        JuniorDayListWindowContral list = go.AddComponent<JuniorDayListWindowContral>();
+        list.showSelect = Child<ShowObject>(go, "BookSelect");
+        
+        list.showSelect.parentObj = go;
+        list.selectButton = BookSelectButton(body, list.showSelect);
+        list.grid = Child<UIGrid>(body, "Grid");
+        list.grid.maxPerLine = 3;
+        list.itemPrefab = LessonButton();
+        list.remoteDataManager = RemoteData(body);
+        list.nowPageLabel = Label(body, "Page");
+        list.preButton = Button(body, "PreButton", list, "PrePage").gameObject;
+        list.nextButton = Button(body, "NextButton", list, "NextPage").gameObject;
+        Button(body, "CloseButton", window, "Close");
+        return go;
+    }
+
+    /// <summary>The chosen book's name and character counts; a click opens the book selection.</summary>
+    static BookSelectButtonContral BookSelectButton(GameObject parent, ShowObject showSelect)
+    {
+        BookSelectButtonContral button = Child<BookSelectButtonContral>(parent, "BookButton");
+        button.nameLabel = Label(button.gameObject, "Name");
+        button.infoLabel = Label(button.gameObject, "Info");
+        button.remoteDataManager = RemoteData(button.gameObject);
+        button.remoteDataManager2 = RemoteData(button.gameObject);
+        button.showSelect = showSelect;
+        button.gameObject.AddComponent<UIButton>().onClick.Add(new EventDelegate(showSelect, "ShowNoRet"));
+        return button;
+    }
+
+    /// <summary>A lesson: number, "第N课", state background, lock, stars; a click studies it.</summary>
+    static GameObject LessonButton()
+    {
+        GameObject go = StandIn.NewPrefab("LessonButton");
+        LessonButtonContral lesson = go.AddComponent<LessonButtonContral>();
+        StudyButtonContral study = go.AddComponent<StudyButtonContral>();
+        lesson.background = go.AddComponent<UISprite>();
+        lesson.num = Label(go, "Num");
+        Label(go, "Prefix", "第");
+        lesson.hanNum = Label(go, "Name");
+        lesson.lockObj = StandIn.NewChild(go, "Lock");
+        lesson.showUnStudyObj = Child<ShowObject>(go, "NotYet");
+        lesson.showUnStudyObj.showPrefab = Notice("UnStudyWindow", "还没学到这一课哦，先学好今天的吧");
+        lesson.showVIPOnly = Child<ShowObject>(go, "VIPOnly");
+        lesson.showVIPOnly.showPrefab = Notice("VIPOnlyWindow", "开通会员后才能学习这一课");
+        study.showVipOnly = lesson.showVIPOnly;
+        lesson.starControl = Child<JuniorDayStarControl>(go, "Stars");
+        lesson.starControl.remoteDataManager = RemoteData(lesson.starControl.gameObject);
+        lesson.starControl.starSpriteList = new List<UISprite>();
+        for (int i = 1; i <= 3; i++)
+        {
+            UISprite star = Child<UISprite>(lesson.starControl.gameObject, "Star" + i);
+            star.type = UIBasicSprite.Type.Filled;
+            lesson.starControl.starSpriteList.Add(star);
+        }
+        go.AddComponent<UIButton>().onClick.Add(new EventDelegate(lesson, "StartStudy"));
+        return go;
+    }
+}

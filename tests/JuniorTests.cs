@@ -1,0 +1,126 @@
+// Issue 10: the textbook course — choosing a book, the lesson list with its states and stars, studying a lesson,
+// and the chosen book's dictionary.
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+public class JuniorTests
+{
+    static StudentInfoManager Info
+    {
+        get { return Boot.Manager<StudentInfoManager>(GlobalStaticParameter.GLOBAL_GAMEOBJECT_STUDENTINFO); }
+    }
+
+    static void Click(Transform at)
+    {
+        Assert.True(at != null, "nothing to click");
+        at.gameObject.SendMessage("OnClick");
+    }
+
+    /// <summary>A new student, registered through the login window, in the main scene.</summary>
+    static string MainScene()
+    {
+        Boot.App();
+        LoginWindowContral login = Info.ShowLoginWindow().GetComponent<LoginWindowContral>();
+        Click(login.transform.Find("Window/Form/RegisterButton"));
+        Boot.Until(() => Info.IsLoginWithOutLogin, "the registration");
+        Application.LoadLevel(GlobalStaticParameter.SCENE_MAIN);
+        StandIn.Frames(5);
+        return Info.Student.Sid;
+    }
+
+    /// <summary>The session as the login leaves it for a student on the given book and lesson.</summary>
+    static void Reached(string bid, string lesson)
+    {
+        Info.StudentConfig.JuniorBid = bid;
+        Info.GetJuniorTaskByBookId(bid).TodayLearned = lesson;
+    }
+
+    static Transform OpenList()
+    {
+        Click(Boot.Camera.transform.Find("JuniorButton"));
+        StandIn.Frames(20);
+        return Boot.Camera.transform.Find("JuniorDayListWindow(Clone)");
+    }
+
+    static string Text(Transform root, string path)
+    {
+        return root.Find(path).GetComponent<UILabel>().text;
+    }
+
+    static List<LessonButtonContral> Lessons(Transform list)
+    {
+        return new List<LessonButtonContral>(list.GetComponentsInChildren<LessonButtonContral>());
+    }
+
+    static CharacterStatistics Statistics(string sid, string id, int study, int answer, int right)
+    {
+        return new CharacterStatistics { Sid = sid, Id = id, StudyCount = study, AnswerCount = answer, RightCount = right };
+    }
+
+    [Fact]
+    public void LessonsShowTheirStateAndStarsSixAPage()
+    {
+        string sid = MainScene();
+        Reached("2", "3");
+        DBManager db = Boot.Manager<DBManager>(GlobalStaticParameter.GLOBAL_GAMEOBJECT_DBMANAGER);
+        foreach (string id in new[] { "8", "13", "5" })
+        {
+            db.InsertCharacterStatistics(Statistics(sid, id, 1, 4, 1));
+        }
+        db.InsertCharacterStatistics(Statistics(sid, "14", 2, 0, 0)); // studied, never answered
+        Transform list = OpenList();
+        Assert.Equal("1/2", Text(list, "Window/Page"));
+        List<LessonButtonContral> lessons = Lessons(list);
+        Assert.Equal(new[] { "1", "2", "3", "4", "5", "6" }, lessons.ConvertAll(x => x.num.text));
+        Assert.Equal("三课", lessons[2].hanNum.text);
+        string[] backgrounds = { "已经", "已经", "正在", "未学" };
+        for (int i = 0; i < backgrounds.Length; i++)
+        {
+            Assert.Equal("常用字课堂列表-" + backgrounds[i] + "背景", lessons[i].background.spriteName);
+            Assert.Equal(i == 2, lessons[i].lockObj.activeSelf);
+        }
+        // (4 × 5 + 150 / 4 × 3) / 100 / 4 = 0.34375 → one full star and a little of the second
+        Assert.Equal(new[] { 1f, 0.15f, 0f }, lessons[0].starControl.starSpriteList.ConvertAll(x => (float)System.Math.Round(x.fillAmount, 2)));
+        Assert.Equal(0f, lessons[1].starControl.starSpriteList[0].fillAmount);
+
+        Click(list.Find("Window/NextButton"));
+        Assert.Equal("2/2", Text(list, "Window/Page"));
+        Assert.Equal("7", Lessons(list)[0].num.text);
+        Assert.False(list.Find("Window/NextButton").gameObject.activeSelf);
+        Click(list.Find("Window/PreButton"));
+        Assert.Equal("1/2", Text(list, "Window/Page"));
+        Assert.False(list.Find("Window/PreButton").gameObject.activeSelf);
+
+        Click(list.Find("Window/CloseButton"));
+        StandIn.Frames(20);
+        Reached("2", "13"); // the book is done: its page 3 is past the end
+        list = OpenList();
+        Assert.Equal("2/2", Text(list, "Window/Page"));
+        Assert.Single(Lessons(list));
+        Boot.NoErrors();
+    }
+
+    [Fact]
+    public void TodaysLessonStartsTheStudyWithItsCharacters()
+    {
+        MainScene();
+        Reached("2", "3");
+        Transform list = OpenList();
+        List<LessonButtonContral> lessons = Lessons(list);
+        Click(lessons[3].transform);
+        StandIn.Frames(5);
+        Assert.NotNull(Boot.Camera.transform.Find("UnStudyWindow(Clone)"));
+        Click(lessons[2].transform);
+        StandIn.Frames(5);
+        Assert.NotNull(list.Find("VIPOnlyWindow(Clone)"));
+        Assert.Equal(GlobalStaticParameter.SCENE_MAIN, StandIn.LoadedScene);
+
+        Reached("2", "2");
+        Click(lessons[1].transform);
+        Boot.Until(() => StandIn.LoadedScene == GlobalStaticParameter.SCENE_STUDY_CARD, "the study scene");
+        DayContent lesson = (DayContent)GlobalParameterDict.getValue(GlobalStaticParameter.GLOBAL_PARAMER_NOWDAY);
+        Assert.Equal(new[] { "一", "二", "三", "上", "下" }, lesson.TodayTask.ConvertAll(x => x.Source));
+        Boot.NoErrors();
+    }
+}
