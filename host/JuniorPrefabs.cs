@@ -61,9 +61,7 @@ public static partial class GamePrefabs
         lesson.starControl.starSpriteList = new List<UISprite>();
         for (int i = 1; i <= 3; i++)
         {
-            UISprite star = Child<UISprite>(lesson.starControl.gameObject, "Star" + i);
-            star.type = UIBasicSprite.Type.Filled;
-            lesson.starControl.starSpriteList.Add(star);
+            lesson.starControl.starSpriteList.Add(Child<UISprite>(lesson.starControl.gameObject, "Star" + i));
         }
         go.AddComponent<UIButton>().onClick.Add(new EventDelegate(lesson, "StartStudy"));
         return go;

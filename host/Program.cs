@@ -5,8 +5,7 @@
 //   type <path> <text>    set the text of the UIInput at path
 //   key <KeyCode>         press a key for one frame (e.g. key Escape)
 //   wait <seconds>        let the frames run
-//   tree                  print the visible hierarchy with label texts, <sprite names>, star fills, [input values]
-//                         and checked toggles
+//   tree                  print the visible hierarchy with label texts, [input values] and checked toggles
 //   quit
 // A path is the object names from a root, joined by '/', e.g. "UI Root/Camera/LoginWindow(Clone)/Window/Form/LoginButton".
 // "Name#n" picks the n-th active child of that name, e.g. ".../Grid/DayButton(Clone)#2".
@@ -169,15 +168,6 @@ public static class Program
         if (label != null && !string.IsNullOrEmpty(label.text))
         {
             text.Append(" \"").Append(label.text).Append('"');
-        }
-        UISprite sprite = node.GetComponent<UISprite>();
-        if (sprite != null && !string.IsNullOrEmpty(sprite.spriteName))
-        {
-            text.Append(" <").Append(sprite.spriteName).Append('>');
-        }
-        if (sprite != null && sprite.type == UIBasicSprite.Type.Filled)
-        {
-            text.Append(" fill=").Append(sprite.fillAmount.ToString("0.##"));
         }
         UIInput input = node.GetComponent<UIInput>();
         if (input != null)
