@@ -61,6 +61,24 @@ public static class SZUtil
 	}
 
 	/// <summary>
+	/// 播放Resources中的声音：放入go的AudioSource并播放（调用者等待audio.isPlaying）
+	/// </summary>
+	public static void playSoundByResourcePath(GameObject go, string path)
+	{
+		go.GetComponent<AudioSource>().clip = Resources.Load(path) as AudioClip;
+		go.GetComponent<AudioSource>().Play();
+	}
+
+	/// <summary>
+	/// 以音量volume播放Resources中的声音
+	/// </summary>
+	public static void playSoundByResourcePath(GameObject go, string path, int volume)
+	{
+		go.GetComponent<AudioSource>().volume = volume;
+		playSoundByResourcePath(go, path);
+	}
+
+	/// <summary>
 	/// 汉字基础资源包（读音、卡片）本平台的下载地址
 	/// </summary>
 	public static string getCharacterVoiceUrl(Character character)

@@ -1,7 +1,8 @@
 // Starts a study of a day: asks the server for the day's content (getDayContent), keeps it as the current day
-// (GLOBAL_PARAMER_NOWDAY) and loads the study scene of that kind. Charged days (>2) need VIP. A textbook lesson's
-// characters come from the local dictionary instead.
+// (GLOBAL_PARAMER_NOWDAY) and loads the study scene of that kind. Charged days (>2) need VIP. A review of chosen
+// characters (getCharacter for each), or of a textbook lesson's characters, becomes a day of its own in the same way.
 using System.Collections;
+using System.Collections.Generic;
 using UnityEngine;
 
 public class StudyButtonContral : GlobalBase
@@ -26,6 +27,8 @@ public class StudyButtonContral : GlobalBase
 	public bool showLoadingScene = true;
 
 	private string studyScene;
+	private string[] reviewCids;
+	private List<Character> reviewCharacters;
 
 	string SceneOf(StudyType type)
 	{
@@ -87,14 +90,56 @@ public class StudyButtonContral : GlobalBase
 	}
 
 	/// <summary>
-	/// 学习课本的一课：这一课的生字作为学习场景的汉字
+	/// 学习课本的一课：这一课的生字（本地字典）如自选复习一样逐个取得后作为学习场景的字
 	/// </summary>
 	public void StartStudyByLesson()
 	{
-		DayContent dayContent = new DayContent();
-		dayContent.TodayTask = getDBManager().QueryCharacterByLesson(lesson);
-		GlobalParameterDict.setValue(GlobalStaticParameter.GLOBAL_PARAMER_NOWDAY, dayContent);
-		StartCoroutine(getScenesManager().loadSceneAsync(GlobalStaticParameter.SCENE_STUDY_CARD, showLoadingScene));
+		List<string> cids = new List<string>();
+		foreach (Character character in getDBManager().QueryCharacterByLesson(lesson))
+		{
+			cids.Add(character.Id);
+		}
+		StartReviewStudy(string.Join(",", cids.ToArray()));
+	}
+
+	/// <summary>
+	/// 自选复习：选中的字（逗号分隔的id）逐个取得后作为学习场景的字
+	/// </summary>
+	public void StartReviewStudy(string cids)
+	{
+		reviewCids = cids.Split(',');
+		reviewCharacters = new List<Character>();
+		GetReviewCharacter();
+	}
+
+	private void GetReviewCharacter()
+	{
+		if (reviewCharacters.Count == reviewCids.Length)
+		{
+			DayContent day = new DayContent();
+			day.TodayTask = reviewCharacters;
+			day.SituationTask = reviewCharacters;
+			GlobalParameterDict.setValue(GlobalStaticParameter.GLOBAL_PARAMER_NOWDAY, day);
+			StartCoroutine(getScenesManager().loadSceneAsync(SceneOf(studyType), showLoadingScene));
+			return;
+		}
+		Hashtable ht = new Hashtable();
+		ht.Add("method", "getCharacter");
+		ht.Add("callBack", "GetReviewCharacterCallBack");
+		ht.Add("cid", reviewCids[reviewCharacters.Count]);
+		dataRequestBase.PostToServer<Character>(gameObject, ht, DataRequestBase.ServerType.API, true);
+	}
+
+	private void GetReviewCharacterCallBack(Hashtable ret)
+	{
+		ServerMessage serverMsg = ret["message"] as ServerMessage;
+		if (!serverMsg.Code.Equals("1"))
+		{
+			ShowError(serverMsg.Message);
+			return;
+		}
+		reviewCharacters.Add(ret["info"] as Character);
+		GetReviewCharacter();
 	}
 
 	private void StartStudy(string sid, string dayId, string scene)
