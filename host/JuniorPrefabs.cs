@@ -12,8 +12,9 @@ public static partial class GamePrefabs
         GameObject go = Window("JuniorDayListWindow", out window);
         GameObject body = window.window;
         JuniorDayListWindowContral list = go.AddComponent<JuniorDayListWindowContral>();
+        GameObject bookSelect = BookSelectWindow();
         list.showSelect = Child<ShowObject>(go, "BookSelect");
-        
+        list.showSelect.showPrefab = bookSelect;
         list.showSelect.parentObj = go;
         list.selectButton = BookSelectButton(body, list.showSelect);
         list.grid = Child<UIGrid>(body, "Grid");
@@ -23,7 +24,40 @@ public static partial class GamePrefabs
         list.nowPageLabel = Label(body, "Page");
         list.preButton = Button(body, "PreButton", list, "PrePage").gameObject;
         list.nextButton = Button(body, "NextButton", list, "NextPage").gameObject;
+        ShowObject dict = Child<ShowObject>(body, "DictButton");
+        dict.showPrefab = JuniorDictWindow(bookSelect);
+        dict.parentObj = go;
+        Label(dict.gameObject, "Label", "生字表");
+        dict.gameObject.AddComponent<UIButton>().onClick.Add(new EventDelegate(dict, "ShowNoRet"));
         Button(body, "CloseButton", window, "Close");
+        return go;
+    }
+
+    /// <summary>The chosen book's characters fifteen a page, with its own book button (opened inside the lesson list).</summary>
+    static GameObject JuniorDictWindow(GameObject bookSelect)
+    {
+        WindowBase window;
+        GameObject go = Window("JuniorDictWindow", out window);
+        GameObject body = window.window;
+        JuniorDictWindowContral dict = go.AddComponent<JuniorDictWindowContral>();
+        ShowObject showSelect = Child<ShowObject>(go, "BookSelect");
+        showSelect.showPrefab = bookSelect;
+        showSelect.parentObj = go;
+        dict.selectButton = BookSelectButton(body, showSelect);
+        dict.grid = Child<UIGrid>(body, "Grid");
+        dict.grid.maxPerLine = 5;
+        dict.remoteDataManager = RemoteData(body);
+        dict.nowPageLabel = Label(body, "Page");
+        dict.preButton = Button(body, "PreButton", dict, "PrePage").gameObject;
+        dict.nextButton = Button(body, "NextButton", dict, "NextPage").gameObject;
+        Button(body, "CloseButton", window, "Close");
+        dict.itemPrefab = StandIn.NewPrefab("DictCharacterButton");
+        DictCharacterButtonContral item = dict.itemPrefab.AddComponent<DictCharacterButtonContral>();
+        item.background = dict.itemPrefab.AddComponent<UISprite>();
+        item.label = Label(dict.itemPrefab, "Label");
+        item.spellLabel = Label(dict.itemPrefab, "Spell");
+        item.lockObj = StandIn.NewChild(dict.itemPrefab, "Lock");
+        item.showObject = Child<ShowObject>(dict.itemPrefab, "Content");
         return go;
     }
 
@@ -46,6 +80,7 @@ public static partial class GamePrefabs
         GameObject go = StandIn.NewPrefab("LessonButton");
         LessonButtonContral lesson = go.AddComponent<LessonButtonContral>();
         StudyButtonContral study = go.AddComponent<StudyButtonContral>();
+        study.dataRequestBase = Request(go, true);
         lesson.background = go.AddComponent<UISprite>();
         lesson.num = Label(go, "Num");
         Label(go, "Prefix", "第");
@@ -64,6 +99,33 @@ public static partial class GamePrefabs
             lesson.starControl.starSpriteList.Add(Child<UISprite>(lesson.starControl.gameObject, "Star" + i));
         }
         go.AddComponent<UIButton>().onClick.Add(new EventDelegate(lesson, "StartStudy"));
+        return go;
+    }
+
+    /// <summary>The book selection: one toggle per book in the radio field JuniorBid of the StudentConfig form.</summary>
+    static GameObject BookSelectWindow()
+    {
+        WindowBase window;
+        GameObject go = Window("BookSelectWindow", out window);
+        ResultBase result = go.AddComponent<ResultBase>();
+        FormBase form = go.AddComponent<FormBase>();
+        BookSelectWindowContral select = go.AddComponent<BookSelectWindowContral>();
+        select.resultBase = result;
+        select.formBase = form;
+        select.dataRequestBase = Request(go, true);
+        select.title = Child<UISprite>(window.window, "Title");
+        select.tips = StandIn.NewChild(window.window, "Tips");
+        select.grid = Child<UIGrid>(window.window, "JuniorBid");
+        select.grid.gameObject.AddComponent<FieldBase>().type = FieldBase.FieldType.CheckBox;
+        select.grid.gameObject.AddComponent<FieldValueBase>();
+        select.itemPrefab = StandIn.NewPrefab("BookItem");
+        UIToggle toggle = select.itemPrefab.AddComponent<UIToggle>();
+        BookItemContral item = select.itemPrefab.AddComponent<BookItemContral>();
+        item.back = Child<UISprite>(select.itemPrefab, "Back");
+        item.anim = select.itemPrefab.AddComponent<AnimBase>();
+        toggle.onChange.Add(new EventDelegate(item, "SetChoose"));
+        select.submitButton = Button(window.window, "SubmitButton", select, "ChangeBook").gameObject.AddComponent<UISprite>();
+        select.closeButton = Button(window.window, "CloseButton", window, "Close").gameObject;
         return go;
     }
 }
