@@ -58,6 +58,74 @@ public class JuniorTests
         return new CharacterStatistics { Sid = sid, Id = id, StudyCount = study, AnswerCount = answer, RightCount = right };
     }
 
+    static string Sprite(Transform root, string path)
+    {
+        return root.Find(path).GetComponent<UISprite>().spriteName;
+    }
+
+    [Fact]
+    public void ChoosingABookSavesItAndSwitchesTheCourse()
+    {
+        MainScene();
+        Transform list = OpenList();
+        Assert.Equal("0/0", Text(list, "Window/Page"));
+        Transform select = list.Find("BookSelectWindow(Clone)/Window");
+        Assert.Equal("选择书目", Sprite(select, "Title"));
+        Assert.Equal("继续", Sprite(select, "SubmitButton"));
+        Assert.False(select.Find("CloseButton").gameObject.activeSelf);
+        Assert.True(select.Find("JuniorBid/2").GetComponent<UIToggle>().value);
+        Click(list.Find("Window/DictButton"));
+        StandIn.Frames(20);
+        Transform dict = list.Find("JuniorDictWindow(Clone)");
+        Click(select.Find("JuniorBid/3"));
+        Click(select.Find("SubmitButton"));
+        Boot.Until(() => Text(list, "Window/Page") == "1/1", "the lessons of the saved book");
+        StandIn.Frames(20);
+        Assert.Equal("20", Lessons(list)[0].Data.Id);
+        foreach (Transform button in new[] { list.Find("Window/BookButton"), dict.Find("Window/BookButton") })
+        {
+            Assert.Equal("人教版一年级下册", Text(button, "Name"));
+            Assert.Equal("一共5个生字，其中要求会写的有4个。", Text(button, "Info"));
+        }
+        Assert.Equal("春", dict.GetComponentInChildren<DictCharacterButtonContral>().label.text);
+
+        Click(list.Find("Window/BookButton"));
+        StandIn.Frames(20);
+        select = list.Find("BookSelectWindow(Clone)/Window");
+        Assert.Equal("切换书目", Sprite(select, "Title"));
+        Assert.True(select.Find("JuniorBid/3").GetComponent<UIToggle>().value);
+        Click(select.Find("SubmitButton"));
+        Assert.Contains("保存成功", Boot.Labels(Boot.Manager<MessageCenter>(GlobalStaticParameter.GLOBAL_GAMEOBJECT_MESSAGE).gameObject));
+        Assert.False(select.GetComponentInParent<BookSelectWindowContral>().dataRequestBase.isRequesting);
+
+        Boot.Fresh(StandIn.DataFolder);
+        Boot.Until(() => Info.IsLoginWithOutLogin, "the next login");
+        Assert.Equal("3", Info.StudentConfig.JuniorBid);
+        Boot.NoErrors();
+    }
+
+    [Fact]
+    public void TheBooksDictionaryShowsItsCharactersInPages()
+    {
+        MainScene();
+        Reached("2", "2");
+        Transform list = OpenList();
+        Click(list.Find("Window/DictButton"));
+        StandIn.Frames(20);
+        Transform dict = list.Find("JuniorDictWindow(Clone)");
+        List<DictCharacterButtonContral> characters = new List<DictCharacterButtonContral>(dict.GetComponentsInChildren<DictCharacterButtonContral>());
+        Assert.Equal("1/2", Text(dict, "Window/Page"));
+        Assert.Equal(15, characters.Count);
+        Assert.Equal(new[] { "天", "地", "人", "你", "一" }, characters.GetRange(0, 5).ConvertAll(x => x.label.text));
+        Assert.Equal("yī", characters[4].spellLabel.text);
+        Assert.Equal("小学生字表-未学", characters[0].background.spriteName);
+        Assert.Equal("小学生字表-在学", characters[4].background.spriteName);
+        Click(dict.Find("Window/NextButton"));
+        Assert.Equal("2/2", Text(dict, "Window/Page"));
+        Assert.Equal("水", dict.GetComponentInChildren<DictCharacterButtonContral>().label.text);
+        Boot.NoErrors();
+    }
+
     [Fact]
     public void LessonsShowTheirStateAndStarsSixAPage()
     {
@@ -121,6 +189,8 @@ public class JuniorTests
         Boot.Until(() => StandIn.LoadedScene == GlobalStaticParameter.SCENE_STUDY_CARD, "the study scene");
         DayContent lesson = (DayContent)GlobalParameterDict.getValue(GlobalStaticParameter.GLOBAL_PARAMER_NOWDAY);
         Assert.Equal(new[] { "一", "二", "三", "上", "下" }, lesson.TodayTask.ConvertAll(x => x.Source));
+        Assert.Equal("我有一个苹果。", lesson.TodayTask[0].Sentence.Text); // the whole record, as a day's
+        StandIn.Frames(30);
         Boot.NoErrors();
     }
 }
