@@ -6,7 +6,7 @@ using Xunit;
 
 public class CourseTests
 {
-    static StudentInfoManager Info
+    internal static StudentInfoManager Info
     {
         get { return Boot.Manager<StudentInfoManager>(GlobalStaticParameter.GLOBAL_GAMEOBJECT_STUDENTINFO); }
     }
@@ -16,14 +16,14 @@ public class CourseTests
         get { return Boot.Manager<ScenesManager>(GlobalStaticParameter.GLOBAL_GAMEOBJECT_SCENES); }
     }
 
-    static void Click(Transform at)
+    internal static void Click(Transform at)
     {
         Assert.True(at != null, "nothing to click");
         at.gameObject.SendMessage("OnClick");
     }
 
     /// <summary>A new student, registered through the login window, in the main scene.</summary>
-    static string MainScene()
+    internal static string MainScene()
     {
         Boot.App();
         LoginWindowContral login = Info.ShowLoginWindow().GetComponent<LoginWindowContral>();

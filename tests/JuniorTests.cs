@@ -3,32 +3,10 @@
 using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
+using static CourseTests;
 
 public class JuniorTests
 {
-    static StudentInfoManager Info
-    {
-        get { return Boot.Manager<StudentInfoManager>(GlobalStaticParameter.GLOBAL_GAMEOBJECT_STUDENTINFO); }
-    }
-
-    static void Click(Transform at)
-    {
-        Assert.True(at != null, "nothing to click");
-        at.gameObject.SendMessage("OnClick");
-    }
-
-    /// <summary>A new student, registered through the login window, in the main scene.</summary>
-    static string MainScene()
-    {
-        Boot.App();
-        LoginWindowContral login = Info.ShowLoginWindow().GetComponent<LoginWindowContral>();
-        Click(login.transform.Find("Window/Form/RegisterButton"));
-        Boot.Until(() => Info.IsLoginWithOutLogin, "the registration");
-        Application.LoadLevel(GlobalStaticParameter.SCENE_MAIN);
-        StandIn.Frames(5);
-        return Info.Student.Sid;
-    }
-
     /// <summary>The session as the login leaves it for a student on the given book and lesson.</summary>
     static void Reached(string bid, string lesson)
     {
