@@ -1,5 +1,5 @@
 // Host example: the textbook ("junior") course's prefabs: the lesson list with its book button, the lesson item,
-// the book selection (opened inside the list, which its save refreshes).
+// the book's dictionary and the book selection (opened inside the list, which its save refreshes).
 using System.Collections.Generic;
 using UnityEngine;
 
