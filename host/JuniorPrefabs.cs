@@ -51,13 +51,7 @@ public static partial class GamePrefabs
         dict.preButton = Button(body, "PreButton", dict, "PrePage").gameObject;
         dict.nextButton = Button(body, "NextButton", dict, "NextPage").gameObject;
         Button(body, "CloseButton", window, "Close");
-        dict.itemPrefab = StandIn.NewPrefab("DictCharacterButton");
-        DictCharacterButtonContral item = dict.itemPrefab.AddComponent<DictCharacterButtonContral>();
-        item.background = dict.itemPrefab.AddComponent<UISprite>();
-        item.label = Label(dict.itemPrefab, "Label");
-        item.spellLabel = Label(dict.itemPrefab, "Spell");
-        item.lockObj = StandIn.NewChild(dict.itemPrefab, "Lock");
-        item.showObject = Child<ShowObject>(dict.itemPrefab, "Content");
+        dict.itemPrefab = DictWindow().GetComponent<DictWindowContral>().itemPrefab; // the common dictionary's character
         return go;
     }
 
