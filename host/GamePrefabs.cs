@@ -3,7 +3,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-public static class GamePrefabs
+public static partial class GamePrefabs
 {
     public const string GlobalPath = "Prefabs/GlobalPrefabs/";
 

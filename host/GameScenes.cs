@@ -102,6 +102,7 @@ public static class GameScenes
         ShowObject progress = Entry(camera, "ProgressButton", "学习报告", GamePrefabs.ProgressWindow());
         Entry(camera, "DictButton", "字典", GamePrefabs.DictWindow());
         Entry(camera, "DIYReviewButton", "自选复习", GamePrefabs.DIYReviewWindow());
+        Entry(camera, "JuniorButton", "课本同步", GamePrefabs.JuniorDayListWindow());
         dayContent.buttonList.Add(start.gameObject);
         dayContent.buttonList.Add(progress.gameObject);
         Entry(camera, "MiniGameButton", "趣味游戏", GamePrefabs.MiniGameListWindow());

@@ -1,5 +1,6 @@
 // The project's own static helpers for its content (mini-game names and abilities, local files of downloaded resources,
 // product URLs, names).
+using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 
@@ -56,6 +57,36 @@ public static class SZUtil
 			default:
 				return AbilityValueObject.AbilityValueType.观察力;
 		}
+	}
+
+	/// <summary>
+	/// 教材目录：书目id即DictCharacter、BookLesson中的Bid（1为常用字字典，不在其中）
+	/// </summary>
+	static readonly string[] bookNames = { "人教版一年级上册", "人教版一年级下册", "苏教版一年级上册", "苏教版一年级下册" };
+
+	public static List<Book> GetBookList()
+	{
+		List<Book> list = new List<Book>();
+		for (int i = 0; i < bookNames.Length; i++)
+		{
+			Book book = new Book();
+			book.Id = i + 2;
+			book.Name = bookNames[i];
+			list.Add(book);
+		}
+		return list;
+	}
+
+	public static Book GetBook(string bid)
+	{
+		foreach (Book book in GetBookList())
+		{
+			if (book.Id.ToString() == bid)
+			{
+				return book;
+			}
+		}
+		return null;
 	}
 
 	/// <summary>

@@ -1,6 +1,6 @@
 // Starts a study of a day: asks the server for the day's content (getDayContent), keeps it as the current day
 // (GLOBAL_PARAMER_NOWDAY) and loads the study scene of that kind. Charged days (>2) need VIP. A review of chosen
-// characters (getCharacter for each) becomes a day of its own in the same way.
+// characters (getCharacter for each), or of a textbook lesson's characters, becomes a day of its own in the same way.
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
@@ -87,6 +87,19 @@ public class StudyButtonContral : GlobalBase
 	public void StudyGame(string sid, string dayId)
 	{
 		StartStudy(sid, dayId, GlobalStaticParameter.SCENE_INTELLECT_GAME);
+	}
+
+	/// <summary>
+	/// 学习课本的一课：这一课的生字（本地字典）如自选复习一样逐个取得后作为学习场景的字
+	/// </summary>
+	public void StartStudyByLesson()
+	{
+		List<string> cids = new List<string>();
+		foreach (Character character in getDBManager().QueryCharacterByLesson(lesson))
+		{
+			cids.Add(character.Id);
+		}
+		StartReviewStudy(string.Join(",", cids.ToArray()));
 	}
 
 	/// <summary>

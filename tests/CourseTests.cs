@@ -7,7 +7,7 @@ using Xunit;
 
 public class CourseTests
 {
-    static StudentInfoManager Info
+    internal static StudentInfoManager Info
     {
         get { return Boot.Manager<StudentInfoManager>(GlobalStaticParameter.GLOBAL_GAMEOBJECT_STUDENTINFO); }
     }
@@ -17,7 +17,7 @@ public class CourseTests
         get { return Boot.Manager<ScenesManager>(GlobalStaticParameter.GLOBAL_GAMEOBJECT_SCENES); }
     }
 
-    static void Click(Transform at)
+    internal static void Click(Transform at)
     {
         Assert.True(at != null, "nothing to click");
         at.gameObject.SendMessage("OnClick");
