@@ -13,7 +13,8 @@ public class DownLoadBase : GlobalBase {
 		poemRecord,
 		poem,
 		character,
-		read
+		read,
+		game
 	}
 
 	public bool isDownloading;
@@ -214,10 +215,17 @@ public class DownLoadBase : GlobalBase {
 				AddUrl(urls, read.Url, read.Version, "2");
 			}
 		}
+		if (data.Games != null)
+		{
+			foreach (MiniGame game in data.Games)
+			{
+				AddUrl(urls, SZUtil.getIntellectGameUrl(game), 1, "3");
+			}
+		}
 		DBManager db = getDBManager();
 		foreach (DownloadUrl url in urls)
 		{
-			DownloadType type = url.SourceType == "1" ? DownloadType.character : DownloadType.read;
+			DownloadType type = url.SourceType == "1" ? DownloadType.character : url.SourceType == "3" ? DownloadType.game : DownloadType.read;
 			if (db.checkIsDownload(url.Url, type, url.Version))
 			{
 				continue;
@@ -505,8 +513,9 @@ public class DownLoadBase : GlobalBase {
 	public IEnumerator LoadMiniGameCoroutine(MiniGame game, GameObject target, string callback)
 	{
 		string url = SZUtil.getIntellectGameUrl(game);
+		string path = getDBManager().getAssetPath(url);
 		isLoading = true;
-		WWW www = new WWW(url);
+		WWW www = new WWW(path != string.Empty && File.Exists(path) ? "file://" + path : url);
 		yield return www;
 		isLoading = false;
 		if (www.error != null)

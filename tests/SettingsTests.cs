@@ -68,16 +68,17 @@ public class SettingsTests
         Assert.Equal("一周", Text(caches, "Time1"));
         Click(caches, "DownloadButton");
         Boot.Until(() => Text(caches, "Tip") == "缓存完毕" && caches.transform.Find("Tip").gameObject.activeSelf, "the caching");
-        // the week's 7 days: 24 characters with their main, associate, write and situation bundles, and 7 reads.
-        Assert.Equal(103, Logs().Count);
+        // the week's 7 days: 24 characters with their main, associate, write and situation bundles, 7 reads, 6 mini games.
+        Assert.Equal(109, Logs().Count);
         Assert.True(File.Exists(Path.Combine(CacheFolder, "character", "character_1_si")));
+        Assert.True(File.Exists(Path.Combine(CacheFolder, "game", "Connection")));
         Dictionary<string, System.DateTime> written = Directory.GetFiles(CacheFolder, "*", SearchOption.AllDirectories)
             .ToDictionary(f => f, File.GetLastWriteTimeUtc);
 
         Click(caches, "DownloadButton");
         Assert.False(caches.transform.Find("Tip").gameObject.activeSelf);
         Boot.Until(() => caches.transform.Find("Tip").gameObject.activeSelf, "the second caching");
-        Assert.Equal(103, Logs().Count);
+        Assert.Equal(109, Logs().Count);
         Assert.All(written, f => Assert.Equal(f.Value, File.GetLastWriteTimeUtc(f.Key)));
 
         Click(window, "Caches/ClearButton");
@@ -91,7 +92,7 @@ public class SettingsTests
         int stopped = Logs().Count;
         StandIn.Frames(60);
         Assert.Equal(stopped, Logs().Count);
-        Assert.True(Logs().Count < 103);
+        Assert.True(Logs().Count < 109);
         Assert.False(caches.transform.Find("Tip").gameObject.activeSelf);
         Assert.True(caches.transform.Find("DownloadButton").gameObject.activeSelf);
         Boot.NoErrors();

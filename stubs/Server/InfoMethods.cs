@@ -46,7 +46,7 @@ namespace Server
             {
                 Characters = characters,
                 SiCharacters = characters,
-                Games = new List<object>(),
+                Games = days.SelectMany(d => DayGames(d.DayId)).ToList(),
                 Reads = days.Select(d => new DownloadUrl
                     { Id = d.DayId, SourceType = "1", RefId = d.DayId, Url = "{base}/files/read_" + d.DayId + ".unity3d", Version = 1 }).ToList(),
             });
@@ -115,7 +115,7 @@ namespace Server
     {
         public List<Character> Characters { get; set; }
         public List<Character> SiCharacters { get; set; }
-        public List<object> Games { get; set; }
+        public List<MiniGame> Games { get; set; }
         public List<DownloadUrl> Reads { get; set; }
     }
 }
