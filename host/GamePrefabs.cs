@@ -1011,6 +1011,9 @@ public static partial class GamePrefabs
             Study(button.gameObject, types[i]);
             button.gameObject.AddComponent<UIButton>().onClick.Add(new EventDelegate(button, buttons[i, 1]));
         }
+        content.showDownload = Child<ShowObject>(go, "ShowDownload");
+        content.showDownload.showPrefab = DownloadCachesWindow();
+        Button(window.window, "DownWeekButton", content, "DownWeek");
         Button(window.window, "CloseButton", window, "Close");
         return go;
     }

@@ -178,6 +178,12 @@ public class CourseTests
         StandIn.Frames(3);
         DayContentWindowContral window = Boot.Find<DayContentWindowContral>();
         Assert.Equal("第1课", window.title.text);
+        Click(window.transform.Find("Window/DownWeekButton"));      // the week from this day, in the caches window
+        DownloadCachesWindowContral caches = Boot.Find<DownloadCachesWindowContral>();
+        Assert.Equal("1", caches.dayId);
+        Click(caches.transform.Find("Window/DownloadButton"));
+        Boot.Until(() => caches.tipLabel.activeSelf, "the week's caching");
+        Click(caches.transform.Find("Window/CloseButton"));
         string[] buttons = { "CardButton", "AssociateButton", "SituationButton", "WriteButton", "GameButton", "MiniGameButton" };
         string[] scenes = { GlobalStaticParameter.SCENE_STUDY_CARD, GlobalStaticParameter.SCENE_ASSOCIATE_CARD, GlobalStaticParameter.SCENE_SITUATION_CARD,
             GlobalStaticParameter.SCENE_STRUCTURE_CARD, GlobalStaticParameter.SCENE_GAME, GlobalStaticParameter.SCENE_INTELLECT_GAME };
