@@ -3,31 +3,10 @@ using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 using Xunit;
+using static Boot;
 
 public class AccountTests
 {
-    static StudentInfoManager Info
-    {
-        get { return Boot.Manager<StudentInfoManager>(GlobalStaticParameter.GLOBAL_GAMEOBJECT_STUDENTINFO); }
-    }
-
-    static void Click(GameObject root, string path)
-    {
-        Transform at = root.transform.Find(path);
-        Assert.True(at != null, "no " + path);
-        at.gameObject.SendMessage("OnClick");
-    }
-
-    static void Type(GameObject root, string path, string text)
-    {
-        root.transform.Find(path).GetComponent<UIInput>().value = text;
-    }
-
-    static string Text(GameObject root, string path)
-    {
-        return root.transform.Find(path).GetComponent<UILabel>().text;
-    }
-
     static LoginWindowContral OpenLogin()
     {
         return Info.ShowLoginWindow().GetComponent<LoginWindowContral>();

@@ -62,6 +62,28 @@ public static class Boot
         return found.Length == 0 ? null : (T)found[0];
     }
 
+    public static StudentInfoManager Info
+    {
+        get { return Manager<StudentInfoManager>(GlobalStaticParameter.GLOBAL_GAMEOBJECT_STUDENTINFO); }
+    }
+
+    public static void Click(GameObject root, string path)
+    {
+        Transform at = root.transform.Find(path);
+        Assert.True(at != null, "no " + path);
+        at.gameObject.SendMessage("OnClick");
+    }
+
+    public static void Type(GameObject root, string path, string text)
+    {
+        root.transform.Find(path).GetComponent<UIInput>().value = text;
+    }
+
+    public static string Text(GameObject root, string path)
+    {
+        return root.transform.Find(path).GetComponent<UILabel>().text;
+    }
+
     public static GameObject Camera
     {
         get { return GameObject.FindGameObjectWithTag("MainCamera"); }

@@ -4,14 +4,10 @@ using System.Linq;
 using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
+using static Boot;
 
 public class CourseTests
 {
-    internal static StudentInfoManager Info
-    {
-        get { return Boot.Manager<StudentInfoManager>(GlobalStaticParameter.GLOBAL_GAMEOBJECT_STUDENTINFO); }
-    }
-
     static ScenesManager Scenes
     {
         get { return Boot.Manager<ScenesManager>(GlobalStaticParameter.GLOBAL_GAMEOBJECT_SCENES); }

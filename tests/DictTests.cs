@@ -4,14 +4,10 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Boot;
 
 public class DictTests
 {
-    static StudentInfoManager Info
-    {
-        get { return Boot.Manager<StudentInfoManager>(GlobalStaticParameter.GLOBAL_GAMEOBJECT_STUDENTINFO); }
-    }
-
     static void Click(Component at)
     {
         at.gameObject.SendMessage("OnClick");

@@ -3,6 +3,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
+using static Boot;
 using static CourseTests;
 
 public class JuniorTests

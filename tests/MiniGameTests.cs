@@ -3,14 +3,10 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Boot;
 
 public class MiniGameTests
 {
-    static StudentInfoManager Info
-    {
-        get { return Boot.Manager<StudentInfoManager>(GlobalStaticParameter.GLOBAL_GAMEOBJECT_STUDENTINFO); }
-    }
-
     static void Click(Component item)
     {
         item.gameObject.SendMessage("OnClick");

@@ -4,14 +4,10 @@ using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 using Xunit;
+using static Boot;
 
 public class PoemTests : IDisposable
 {
-    static StudentInfoManager Info
-    {
-        get { return Boot.Manager<StudentInfoManager>(GlobalStaticParameter.GLOBAL_GAMEOBJECT_STUDENTINFO); }
-    }
-
     static GameObject Window
     {
         get { return Boot.Camera.transform.Find("PoemListWindow(Clone)/Window").gameObject; }

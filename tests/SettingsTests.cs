@@ -4,21 +4,10 @@ using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Boot;
 
 public class SettingsTests
 {
-    static void Click(GameObject root, string path)
-    {
-        Transform at = root.transform.Find(path);
-        Assert.True(at != null, "no " + path);
-        at.gameObject.SendMessage("OnClick");
-    }
-
-    static string Text(GameObject root, string path)
-    {
-        return root.transform.Find(path).GetComponent<UILabel>().text;
-    }
-
     static GameObject Main()
     {
         Application.LoadLevel(GlobalStaticParameter.SCENE_MAIN);

@@ -3,29 +3,13 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Boot;
 
 public class StatisticsTests
 {
-    static StudentInfoManager Info
-    {
-        get { return Boot.Manager<StudentInfoManager>(GlobalStaticParameter.GLOBAL_GAMEOBJECT_STUDENTINFO); }
-    }
-
     static StudentStatisticsManager Stats
     {
         get { return Boot.Manager<StudentStatisticsManager>(GlobalStaticParameter.GLOBAL_GAMEOBJECT_STATISTICSMANAGER); }
-    }
-
-    static void Click(GameObject root, string path)
-    {
-        Transform at = root.transform.Find(path);
-        Assert.True(at != null, "no " + path);
-        at.gameObject.SendMessage("OnClick");
-    }
-
-    static string Text(GameObject root, string path)
-    {
-        return root.transform.Find(path).GetComponent<UILabel>().text;
     }
 
     /// <summary>A new student, registered through the login window and logged in.</summary>

@@ -5,21 +5,10 @@ using System.Linq;
 using System.Runtime.Serialization.Formatters.Binary;
 using UnityEngine;
 using Xunit;
+using static Boot;
 
 public class StructureTests
 {
-    static StudentInfoManager Info
-    {
-        get { return Boot.Manager<StudentInfoManager>(GlobalStaticParameter.GLOBAL_GAMEOBJECT_STUDENTINFO); }
-    }
-
-    static void Click(GameObject root, string path)
-    {
-        Transform at = root.transform.Find(path);
-        Assert.True(at != null, "no " + path);
-        at.gameObject.SendMessage("OnClick");
-    }
-
     static List<WriteData> Saved()
     {
         return Boot.Manager<SimpleSQL.SimpleSQLManager>(GlobalStaticParameter.GLOBAL_GAMEOBJECT_DBMANAGER)
