@@ -27,7 +27,7 @@ public static partial class GamePrefabs
         Register("Prefabs/Windows/PressToConfirmWindow", PressToConfirmWindow());
         Register("Prefabs/Games/items/rightMark", RightMark());
         Register("Prefabs/Windows/AnswerToConfirm", AnswerToConfirmWindow());
-        Register("Prefabs/Windows/DialogWindow/VIPOnlyWindow", VIPOnlyWindow());
+        Register("Prefabs/Windows/DialogWindow/VIPOnlyWindow", Notice("VIPOnlyWindow", "此功能仅限VIP会员使用"));
         for (int i = 1; i <= 7; i++)
         {
             // the product details that the server replacement names (engine content: a plain object each)
@@ -428,15 +428,6 @@ public static partial class GamePrefabs
         answer.answerInput = Child<UIInput>(answer.window, "Answer");
         answer.tipsLabel = Label(answer.window, "Tips");
         Button(answer.window, "ConfirmButton", answer, "CheckAnswer");
-        return go;
-    }
-
-    static GameObject VIPOnlyWindow()
-    {
-        WindowBase window;
-        GameObject go = Window("VIPOnlyWindow", out window);
-        Label(window.window, "Message", "此功能仅限VIP会员使用");
-        Button(window.window, "CloseButton", window, "Close");
         return go;
     }
 
