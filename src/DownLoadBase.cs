@@ -512,21 +512,6 @@ public class DownLoadBase : GlobalBase {
 	/// </summary>
 	public IEnumerator LoadMiniGameCoroutine(MiniGame game, GameObject target, string callback)
 	{
-		string url = SZUtil.getIntellectGameUrl(game);
-		string path = getDBManager().getAssetPath(url);
-		isLoading = true;
-		WWW www = new WWW(path != string.Empty && File.Exists(path) ? "file://" + path : url);
-		yield return www;
-		isLoading = false;
-		if (www.error != null)
-		{
-			Debug.Log(url + " " + www.error);
-			yield break;
-		}
-		getAssetBundleManager().addAssetBundle(url, www.assetBundle);
-		if (target != null)
-		{
-			target.SendMessage(callback, SendMessageOptions.DontRequireReceiver);
-		}
+		return LoadAssetbundleByUrlCoroutine(SZUtil.getIntellectGameUrl(game), target, callback);
 	}
 }
