@@ -52,7 +52,8 @@ public class CharacterAssociateStudyWindowContral : InitDataBase {
 	
 	void OnEnable()
 	{
-		Init();
+		if(window==null)
+			Init();
 	}
 	
 	private void Init()

@@ -66,7 +66,8 @@ public class CharacterCardStudyWindowContral : InitDataBase {
 	}
 	
 	void OnEnable(){
-		Init();
+		if(cardWindow == null)
+			Init();
 	}
 	
 	void Init(){

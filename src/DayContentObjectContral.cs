@@ -111,6 +111,7 @@ public class DayContentObjectContral : MonoBehaviour
 		GlobalParameterDict.getGameObjectValue (GlobalStaticParameter.GLOBAL_GAMEOBJECT_MISSION).GetComponent<MissionManager> ().UpdateMission (MissionManager.Type.day, new string[] { nowDay.DayId });
 		
 		GlobalParameterDict.setValue ("PinyinStudied", null);
+		GlobalParameterDict.setValue ("CharacterStudied", null);
 		
 		GlobalParameterDict.setValue (GlobalStaticParameter.GLOBAL_PARAMER_NOWDAY, null);
 	}

@@ -29,6 +29,20 @@ public class DownLoadBase : GlobalBase {
 		StopAllCoroutines();
 		isDownloading = false;
 		isLoading = false;
+		ShowLoading(false);
+	}
+
+	/// <summary>
+	/// 要求显示loading的下载：下载中显示全局的加载界面，结束或失败时隐藏
+	/// </summary>
+	void ShowLoading(bool show)
+	{
+		GameObject loading = GlobalParameterDict.getGameObjectValue(GlobalStaticParameter.GLOBAL_GAMEOBJECT_LOADING);
+		if (loading != null && (isShowLoading || !show))
+		{
+			loading.GetComponent<LoadingObjContral>().target = gameObject;
+			loading.GetComponent<LoadingObjContral>().IsLoading = show;
+		}
 	}
 
 	/// <summary>
@@ -76,6 +90,7 @@ public class DownLoadBase : GlobalBase {
 	{
 		this.isShowLoading = isShowLoading;
 		isDownloading = true;
+		ShowLoading(true);
 		DBManager db = getDBManager();
 		foreach (DownloadUrl url in urls)
 		{
@@ -90,6 +105,7 @@ public class DownLoadBase : GlobalBase {
 			{
 				Debug.Log(url.Url + " " + www.error);
 				isDownloading = false;
+				ShowLoading(false);
 				ShowError(www.error);
 				yield break;
 			}
@@ -105,6 +121,7 @@ public class DownLoadBase : GlobalBase {
 			}
 		}
 		isDownloading = false;
+		ShowLoading(false);
 		if (target != null)
 		{
 			target.SendMessage(callback, SendMessageOptions.DontRequireReceiver);
@@ -191,6 +208,7 @@ public class DownLoadBase : GlobalBase {
 	{
 		this.isShowLoading = isShowLoading;
 		isDownloading = true;
+		ShowLoading(true);
 		List<DownloadUrl> urls = new List<DownloadUrl>();
 		if (data.Characters != null)
 		{
@@ -246,6 +264,7 @@ public class DownLoadBase : GlobalBase {
 			}
 		}
 		isDownloading = false;
+		ShowLoading(false);
 		if (target != null)
 		{
 			target.SendMessage(callback, SendMessageOptions.DontRequireReceiver);
@@ -360,7 +379,9 @@ public class DownLoadBase : GlobalBase {
 	public IEnumerator DownloadCharacterVoiceCoroutine(Character character, GameObject target, string callback, bool isShowLoading)
 	{
 		this.isShowLoading = isShowLoading;
+		ShowLoading(true);
 		yield return StartCoroutine(DownloadBundleCoroutine(SZUtil.getCharacterVoiceUrl(character), character.AssetBundleVersion));
+		ShowLoading(false);
 		Callback(target, callback);
 	}
 
@@ -399,10 +420,12 @@ public class DownLoadBase : GlobalBase {
 	IEnumerator DownloadUrlsCoroutine(List<DownloadUrl> urls, GameObject target, string callback, bool isShowLoading)
 	{
 		this.isShowLoading = isShowLoading;
+		ShowLoading(true);
 		foreach (DownloadUrl url in urls)
 		{
 			yield return StartCoroutine(DownloadBundleCoroutine(url.Url, url.Version));
 		}
+		ShowLoading(false);
 		Callback(target, callback);
 	}
 

@@ -226,6 +226,14 @@ public class CourseTests
         // the statistics were cleared here and reached the server once: the next start brings them back
         Assert.Empty((System.Collections.Hashtable)typeof(StudentStatisticsManager)
             .GetField("characterStatisticsTable", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(statistics));
+
+        // the mark was spent on day 1: Escape from day 2's study leaves day 2 today
+        Click(OpenDayList()[1].transform);
+        Boot.Until(() => Scenes.nowScenesName == GlobalStaticParameter.SCENE_STUDY_CARD, "day 2's study");
+        StandIn.PressKey(KeyCode.Escape);
+        main = null;
+        Boot.Until(() => (main = Boot.Find<DayContentObjectContral>()) != null && main.dayContent != null && main.dayContent.DayId == "2", "day 2's content");
+        Assert.Equal("2", Info.StudyTask.DayId);     // the day's content is asked for after the update would have been
         Restart();
         Assert.Equal(1, Query((remote, go) => remote.QueryCharacterStatistcs(sid, "2", go, "Update")).StudyCount);
         Boot.NoErrors();

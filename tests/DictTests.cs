@@ -85,6 +85,7 @@ public class DictTests
         Click(Items<DictCharacterButtonContral>(dict.grid)[1]);
         DictCharacterContentWindowContral content = Content<DictCharacterContentWindowContral>(dict);
         Assert.Equal("二", Content<CharacterCardWindowContral>(content).characterCard.ziLabel.text);
+        Assert.Equal(0, Boot.Manager<UIPanel>(GlobalStaticParameter.GLOBAL_GAMEOBJECT_LOADING).alpha);   // the loading overlay is gone
         Assert.True(music.audioSource.mute);
         Click(Tab(content, "Associate"));
         Assert.Equal("二", Content<CharacterAssociateWindowContral>(content).characterCard.ziLabel.text);

@@ -200,12 +200,14 @@ public class StudyTests
     public void WholeSceneGoesThroughItsStepsAndReturnsWithTheDayStudied()
     {
         ProcessContralBase process = Study(StudyButtonContral.StudyType.Card);
+        Boot.Until(() => Boot.Find<CharacterCardWindowContral>().Character != null, "the first character");
         Assert.False(process.preButton.activeSelf);
         process.nextButton.SendMessage("OnClick");
         Assert.True(process.steps[1].gameObject.activeSelf);
         process.preButton.SendMessage("OnClick");
         Assert.True(process.steps[0].gameObject.activeSelf);
         Assert.False(process.steps[1].gameObject.activeSelf);
+        Assert.Equal("一", Boot.Find<CharacterCardWindowContral>().characterCard.ziLabel.text);   // the card step as it was
         process.nextButton.SendMessage("OnClick");
         Boot.Until(() => process.nextButton.activeSelf, "the read step");
         process.nextButton.SendMessage("OnClick");
