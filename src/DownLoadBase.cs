@@ -183,6 +183,8 @@ public class DownLoadBase : GlobalBase {
 	/// </summary>
 	public IEnumerator LoadAssetbundleByUrlCoroutine(string url, GameObject target, string callback)
 	{
+		// 已加载的也在下一帧才回调：调用方（小游戏的OnEnable）先完成自己的初始化
+		yield return null;
 		AssetBundleManager manager = getAssetBundleManager();
 		if (manager.getAssetBundle(url) == null)
 		{

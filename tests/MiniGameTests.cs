@@ -299,6 +299,21 @@ public class MiniGameTests
         Click(Scores(game).scoreWindow.transform.Find("NextButton"));
     }
 
+    /// <summary>From the main scene: the day list, then the first day's games.</summary>
+    static void PlayDayOne()
+    {
+        Click(Boot.Camera.transform.Find("MiniGameButton"));
+        MiniGameListWindowControl list = null;
+        Boot.Until(() => (list = Boot.Find<MiniGameListWindowControl>()) != null && list.grid.transform.childCount > 0, "the day list");
+        Click(Days(list)[0]);
+        ConnectionMainContral connection = null;
+        Boot.Until(() => (connection = Boot.Find<ConnectionMainContral>()) != null, "the first game");
+        PlayThrough(connection, SolveConnection);
+        PlayThrough(Boot.Find<DailySortMainContral>(), SolveDailySort);
+        PlayThrough(Boot.Find<DescriptionCorrespondenceMainContral>(), SolveDescription);
+        Boot.Until(() => Boot.Camera != null && Boot.Camera.transform.Find("MiniGameButton") != null, "the main scene");
+    }
+
     [Fact]
     public void TheDaysGamesRunInTurnAndTheirStatisticsAreSent()
     {
@@ -321,6 +336,10 @@ public class MiniGameTests
         Assert.Equal(new[] { 3, 2, 2 }, new[] { "Connection", "DailySort", "DescriptionCorrespondence" }.Select(x => totals[x].AnswerCount));
         Assert.True(totals.Values.All(x => x.RightCount == 2 && x.GameCount == 1 && x.GameTime > 0));
         Boot.Until(() => Boot.Camera != null && Boot.Camera.transform.Find("MiniGameButton") != null, "the main scene");
+
+        // The same day again in the same session: its bundles are already loaded.
+        PlayDayOne();
+        Boot.Until(() => Boot.Server.AbilityTotals(Info.Student.Sid)["Connection"].GameCount == 2, "the second statistics");
         Boot.NoErrors();
     }
 }
