@@ -1834,21 +1834,13 @@ public class RemoteDataManager : GlobalBase
         }
         else
         {
-            if (!checkOnce)
-            {
-                checkOnce = true;
-                remoteCallbackTarget = target;
-                remoteCallbaclFunction = function;
-                Hashtable ht = new Hashtable();
-                ht.Add("method", "getCharacterStatistics");
-                ht.Add("callBack", "QueryCharacterStatistcsRemoteCallBack");
-                ht.Add("sid", sid);
-                dataRequestAPIImp.PostToServer<CharacterStatisticsRemote>(gameObject, ht, DataRequestBase.ServerType.API, true, null);
-            }
-            else
-            {
-                throw new UnityException(GlobalStaticParameter.DB_NO_RECORD);
-            }
+            remoteCallbackTarget = target;
+            remoteCallbaclFunction = function;
+            Hashtable ht = new Hashtable();
+            ht.Add("method", "getCharacterStatistics");
+            ht.Add("callBack", "QueryCharacterStatistcsRemoteCallBack");
+            ht.Add("sid", sid);
+            dataRequestAPIImp.PostToServer<CharacterStatisticsRemote>(gameObject, ht, DataRequestBase.ServerType.API, true, null);
             return null;
 
 

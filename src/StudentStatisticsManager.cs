@@ -60,6 +60,7 @@ public class StudentStatisticsManager : GlobalBase {
 		ServerMessage message = ret["message"] as ServerMessage;
 		if(message.Code.Equals("1")){
 			this.characterStatisticsTable.Clear();
+			getStudentInfoManager().CharacterStatisticsTimeStamp = null;
 		}else{
 			return;
 		}
@@ -97,6 +98,7 @@ public class StudentStatisticsManager : GlobalBase {
 		ServerMessage message = ret["message"] as ServerMessage;
 		if(message.Code.Equals("1")){
 			ClearAbilityStatistics();
+			getStudentInfoManager().AbilityStatisticsTimeStamp = null;
 		}else{
 			return;
 		}

@@ -243,15 +243,17 @@ public class CourseTests
     public void ProgressShowsLearnedTodayMasteredAndThePagedProficiencyBothWays()
     {
         MainScene();
+        Click(Boot.Camera.transform.Find("ProgressButton"));       // opened before any statistics: their timestamp is kept
+        Boot.Until(() => Boot.Find<masteryCharacterShow>() != null && Boot.Find<masteryCharacterShow>().showLabel.text == "", "the empty progress");
+        Click(Boot.Camera.transform.Find("ProgressWindow(Clone)/Window/CloseButton"));
         StudentStatisticsManager statistics = Boot.Manager<StudentStatisticsManager>(GlobalStaticParameter.GLOBAL_GAMEOBJECT_STATISTICSMANAGER);
         Character ren = new Character { Id = "5" };
         for (int i = 0; i < 10; i++) statistics.AddCharacterStatistics(StudentStatisticsManager.CharacterCountType.studyCount, ren, 0);
         statistics.AddCharacterStatistics(StudentStatisticsManager.CharacterCountType.answerCount, ren, 1);
         statistics.AddCharacterStatistics(StudentStatisticsManager.CharacterCountType.rightCount, ren, 1);
         foreach (string day in new[] { "1", "2", "3", "4", "5" }) FinishDay(day);
-        Restart();
 
-        Click(Boot.Camera.transform.Find("ProgressButton"));
+        Click(Boot.Camera.transform.Find("ProgressButton"));        // in the same session: the statistics saved since the login
         Transform window = Boot.Camera.transform.Find("ProgressWindow(Clone)/Window");
         Boot.Until(() => window.Find("Mastery/Label").GetComponent<UILabel>().text == "人", "the mastered characters");
         Assert.Equal("18", window.Find("Learned/Label").GetComponent<UILabel>().text);

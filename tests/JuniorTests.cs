@@ -149,6 +149,44 @@ public class JuniorTests
     }
 
     [Fact]
+    public void AStudiedLessonMovesTheBookOnAtTheNextLogin()
+    {
+        MainScene();
+        Transform list = OpenList();
+        Click(list.Find("BookSelectWindow(Clone)/Window/SubmitButton"));      // book 2, checked first
+        Boot.Until(() => Text(list, "Window/Page") == "1/2", "the lessons of book 2");
+        StandIn.Frames(20);
+        Click(Lessons(list)[0].transform);
+        ProcessContralBase process = null;
+        Boot.Until(() => (process = Boot.Find<ProcessContralBase>()) != null && process.nowStep >= 0, "the study scene");
+        CharacterCardWindowContral card = Boot.Find<CharacterCardWindowContral>();
+        foreach (CharacterStudyButtonContral button in process.steps[0].GetComponentsInChildren<CharacterStudyButtonContral>())
+        {
+            Click(button.transform);
+            Boot.Until(() => card.Character == button.Data && card.phraseGrid.sentenceButton.sentenceLabel.gameObject.activeSelf, button.Data.Source);
+        }
+        Click(process.nextButton.transform);
+        Boot.Until(() => process.nextButton.activeSelf, "the read step");
+        Click(process.nextButton.transform);
+        SentenceGameWindowContral game = StudyTests.Game(process);
+        while (!process.scoresContral.scoreWindow.activeSelf) StudyTests.AnswerRight(game);
+        Click(process.scoresContral.scoreWindow.transform.Find("FinishButton"));
+        StudentStatisticsManager statistics = Boot.Manager<StudentStatisticsManager>(GlobalStaticParameter.GLOBAL_GAMEOBJECT_STATISTICSMANAGER);
+        Boot.Until(() => StandIn.LoadedScene == GlobalStaticParameter.SCENE_MAIN && !statistics.dataRequestAPIImp.IsRequesting, "the saved statistics");
+        Restart();
+
+        list = OpenList();
+        Assert.Equal(new[] { "已经", "正在" }, Lessons(list).GetRange(0, 2).ConvertAll(x => x.background.spriteName.Replace("常用字课堂列表-", "").Replace("背景", "")));
+        Click(list.Find("Window/DictButton"));
+        StandIn.Frames(20);
+        Click(list.Find("JuniorDictWindow(Clone)").GetComponentsInChildren<DictCharacterButtonContral>()[1].transform);     // 地
+        CharacterCardWindowContral dictCard = null;
+        Boot.Until(() => (dictCard = list.GetComponentInChildren<CharacterCardWindowContral>()) != null && dictCard.Character != null, "地's card");
+        Assert.Equal("地上", dictCard.Character.Phrase.Text);
+        Boot.NoErrors();
+    }
+
+    [Fact]
     public void TodaysLessonStartsTheStudyWithItsCharacters()
     {
         MainScene();

@@ -107,7 +107,8 @@ public class StatisticsTests
         Assert.Equal("4", Text(window, "Summary/Count"));
         string[] recent = Text(window, "Summary/Recent").Split('、');
         Assert.Equal(3, recent.Length);
-        Assert.Subset(new HashSet<string> { "连一连", "排序", "找不同", "找相同" }, new HashSet<string>(recent));
+        Assert.Equal(new HashSet<string> { "找不同", "找相同" }, new HashSet<string>(recent.Take(2)));   // the last played first
+        Assert.Contains(recent[2], new[] { "连一连", "排序" });
         Boot.NoErrors();
     }
 

@@ -144,7 +144,7 @@ public class StudyTests
         Boot.NoErrors();
     }
 
-    static SentenceGameWindowContral Game(ProcessContralBase process)
+    internal static SentenceGameWindowContral Game(ProcessContralBase process)
     {
         SentenceGameWindowContral game = process.GetComponentInChildren<SentenceGameWindowContral>();
         Boot.Until(() => game.IsInit, "the first question");
@@ -156,7 +156,7 @@ public class StudyTests
         return game.answersBase.grid.GetComponentsInChildren<CharacterAnswerBase>();
     }
 
-    static void AnswerRight(SentenceGameWindowContral game)
+    internal static void AnswerRight(SentenceGameWindowContral game)
     {
         int index = game.nowIndex;
         Answers(game).First(a => a.Character.Id == game.nowQuestion.Character.Id).gameObject.SendMessage("OnClick");

@@ -12,10 +12,12 @@ namespace Server
     public partial class ApiServer
     {
         Dictionary<string, JObject> characters;   // Id → {Id, Source, Spell}
+        List<JuniorLesson> juniorLessons;
 
         void LoadCourseSeeds()
         {
             characters = ReadJson<List<JObject>>("characters.json").ToDictionary(x => (string)x["Id"]);
+            juniorLessons = ReadJson<List<JuniorLesson>>("juniorLessons.json");
         }
 
         Answer CourseCall(string method, Dictionary<string, string> f)
@@ -32,7 +34,7 @@ namespace Server
                             x.Value.AnswerTime.ToString(CultureInfo.InvariantCulture)))) });
                 case "getAbilityrStatisticsTimestamp": return WithAccount(f, a => new { Sid = a.Student.Sid, LastUpdateTime = a.AbilityStatisticTime });
                 case "getAbilityStatistics":
-                    return WithAccount(f, a => new { Sid = a.Student.Sid, Statistics = Packed(a.AbilityStatistics.Select(x =>
+                    return WithAccount(f, a => new { Sid = a.Student.Sid, Statistics = Packed(a.AbilityStatistics.OrderByDescending(x => x.Value.Played).Select(x =>
                         x.Key + ":" + string.Join(",", x.Value.GameTime.ToString(CultureInfo.InvariantCulture), x.Value.AnswerCount, x.Value.RightCount, x.Value.GameCount))) });
                 case "getReadList": return Ok(ReadJson<JArray>("reads.json"));
                 case "getSystemMessageList": return Ok(ReadJson<JArray>("systemMessages.json"));
@@ -113,6 +115,8 @@ namespace Server
         }
 
         // Adds the client's per-character counts to the student's totals (the score is the latest) and bumps the timestamp.
+        // A study outside the daily course (no dayId) that leaves every character of the chosen book's current lesson with
+        // statistics finishes that lesson: its characters are the book's learned ones, and the book moves on to its next lesson.
         Answer SaveCharacterStatistics(Dictionary<string, string> f)
         {
             Account a = Find(Get(f, "sid"));
@@ -126,6 +130,19 @@ namespace Server
                 t.RightCount += s.RightCount;
                 t.AnswerTime += s.AnswerTime;
                 t.Score = s.Score;
+            }
+            JuniorTask task = a.JuniorTasks.FirstOrDefault(x => x.BookId == a.StudentConfig.JuniorBid);
+            JuniorLesson lesson = task == null ? null : juniorLessons.FirstOrDefault(x => x.Bid == task.BookId && x.Sort.ToString() == task.TodayLearned);
+            if (string.IsNullOrEmpty(Get(f, "dayId")) && lesson != null && lesson.Characters.Split(',').All(a.CharacterStatistics.ContainsKey))
+            {
+                task.TodayState = "1";
+                BookAmount book = a.BookAmounts.First(x => x.Bid == task.BookId);
+                book.Learned = string.Join(",", (book.Learned ?? "").Split(',', StringSplitOptions.RemoveEmptyEntries).Union(lesson.Characters.Split(',')));
+                if (juniorLessons.Any(x => x.Bid == task.BookId && x.Sort == lesson.Sort + 1))
+                {
+                    task.TodayLearned = (lesson.Sort + 1).ToString();
+                    task.TodayState = "0";
+                }
             }
             a.CharacterStatisticTime++;
             SaveState();
@@ -149,5 +166,6 @@ namespace Server
         public int AnswerCount { get; set; }
         public int RightCount { get; set; }
         public int GameCount { get; set; }
+        public int Played { get; set; }     // the ability timestamp of its last play: the most recent are answered first
     }
 }

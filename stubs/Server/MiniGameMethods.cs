@@ -43,6 +43,7 @@ namespace Server
                 total.AnswerCount += s.AnswerCount;
                 total.RightCount += s.RightCount;
                 total.GameCount += 1;
+                total.Played = a.AbilityStatisticTime + 1;
                 day.AnswerCount += s.AnswerCount;
                 day.RightCount += s.RightCount;
                 day.AnswerTime += s.GameTime;

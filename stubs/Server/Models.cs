@@ -119,6 +119,9 @@ namespace Server
     // Catalogue rows kept only by the server.
     public class CourseDay { public string DayId { get; set; } public string Characters { get; set; } }
 
+    // A textbook's lesson (the client's BookLesson): its book, its place in the book and its characters.
+    public class JuniorLesson { public string Bid { get; set; } public int Sort { get; set; } public string Characters { get; set; } }
+
     public class Achievement
     {
         public string Id { get; set; }
