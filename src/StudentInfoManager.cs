@@ -430,7 +430,8 @@ public class StudentInfoManager: GlobalBase {
 
 		bool got = false;
 		try {
-			got = remoteDataManager.InitCharacterStatistics(student.Sid, gameObject, "InitCharacterStatisticsMethod");
+			got = remoteDataManager.InitCharacterStatistics(student.Sid, gameObject, "InitCharacterStatisticsMethod")
+				&& remoteDataManager.QueryDictCharacterListByIds(StudyTask.TodayTask, gameObject, "InitCharacterStatisticsMethod") != null;   // 星级按本地字典的字统计
 		} catch (UnityException ex) {
 			Debug.Log(ex.Message);
 			return;

@@ -90,9 +90,6 @@ public class CourseTests
             for (int i = 0; i < 8; i++) statistics.AddCharacterStatistics(StudentStatisticsManager.CharacterCountType.studyCount, character, 0);
         }
         FinishDay("1");
-        // the progress window caches the characters (DictCharacter) that the stars are counted over
-        Click(Boot.Camera.transform.Find("ProgressButton"));
-        Boot.Until(() => Boot.Find<learningShow>() != null && Boot.Find<learningShow>().showLabel.text == "人、口、大、天", "the progress");
         Restart();
 
         List<DayButtonContral> days = OpenDayList();
