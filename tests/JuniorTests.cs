@@ -165,11 +165,7 @@ public class JuniorTests
             Click(button.transform);
             Boot.Until(() => card.Character == button.Data && card.phraseGrid.sentenceButton.sentenceLabel.gameObject.activeSelf, button.Data.Source);
         }
-        Click(process.nextButton.transform);
-        Boot.Until(() => process.nextButton.activeSelf, "the read step");
-        Click(process.nextButton.transform);
-        SentenceGameWindowContral game = StudyTests.Game(process);
-        while (!process.scoresContral.scoreWindow.activeSelf) StudyTests.AnswerRight(game);
+        StudyTests.PlayToScores(process);
         Click(process.scoresContral.scoreWindow.transform.Find("FinishButton"));
         StudentStatisticsManager statistics = Boot.Manager<StudentStatisticsManager>(GlobalStaticParameter.GLOBAL_GAMEOBJECT_STATISTICSMANAGER);
         Boot.Until(() => StandIn.LoadedScene == GlobalStaticParameter.SCENE_MAIN && !statistics.dataRequestAPIImp.IsRequesting, "the saved statistics");

@@ -144,7 +144,7 @@ public class StudyTests
         Boot.NoErrors();
     }
 
-    internal static SentenceGameWindowContral Game(ProcessContralBase process)
+    static SentenceGameWindowContral Game(ProcessContralBase process)
     {
         SentenceGameWindowContral game = process.GetComponentInChildren<SentenceGameWindowContral>();
         Boot.Until(() => game.IsInit, "the first question");
@@ -156,11 +156,24 @@ public class StudyTests
         return game.answersBase.grid.GetComponentsInChildren<CharacterAnswerBase>();
     }
 
-    internal static void AnswerRight(SentenceGameWindowContral game)
+    static void AnswerRight(SentenceGameWindowContral game)
     {
         int index = game.nowIndex;
         Answers(game).First(a => a.Character.Id == game.nowQuestion.Character.Id).gameObject.SendMessage("OnClick");
         Boot.Until(() => game.nowIndex != index || game.processContralBase.scoresContral.scoreWindow.activeSelf, "the next question");
+    }
+
+    /// <summary>From the card step: Next to the read step, Next to the sentence game, answered right up to the score window.</summary>
+    internal static void PlayToScores(ProcessContralBase process)
+    {
+        process.nextButton.SendMessage("OnClick");
+        Boot.Until(() => process.nextButton.activeSelf, "the read step");
+        process.nextButton.SendMessage("OnClick");
+        SentenceGameWindowContral game = Game(process);
+        while (!process.scoresContral.scoreWindow.activeSelf)
+        {
+            AnswerRight(game);
+        }
     }
 
     [Fact]
@@ -208,14 +221,7 @@ public class StudyTests
         Assert.True(process.steps[0].gameObject.activeSelf);
         Assert.False(process.steps[1].gameObject.activeSelf);
         Assert.Equal("一", Boot.Find<CharacterCardWindowContral>().characterCard.ziLabel.text);   // the card step as it was
-        process.nextButton.SendMessage("OnClick");
-        Boot.Until(() => process.nextButton.activeSelf, "the read step");
-        process.nextButton.SendMessage("OnClick");
-        SentenceGameWindowContral game = Game(process);
-        while (!process.scoresContral.scoreWindow.activeSelf)
-        {
-            AnswerRight(game);
-        }
+        PlayToScores(process);
         Assert.Equal(new[] { 1, 1, 1, 1 }, new[] { "1", "2", "3", "4" }.Select(id => Collected(id).RightCount));
         process.scoresContral.scoreWindow.transform.Find("FinishButton").gameObject.SendMessage("OnClick");
         Boot.Until(() => StandIn.LoadedScene == GlobalStaticParameter.SCENE_MAIN, "the main scene");
