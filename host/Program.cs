@@ -44,7 +44,15 @@ public static class Program
                 {
                     break;
                 }
-                Console.WriteLine(Run(line));
+                try
+                {
+                    Console.WriteLine(Run(line));
+                }
+                catch (Exception e) when (e is FormatException || e is ArgumentException || e is IndexOutOfRangeException || e is OverflowException)
+                {
+                    // a mistyped or missing argument (a number, a key name, a point, a "#n" index): say so and read on
+                    Console.WriteLine("bad command: " + line.Trim() + " (" + e.Message + ")");
+                }
             }
             StandIn.Frame();
             for (; shownErrors < StandIn.Errors.Count; shownErrors++)

@@ -257,4 +257,27 @@ public class StartTests
         Assert.True(music.toggle.value);
         Boot.NoErrors();
     }
+    [Fact]
+    public void HostReportsAMistypedCommandAndReadsOn()
+    {
+        Boot.App();
+        TextReader stdin = System.Console.In;
+        TextWriter stdout = System.Console.Out;
+        StringWriter output = new StringWriter();
+        System.Console.SetIn(new StringReader("wait soon\nkey NoSuchKey\ndraw 10\nclick UI Root/Camera/UserButton#x\nwait 0.1\n"));
+        System.Console.SetOut(output);
+        try
+        {
+            Program.Main(new string[0]);
+        }
+        finally
+        {
+            System.Console.SetIn(stdin);
+            System.Console.SetOut(stdout);
+        }
+        string[] lines = output.ToString().Split('\n').Select(line => line.TrimEnd('\r')).Where(line => line != "").ToArray();
+        Assert.Equal(6, lines.Length);
+        Assert.All(lines.Take(4), line => Assert.StartsWith("bad command: ", line));
+        Assert.Equal(new[] { "ok", "bye" }, lines.Skip(4));
+    }
 }
