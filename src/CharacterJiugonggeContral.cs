@@ -23,7 +23,7 @@ public class CharacterJiugonggeContral : MonoBehaviour
 	void InitItemList ()
 	{
 		UIDragDropItem[] children = GetComponentsInChildren<UIDragDropItem> ();
-		if (itemList == null) {
+		if (itemList == null || itemList.Count == 0) {
 			itemList = new List<GameObject> ();
 			foreach (UIDragDropItem item in children) {
 				itemList.Add (item.gameObject);

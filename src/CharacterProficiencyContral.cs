@@ -56,9 +56,13 @@ public class CharacterProficiencyContral : GlobalBase {
 		}else {
 			if (page > 1) {
 				preButton.SetActive(true);
+			}else {
+				preButton.SetActive(false);
 			}
 			if (page < total) {
 				nextButton.SetActive(true);
+			}else {
+				nextButton.SetActive(false);
 			}
 		}
 	}

@@ -61,6 +61,7 @@ public class DayMiniGameAccuracyChartContral : ChartContral {
 		if(sm.Code.Equals("1")) {
 			DayMiniGameAccuracyList = ret["info"] as List<DayMiniGameAccuracy>;
 		}else {
+			ShowError(sm.Message);
 		}
 	}
     public override void InitChart() {

@@ -68,11 +68,11 @@ public class DictCharacterButtonContral : GlobalBase {
 				if (getStudentInfoManager ().GetBookAmountByBookId (bid) != null && getStudentInfoManager ().GetBookAmountByBookId (bid).Find (delegate(string id) { return id.Equals (dictCharacter.Id); }) != null) {
 					background.spriteName = "小学生字表-已学";
 					isLock = false;
-				} else if (getStudentInfoManager().GetJuniorTaskByBookId(bid).TodayLearned == getDBManager().FindBookLessonByKey(dictCharacter.Lid).Sort.ToString()&&getStudentInfoManager().GetJuniorTaskByBookId(bid).TodayState == "0")
+				} else if (getStudentInfoManager().GetJuniorTaskByBookId(bid).TodayLearned == getDBManager().FindBookLessonByKey(dictCharacter.Lid)?.Sort.ToString()&&getStudentInfoManager().GetJuniorTaskByBookId(bid).TodayState == "0")
 				{
 					background.spriteName = "小学生字表-在学";
 					isLock = false;
-				} else if (getStudentInfoManager().GetJuniorTaskByBookId(bid).TodayLearned == getDBManager().FindBookLessonByKey(dictCharacter.Lid).Sort.ToString()&&getStudentInfoManager().GetJuniorTaskByBookId(bid).TodayState == "1")
+				} else if (getStudentInfoManager().GetJuniorTaskByBookId(bid).TodayLearned == getDBManager().FindBookLessonByKey(dictCharacter.Lid)?.Sort.ToString()&&getStudentInfoManager().GetJuniorTaskByBookId(bid).TodayState == "1")
 				{
 					background.spriteName = "小学生字表-已学";
 					isLock = false;
@@ -154,10 +154,10 @@ public class DictCharacterButtonContral : GlobalBase {
 			if(getStudentInfoManager().GetBookAmountByBookId(bid) != null && getStudentInfoManager().GetBookAmountByBookId(bid).Find(delegate(string id) { return id.Equals (dictCharacter.Id);}) != null)
 			{
 					
-			}else if(getStudentInfoManager().GetJuniorTaskByBookId(bid).TodayLearned == getDBManager().FindBookLessonByKey(dictCharacter.Lid).Sort.ToString()&&getStudentInfoManager().GetJuniorTaskByBookId(bid).TodayState == "0")
+			}else if(getStudentInfoManager().GetJuniorTaskByBookId(bid).TodayLearned == getDBManager().FindBookLessonByKey(dictCharacter.Lid)?.Sort.ToString()&&getStudentInfoManager().GetJuniorTaskByBookId(bid).TodayState == "0")
 			{
 		
-			}else if(getStudentInfoManager().GetJuniorTaskByBookId(bid).TodayLearned == getDBManager().FindBookLessonByKey(dictCharacter.Lid).Sort.ToString()&&getStudentInfoManager().GetJuniorTaskByBookId(bid).TodayState == "1")
+			}else if(getStudentInfoManager().GetJuniorTaskByBookId(bid).TodayLearned == getDBManager().FindBookLessonByKey(dictCharacter.Lid)?.Sort.ToString()&&getStudentInfoManager().GetJuniorTaskByBookId(bid).TodayState == "1")
 			{
 				
 			}else

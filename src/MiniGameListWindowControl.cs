@@ -216,6 +216,7 @@ public class MiniGameListWindowControl : GlobalBase
 			GlobalParameterDict.setValue(GlobalStaticParameter.GLOBAL_MINIGAMEDAY, gameDayList);
 			DayListInited();
 		}else{
+			ShowError(serverMsg.Message);
 		}  
 		
 	}

@@ -29,7 +29,7 @@ public class PoemContentContral : MonoBehaviour {
 
         if (go.transform.localPosition.y <= centerY) {
             float dis = centerY - go.transform.localPosition.y;
-            moveTo = dis * 2 / getViewHeight();
+            moveTo = Mathf.Clamp01(dis * 2 / getViewHeight());
         } else {
             moveTo = 0f;
         }

@@ -26,7 +26,6 @@ public class ProductItemControl : MonoBehaviour {
 		}
 	}
 	public void ShowDetail() {
-		GameObject go = showDetail.Show();
 		int index = -1;
 		foreach(MoreProducts mp in list) {
 			index++;
@@ -34,9 +33,10 @@ public class ProductItemControl : MonoBehaviour {
 				break;
 			}
 		}
-		if(index == -1) {
+		if(index == -1 || list[index].Id != data.Id) {
 			return;
 		}
+		GameObject go = showDetail.Show();
 		go.GetComponent<ProductDetailWindowControl>().list = list;
 		go.GetComponent<ProductDetailWindowControl>().Index = index;
 	}

@@ -51,7 +51,7 @@ public class ResultBase : MonoBehaviour {
 				listField.Data = data;
 			}
 			//特殊处理逻辑记入定位到顶部
-			if(this.GetComponentInChildren<UIScrollView>()!=null){
+			if(this.GetComponentInChildren<UIScrollView>()!=null && this.GetComponentInChildren<UIScrollBar>()!=null){
 				this.GetComponentInChildren<UIScrollBar>().value = 0;
 				this.GetComponentInChildren<UIScrollBar>().ForceUpdate();
 				this.GetComponentInChildren<UIScrollView>().OnScrollBar();

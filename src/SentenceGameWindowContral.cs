@@ -124,7 +124,7 @@ public class SentenceGameWindowContral : InitDataBase
     {
         List<Character> results = new List<Character>();
 
-        foreach (Character item in Data)
+        foreach (Character item in Util.randomList<Character>(Data))
         {
             if (results.Count == answerCount - 1)
             {

@@ -32,7 +32,7 @@ public class gameStatisticsItemContral : MonoBehaviour
 			
 						//显示正确率
 						accuracyShow.suffix = "%";
-						accuracyShow.Value = Mathf.Ceil (float.Parse (abilityStatistics.RightCount.ToString ()) / float.Parse (abilityStatistics.AnswerCount.ToString ()) * 100);
+						accuracyShow.Value = abilityStatistics.AnswerCount == 0 ? 0 : Mathf.Ceil (float.Parse (abilityStatistics.RightCount.ToString ()) / float.Parse (abilityStatistics.AnswerCount.ToString ()) * 100);
 
 						//显示统计次数
 						countShow.suffix = "次";

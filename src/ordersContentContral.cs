@@ -21,7 +21,7 @@ public class ordersContentContral : GlobalBase {
         set {
             nowOrderRecordWithPage = value;
             nowPage = nowOrderRecordWithPage.Page;
-            if (totalPage != nowOrderRecordWithPage.Total) {
+            if (totalPage != nowOrderRecordWithPage.Total || queryedRecord == null || queryedRecord.Length <= nowPage) {
                 InitCacheList();
             }
             totalPage = nowOrderRecordWithPage.Total;
@@ -35,7 +35,7 @@ public class ordersContentContral : GlobalBase {
     }
 
     void InitCacheList() {
-        queryedRecord = new OrderRecordWithPage[nowOrderRecordWithPage.Total + 1];
+        queryedRecord = new OrderRecordWithPage[Math.Max(nowOrderRecordWithPage.Total, nowPage) + 1];
     }
 
     void InitData() {
