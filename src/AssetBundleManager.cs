@@ -194,6 +194,8 @@ public class AssetBundleManager : MonoBehaviour {
 			abOld = bundle.assetBundle;
 			
 			addAssetBundle(pathUrl, abOld);
+			bundle.Dispose();
+			bundle = null;
 		}
 	}
 
@@ -220,6 +222,8 @@ public class AssetBundleManager : MonoBehaviour {
 			abOld = bundle.assetBundle;
 			
 			addAssetBundle(pathUrl, abOld);
+			bundle.Dispose();
+			bundle = null;
 		}
 	}
 	
@@ -241,6 +245,8 @@ public class AssetBundleManager : MonoBehaviour {
 			abOld = bundle.assetBundle;
 			
 			addAssetBundle(pathUrl, abOld);
+			bundle.Dispose();
+			bundle = null;
 		}
 	}
 	#endregion

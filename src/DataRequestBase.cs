@@ -181,6 +181,10 @@ public class DataRequestBase : MonoBehaviour
             loadingObjContral.target = this.gameObject;
         }
 
+        if (httpRequest != null)
+        {
+            httpRequest.Dispose();
+        }
         httpRequest = new WWW(url, requestForm);
         if (httpRequest.error != null)
         {
@@ -325,6 +329,10 @@ public class DataRequestBase : MonoBehaviour
             ret = Util.decryptDES(key, iv, ret);
             Hashtable retObj = checkRequestResult<T>(Encoding.Default.GetString(form.data), ret);
             IsRequesting = false;
+            if (retObj == null)
+            {
+                yield break;
+            }
             nowTarget.SendMessage((string)data["callBack"], retObj);
         }
         #endregion

@@ -20,6 +20,7 @@ public class DownLoadBase : GlobalBase {
 	public bool isDownloading;
 	public bool isLoading;
 	public bool isShowLoading = true;
+	int stopCount;   // Stop()的次数：缓存多天的协程据此中止，不受同一组件上其他下载结束的影响
 
 	/// <summary>
 	/// 停止下载和加载
@@ -27,6 +28,7 @@ public class DownLoadBase : GlobalBase {
 	public void Stop()
 	{
 		StopAllCoroutines();
+		stopCount++;
 		isDownloading = false;
 		isLoading = false;
 		ShowLoading(false);
@@ -211,6 +213,7 @@ public class DownLoadBase : GlobalBase {
 		this.isShowLoading = isShowLoading;
 		isDownloading = true;
 		ShowLoading(true);
+		int stops = stopCount;
 		List<DownloadUrl> urls = new List<DownloadUrl>();
 		if (data.Characters != null)
 		{
@@ -252,7 +255,7 @@ public class DownLoadBase : GlobalBase {
 			}
 			WWW www = new WWW(url.Url);
 			yield return www;
-			if (!isDownloading)
+			if (stops != stopCount)
 			{
 				yield break;
 			}

@@ -36,12 +36,22 @@ public class ExternalInterface : MonoBehaviour {
 		TalkingDataPlugin.SessionStarted (GlobalStaticParameter.GLOBAL_TAKINGDATA_APPID, GlobalStaticParameter.GLOBAL_CHANNELS);
 	}
 
-	void OnApplicationPause () {
-		TalkingDataPlugin.SessionStoped ();
+	bool isSessionStoped;
+
+	void OnApplicationPause (bool pause) {
+		if (pause) {
+			TalkingDataPlugin.SessionStoped ();
+			isSessionStoped = true;
+		} else {
+			OnApplicationFocus (true);
+		}
 	}
 	
-	void OnApplicationFocus () {
-		TalkingDataPlugin.SessionStarted (GlobalStaticParameter.GLOBAL_TAKINGDATA_APPID, GlobalStaticParameter.GLOBAL_CHANNELS);
+	void OnApplicationFocus (bool focus) {
+		if (focus && isSessionStoped) {
+			TalkingDataPlugin.SessionStarted (GlobalStaticParameter.GLOBAL_TAKINGDATA_APPID, GlobalStaticParameter.GLOBAL_CHANNELS);
+			isSessionStoped = false;
+		}
 	}
 	
 	void OnApplicationQuit () {

@@ -57,7 +57,7 @@ public class RemoteDataManager : GlobalBase
     }
 
     /// <summary>
-    /// 根据映射获得服务器表时间戳
+    /// 根据映射获得服务器表时间戳（尚未取得或服务器没有该表时为0）
     /// </summary>
     /// <param name="key">表名</param>
     /// <returns></returns>
@@ -65,7 +65,7 @@ public class RemoteDataManager : GlobalBase
     {
         if (remoteTableTimstampsDic == null)
         {
-            return null;
+            return new TableTimestamp { TableName = key };
         }
         TableTimestamp value = null;
         //TryGetValue字典公开的方法，决定是否有指定键
@@ -75,7 +75,7 @@ public class RemoteDataManager : GlobalBase
         }
         else
         {
-            return null;
+            return new TableTimestamp { TableName = key };
         }
     }
 
@@ -1823,7 +1823,7 @@ public class RemoteDataManager : GlobalBase
                     ht.Add("callBack", "QueryCharacterStatistcsRemoteCallBack");
                     ht.Add("sid", sid);
                     dataRequestAPIImp.PostToServer<CharacterStatisticsRemote>(gameObject, ht, DataRequestBase.ServerType.API, true, null);
-                    throw new UnityException(GlobalStaticParameter.DB_NO_RECORD);
+                    return null;
                 }
                 else
                 {
@@ -1880,7 +1880,7 @@ public class RemoteDataManager : GlobalBase
                     stat.Score = int.Parse(strType[3]);
                     if (strType.Length >= 5)
                     {
-                        stat.AnswerTime = float.Parse(strType[4]);
+                        stat.AnswerTime = float.Parse(strType[4], System.Globalization.CultureInfo.InvariantCulture);
                     }
 
                     getDBManager().InsertCharacterStatistics(stat);
@@ -2058,7 +2058,7 @@ public class RemoteDataManager : GlobalBase
 
                         stat.Sid = sid;
                         stat.AbilityType = abilityType;
-                        stat.GameTime = float.Parse(strType[0]);
+                        stat.GameTime = float.Parse(strType[0], System.Globalization.CultureInfo.InvariantCulture);
                         stat.AnswerCount = int.Parse(strType[1]);
                         stat.RightCount = int.Parse(strType[2]);
                         stat.GameCount = int.Parse(strType[3]);

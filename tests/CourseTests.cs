@@ -275,6 +275,30 @@ public class CourseTests
     }
 
     [Fact]
+    public void TablesTheServerDoesNotStampAreAnsweredFromTheLocalStore()
+    {
+        MainScene();
+        Assert.Equal(6, OpenDayList().Count);      // the days are stored with the server's timestamp
+        List<Server.TableTimestamp> tables = (List<Server.TableTimestamp>)typeof(Server.ApiServer)
+            .GetField("tables", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(Boot.Server);
+        List<Server.TableTimestamp> stamped = tables.ToList();
+        tables.RemoveAll(t => t.TableName == GlobalStaticParameter.TABLE_DAY || t.TableName == GlobalStaticParameter.TABLE_READ);
+        try
+        {
+            Restart();
+            Assert.Equal(new[] { "1", "2", "3", "4", "5", "6" }, OpenDayList().ConvertAll(d => d.num.text));
+            // never stored: fetched once, then answered locally
+            Assert.Equal(new[] { "小兔子乖乖", "拔萝卜" }, Query((remote, go) => remote.QueryReadList(1, 10, go, "Update")).ReadList.ConvertAll(r => r.Title));
+            Boot.NoErrors();
+        }
+        finally
+        {
+            tables.Clear();
+            tables.AddRange(stamped);
+        }
+    }
+
+    [Fact]
     public void CatalogueQueriesFetchStaleTablesOnceThenAnswerFromTheLocalStore()
     {
         MainScene();

@@ -88,6 +88,22 @@ public class SettingsTests
     }
 
     [Fact]
+    public void CachingGoesOnWhenAnotherDownloadOfItsComponentEnds()
+    {
+        GameObject window = Settings();
+        Click(window, "Caches/WeekButton");
+        StandIn.Frames(2);
+        GameObject caches = Boot.Camera.transform.Find("DownloadCachesWindow(Clone)/Window").gameObject;
+        DownLoadBase download = caches.transform.parent.GetComponent<DownloadCachesWindowContral>().downLoadBase;
+        Click(caches, "DownloadButton");
+        Boot.Until(() => Logs().Count > 0, "the first download");
+        download.StartCoroutine(download.DownloadUrlTextureCoroutine(Boot.Server.BaseUrl + "/files/ad_icon.png", null, null));
+        Boot.Until(() => Text(caches, "Tip") == "缓存完毕" && caches.transform.Find("Tip").gameObject.activeSelf, "the caching");
+        Assert.Equal(109, Logs().Count);
+        Boot.NoErrors();
+    }
+
+    [Fact]
     public void ANewerVersionIsShownAtStartAndInTheVersionPanelAndOpensItsPage()
     {
         GameObject window = Settings();
