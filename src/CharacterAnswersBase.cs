@@ -45,6 +45,7 @@ public class CharacterAnswersBase : GlobalBase {
 
 	public void Remove() {
 		foreach (Transform t in grid.GetChildList()) {
+			t.parent = null;
 			Destroy(t.gameObject);
 		}
 	}

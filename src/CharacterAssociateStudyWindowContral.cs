@@ -149,7 +149,8 @@ public class CharacterAssociateStudyWindowContral : InitDataBase {
 		{
 			AddNext();
 		}
-		ShowFirst(hadPre);
+		if(first<=last)
+			ShowFirst(hadPre);
 	}
 	
 	private void ShowFirst(bool hasPre)

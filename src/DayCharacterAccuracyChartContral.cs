@@ -34,7 +34,7 @@ public class DayCharacterAccuracyChartContral : ChartContral {
 				t.xValue = v.DayId + "天";
 				int i = 0;
 				if(v.AnswerCount == 0){
-					i = Mathf.CeilToInt(float.Parse(v.Score.ToString()) / float.Parse(v.Count.ToString()));
+					i = v.Count == 0 ? 0 : Mathf.CeilToInt(float.Parse(v.Score.ToString()) / float.Parse(v.Count.ToString()));
 				}else {
 					i = Mathf.CeilToInt(float.Parse(v.RightCount.ToString()) / float.Parse(v.AnswerCount.ToString()) * 100);
 				}

@@ -98,6 +98,8 @@ public class DownloadCachesWindowContral : WindowBase
 								IsDownloading = false;
 								return;
 						}
+				} else {
+						IsDownloading = false;
 				}
 		}
 

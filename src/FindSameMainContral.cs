@@ -140,10 +140,10 @@ public class FindSameMainContral :GameBaseContral {
 
 
 
-		if (questionNameTable.ContainsKey (nowQuestion.itemList [0].leftTexture.name)) {
+		if (questionNameTable.ContainsKey (nowQuestion.itemList [0].leftTexture.name) && nowQuestion.itemList.Exists (p => !questionNameTable.ContainsKey (p.leftTexture.name))) {
 			return getQuestionPair ();		
 		} else {
-			questionNameTable.Add(nowQuestion.itemList [0].leftTexture.name,nowQuestion.itemList [0]);
+			questionNameTable[nowQuestion.itemList [0].leftTexture.name]=nowQuestion.itemList [0];
 			return nowQuestion.itemList [0];
 		}
 	}

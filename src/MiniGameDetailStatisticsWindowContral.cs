@@ -37,6 +37,8 @@ public class MiniGameDetailStatisticsWindowContral : GlobalBase {
 				if(ast.GameTime > timeTotal) {
 					timeTotal = ast.GameTime;
 				}
+			}
+			foreach(AbilityStatistics ast in abilityList) {
 				AddToGrid(ast);
 			}
 			GetComponentInChildren<UIScrollBar>().value = 0f;

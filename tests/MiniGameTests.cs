@@ -35,9 +35,10 @@ public class MiniGameTests
     }
 
     /// <summary>The game scene for a day that has only this game, as StudyGame leaves it; waits for its questions.</summary>
-    static T Game<T>(string type) where T : GameBaseContral
+    static T Game<T>(string type, System.Action bundle = null) where T : GameBaseContral
     {
         Boot.App();
+        if (bundle != null) bundle();
         GlobalParameterDict.setValue(GlobalStaticParameter.GLOBAL_PARAMER_NOWDAY, new DayContent
         {
             DayId = "1",
@@ -261,6 +262,33 @@ public class MiniGameTests
         UntilStep(game, 1);
         Assert.NotEqual(right, game.nowPair.rightTexture.name);
         Assert.True(game.answersList.All(x => x.GetComponent<BoxCollider>().enabled));
+        Boot.NoErrors();
+    }
+
+    [Fact]
+    public void FindSameQuestionsSharingTheirPicturesAllRun()
+    {
+        FindSameMainContral game = Game<FindSameMainContral>("FindSame", () =>
+        {
+            GameObject bundle = StandIn.NewPrefab("FindSame");
+            FindSamePrefab prefab = bundle.AddComponent<FindSamePrefab>();
+            for (int q = 0; q < 5; q++)
+            {
+                FindSameQuestion question = GamePrefabs.Child<FindSameQuestion>(bundle, "Question");
+                foreach (string name in new[] { "猫", "狗", "兔", "猴" })
+                {
+                    question.itemList.Add(new FindSamePicPair { leftTexture = new Texture2D(2, 2) { name = name }, rightTexture = new Texture2D(2, 2) { name = name } });
+                }
+                prefab.questionList.Add(question);
+            }
+            StandIn.RegisterBundle(Boot.Server.BaseUrl + "/files/games/FindSame.unity3d", bundle);
+        });
+        for (int step = 0; step < 5; step++)
+        {
+            UntilStep(game, step);
+            Click(game.answersList.First(x => x.mainTexture.name == game.nowPair.rightTexture.name));
+        }
+        UntilScoreWindow(game);
         Boot.NoErrors();
     }
 

@@ -88,6 +88,23 @@ public class SettingsTests
     }
 
     [Fact]
+    public void ACacheListTheServerRefusesLeavesTheDownloadButtonToTryAgain()
+    {
+        GameObject window = Settings();
+        Click(window, "Caches/WeekButton");
+        StandIn.Frames(2);
+        GameObject caches = Boot.Camera.transform.Find("DownloadCachesWindow(Clone)/Window").gameObject;
+        Info.Student.Sid = "0";   // a student the server does not know: it answers with a failure code
+        Click(caches, "DownloadButton");
+        Assert.False(caches.transform.Find("DownloadButton").gameObject.activeSelf);
+        Boot.Until(() => !caches.GetComponentInParent<DownloadCachesWindowContral>().dataRequestBase.IsRequesting, "the answer");
+        StandIn.Frames(2);
+        Assert.True(caches.transform.Find("DownloadButton").gameObject.activeSelf);
+        Assert.Empty(Logs());
+        Boot.NoErrors();
+    }
+
+    [Fact]
     public void ANewerVersionIsShownAtStartAndInTheVersionPanelAndOpensItsPage()
     {
         GameObject window = Settings();

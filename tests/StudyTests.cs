@@ -105,6 +105,11 @@ public class StudyTests
         Assert.Equal(0, window.phraseGrid.grid.GetComponentsInChildren<PhraseButton>().Length);
         Boot.Until(() => window.associateAnimPlay.audio.isPlaying, "the associate sequence again");
         Boot.NoErrors();
+
+        // A day without characters: the step shows no buttons.
+        process.steps[0].InitData(new List<Character>());
+        Assert.Empty(process.steps[0].GetComponentsInChildren<CharacterStudyButtonContral>());
+        Boot.NoErrors();
     }
 
     [Fact]
@@ -206,6 +211,17 @@ public class StudyTests
         }
         Assert.Equal(new[] { true, true, true }, process.scoresContral.stars.Select(s => s.activeSelf));
         Assert.Equal("80", process.scoresContral.scoreLabel.text);
+        Boot.NoErrors();
+    }
+
+    [Fact]
+    public void AnswersShownAgainTakeThePlacesOfTheOldOnes()
+    {
+        SentenceGameWindowContral game = Game(Study(StudyButtonContral.StudyType.Game));
+        string[] places = Answers(game).Select(a => a.transform.localPosition.ToString()).ToArray();
+        game.Next();
+        StandIn.Frame();
+        Assert.Equal(places, Answers(game).Select(a => a.transform.localPosition.ToString()));
         Boot.NoErrors();
     }
 
