@@ -139,7 +139,8 @@ public class CharacterCardStudyWindowContral : InitDataBase {
 		if(hasNext){
 			AddNext();
 		}
-		ShowFirst(hasPre);
+		if(beginIndex <= endIndex)
+			ShowFirst(hasPre);
 	}
 	
 	void ShowFirst(bool hasPre){

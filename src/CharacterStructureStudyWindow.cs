@@ -152,7 +152,8 @@ public class CharacterStructureStudyWindow : InitDataBase {
 		{
 			AddNext();
 		}
-		ShowFirst(hadPre);
+		if(first<=last)
+			ShowFirst(hadPre);
 	}
 	
 	private void ShowFirst(bool hasPre)

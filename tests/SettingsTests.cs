@@ -25,6 +25,14 @@ public class SettingsTests
         return Boot.Camera.transform.Find("SettingWindow(Clone)/Window").gameObject;
     }
 
+    /// <summary>The caches window for a week, opened from the settings window.</summary>
+    static GameObject WeekCaches(GameObject window)
+    {
+        Click(window, "Caches/WeekButton");
+        StandIn.Frames(2);
+        return Boot.Camera.transform.Find("DownloadCachesWindow(Clone)/Window").gameObject;
+    }
+
     static List<Downloadlog> Logs()
     {
         return Boot.Manager<SimpleSQL.SimpleSQLManager>(GlobalStaticParameter.GLOBAL_GAMEOBJECT_DBMANAGER)
@@ -51,9 +59,7 @@ public class SettingsTests
     public void CachingAWeekDownloadsTheComingDaysOnceAndClearingRemovesThem()
     {
         GameObject window = Settings();
-        Click(window, "Caches/WeekButton");
-        StandIn.Frames(2);
-        GameObject caches = Boot.Camera.transform.Find("DownloadCachesWindow(Clone)/Window").gameObject;
+        GameObject caches = WeekCaches(window);
         Assert.Equal("一周", Text(caches, "Time1"));
         Click(caches, "DownloadButton");
         Boot.Until(() => Text(caches, "Tip") == "缓存完毕" && caches.transform.Find("Tip").gameObject.activeSelf, "the caching");
@@ -90,16 +96,27 @@ public class SettingsTests
     [Fact]
     public void CachingGoesOnWhenAnotherDownloadOfItsComponentEnds()
     {
-        GameObject window = Settings();
-        Click(window, "Caches/WeekButton");
-        StandIn.Frames(2);
-        GameObject caches = Boot.Camera.transform.Find("DownloadCachesWindow(Clone)/Window").gameObject;
+        GameObject caches = WeekCaches(Settings());
         DownLoadBase download = caches.transform.parent.GetComponent<DownloadCachesWindowContral>().downLoadBase;
         Click(caches, "DownloadButton");
         Boot.Until(() => Logs().Count > 0, "the first download");
         download.StartCoroutine(download.DownloadUrlTextureCoroutine(Boot.Server.BaseUrl + "/files/ad_icon.png", null, null));
         Boot.Until(() => Text(caches, "Tip") == "缓存完毕" && caches.transform.Find("Tip").gameObject.activeSelf, "the caching");
         Assert.Equal(109, Logs().Count);
+        Boot.NoErrors();
+    }
+
+    [Fact]
+    public void ACacheListTheServerRefusesLeavesTheDownloadButtonToTryAgain()
+    {
+        GameObject caches = WeekCaches(Settings());
+        Info.Student.Sid = "0";   // a student the server does not know: it answers with a failure code
+        Click(caches, "DownloadButton");
+        Assert.False(caches.transform.Find("DownloadButton").gameObject.activeSelf);
+        Boot.Until(() => !caches.GetComponentInParent<DownloadCachesWindowContral>().dataRequestBase.IsRequesting, "the answer");
+        StandIn.Frames(2);
+        Assert.True(caches.transform.Find("DownloadButton").gameObject.activeSelf);
+        Assert.Empty(Logs());
         Boot.NoErrors();
     }
 
