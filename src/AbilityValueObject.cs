@@ -12,7 +12,7 @@ public class AbilityValueObject {
 		float rate = 0;
 		float result = 0;
 		foreach (AbilityStatistics abilitystatistics in abilityStatisticsList) {
-			rate = (float)abilitystatistics.RightCount/abilitystatistics.AnswerCount*10+abilitystatistics.GameTime/abilitystatistics.AnswerCount*30f+(abilitystatistics.GameCount)*30;
+			rate = (abilitystatistics.AnswerCount == 0 ? 0 : (float)abilitystatistics.RightCount/abilitystatistics.AnswerCount*10+abilitystatistics.GameTime/abilitystatistics.AnswerCount*30f)+(abilitystatistics.GameCount)*30;
 			result +=rate;
 		}
 		return result;

@@ -33,7 +33,7 @@ public class DayMiniGameAccuracyChartContral : ChartContral {
 				ChartValue t = new ChartValue();
 				t.xValue = v.DayId + "天";
 				int i = 0;
-				i =	Mathf.CeilToInt(float.Parse(v.RightCount.ToString()) / float.Parse(v.AnswerCount.ToString()) * 100);
+				i =	v.AnswerCount == 0 ? 0 : Mathf.CeilToInt(float.Parse(v.RightCount.ToString()) / float.Parse(v.AnswerCount.ToString()) * 100);
 				t.yValue = i.ToString();
 				valueList.Add(t);
 			}
