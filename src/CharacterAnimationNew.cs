@@ -27,7 +27,7 @@ public class CharacterAnimationNew : AnimationBase {
 	{
 		Reset();
 		
-		TweenScale scale = TweenScale.Begin(gameObject, animTime * 0.2f, new Vector3(1.2f,0.8f,0f));
+		TweenScale scale = TweenScale.Begin(gameObject, animTime * 0.2f, new Vector3(1.2f,0.8f,1f));
 		
 		scale.callWhenFinished = "Press";
 		scale.eventReceiver = gameObject;

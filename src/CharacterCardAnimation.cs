@@ -13,6 +13,7 @@ public class CharacterCardAnimation : AnimationBase {
 	void Reset()
 	{
 		CancelInvoke ("moveLeft");
+		CancelInvoke ("moveLeft2");
 		CancelInvoke ("moveDispear");
 		if(GetComponent<TweenScale>() != null){
 			GetComponent<TweenScale>().enabled = false;

@@ -61,6 +61,8 @@ public class CharacterJumpAnimation : AnimationBase {
 	void anim5()
 	{
 		TweenScale scale = TweenScale.Begin(gameObject, animTime * 0.15f, Vector3.one);
+		scale.callWhenFinished = "finish";
+		scale.eventReceiver = gameObject;
 	}
 
 	void finish()

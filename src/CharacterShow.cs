@@ -86,7 +86,10 @@ public class CharacterShow : GlobalBase {
         {
             yield return null;
         }
-        playAnim.PlayBackAnim();
+        if (playAnim != null)
+        {
+            playAnim.PlayBackAnim();
+        }
     }
 
     // Use this for initialization

@@ -58,7 +58,7 @@ public class LineTool : MonoBehaviour
 		VectorLine line = new VectorLine ("Line", points, color, lineMaterial, width, lineType);
 		lines.Add (line);
 		
-		while (Vector2.Distance (to, tempTo) > 0) {
+		while (Vector2.Distance (to, tempTo) > 0 && dis < 1) {
 			dis += speed;
 			if (dis > 1) {
 				dis = 1;

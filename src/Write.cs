@@ -285,7 +285,7 @@ public class Write : MonoBehaviour {
                 Debug.Log(www.error);
                 DestroyImmediate(go);
             }
-            if (www.texture != null)
+            else if (www.texture != null)
             {
                 go.GetComponent<UITexture>().mainTexture = www.texture;
             }
@@ -418,8 +418,8 @@ public class Write : MonoBehaviour {
         string sqlInsert = "insert into WriteData (Sid,Cid,Text,Path,Data,CreateTime) values (?,?,?,?,?,?)";
         sqlManager.Execute(sqlInsert, new object[] {sss.Sid, this.character.Id, this.character.Source, Path.Combine(picPath,"temp.png"), buffer, Util.GetTimeStamp() });
 
-        string selectSql = @"select * from WriteData order by CreateTime desc";
-        WriteData wd = sqlManager.Query<WriteData>(selectSql)[0];
+        string selectSql = @"select * from WriteData where Sid = ? and Cid = ? order by CreateTime desc";
+        WriteData wd = sqlManager.Query<WriteData>(selectSql, new object[] { sss.Sid, this.character.Id })[0];
         string updatePath = @"update WriteData set path=? where id=?";
         sqlManager.Execute(updatePath, new object[] { Path.Combine(picPath, wd.Id+".png"), wd.Id });
         nowId = wd.Id.ToString();
@@ -613,6 +613,11 @@ public class Write : MonoBehaviour {
 
         if (Input.GetMouseButtonDown(0))
         {
+            if (nowSort >= maxBi - 1)
+            {
+                canDraw = false;
+                return;
+            }
             nowSort++;
             linePoints = new Vector2[maxPoints];
             linePoints[0] = mousePosition;
@@ -659,14 +664,18 @@ public class Write : MonoBehaviour {
             }
 
         }
-
-        if (Input.touchCount > 0)
+        else if (Input.touchCount > 0)
         {
             Debug.Log(44);
             Touch t = Input.GetTouch(0);
 
             if (t.phase == TouchPhase.Began)
             {
+                if (nowSort >= maxBi - 1)
+                {
+                    canDraw = false;
+                    return;
+                }
                 nowSort++;
                 linePoints = new Vector2[maxPoints];
                 linePoints[0] = mousePosition;

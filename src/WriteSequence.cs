@@ -372,8 +372,8 @@ public class WriteSequence : MonoBehaviour
         //修改从scale和localSizy的关系
         if (gameObject.transform.localScale.x == 1 || gameObject.transform.localScale.y == 1)
         {
-            x = sprite.x;
-            y = sprite.y;
+            x = sprite.width;
+            y = sprite.height;
         }
         else
         {
@@ -567,6 +567,7 @@ public class WriteSequence : MonoBehaviour
     {
         writeAllCount = 0;
         nowCombo = 0;
+        EndAllCoroutine();
         StartCoroutine("PlayPlayCombos");
     }
 
@@ -575,6 +576,7 @@ public class WriteSequence : MonoBehaviour
         if (nowCombo >= spriteCombos.Count)
             return;
         writeAllCount = 0;
+        EndAllCoroutine();
         StartCoroutine("PlayPlayCombos");
     }
 

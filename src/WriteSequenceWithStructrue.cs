@@ -2346,7 +2346,7 @@ public class WriteSequenceWithStructrue : MonoBehaviour {
 			sprite.fillAmount = 1;
 			
 		}
-		var ts = TweenScale.Begin(gameObject, time, new Vector3(scale.x * 1.1f, scale.x * 1.1f, 0));
+		var ts = TweenScale.Begin(gameObject, time, new Vector3(scale.x * 1.1f, scale.y * 1.1f, 0));
 		ts.animationCurve = getZoomInOutCurve(time);
 		while(audio.isPlaying){
 
@@ -2592,6 +2592,7 @@ public class WriteSequenceWithStructrue : MonoBehaviour {
 		if(nowCombo >= comboCounts){
 			return;
 		}
+		EndAllCoroutine();
 		StartCoroutine("PlayPlayCombos");
 	}
 	/// <summary>
@@ -2600,6 +2601,7 @@ public class WriteSequenceWithStructrue : MonoBehaviour {
 	void PlayCombosToStart(){
 		writeAllCount = 0;
 		nowCombo = 0;
+		EndAllCoroutine();
 		StartCoroutine("PlayPlayCombos");
 	}
 	/// <summary>
@@ -2610,6 +2612,7 @@ public class WriteSequenceWithStructrue : MonoBehaviour {
 			return;
 		}
 		writeAllCount = 0;
+		EndAllCoroutine();
 		StartCoroutine("PlayPlayCombos");
 	}
 	/// <summary>
@@ -2702,6 +2705,8 @@ public class WriteSequenceWithStructrue : MonoBehaviour {
 		StopCoroutine("PlayAllCoroutine");
 		StopCoroutine("PlayPlayCombos");
 		StopCoroutine("PlayAllBiShun");
+		StopCoroutine("PlayCharacterStrollNum");
+		StopCoroutine("PlayComboCountsSound");
 	}
 	/// <summary>
 	/// 初始化颜色

@@ -171,6 +171,67 @@ public class StructureTests
     }
 
     [Fact]
+    public void WritePadStopsAtItsLastStroke()
+    {
+        CharacterStructureWindowContral window = Window();
+        GameObject pad = window.rightPanel;
+        Click(window.leftPanel, "WriteButton");
+        StandIn.Frames(2);
+        for (int i = 0; i < 50; i++)
+        {
+            Program.Draw(new Vector2(-100 + 4 * i, -100), new Vector2(-100 + 4 * i, 0));
+        }
+        Assert.Equal(49, Lines());
+        Click(pad, "SaveButton");
+        Assert.Null(Strokes(Assert.Single(Saved()))[49, 2]);
+        Boot.NoErrors();
+    }
+
+    [Fact]
+    public void WritePadTakesATouchAsOneStroke()
+    {
+        CharacterStructureWindowContral window = Window();
+        GameObject pad = window.rightPanel;
+        Click(window.leftPanel, "WriteButton");
+        StandIn.Frames(2);
+        Vector2[] points = { new Vector2(-100, 0), new Vector2(0, 0), new Vector2(100, 0) };
+        for (int i = 0; i < points.Length; i++)
+        {
+            // a device raises the touch and the mouse press it simulates
+            Input.touches.Clear();
+            Input.touches.Add(new Touch { position = points[i], phase = i == 0 ? TouchPhase.Began : TouchPhase.Moved });
+            Input.mousePosition = points[i];
+            Input.mouseDown[0] = i == 0;
+            Input.mouseHeld[0] = true;
+            StandIn.Frame();
+        }
+        Input.touches.Clear();
+        Input.mouseHeld[0] = false;
+        StandIn.Frame();
+        Assert.Equal(1, Lines());
+        Click(pad, "SaveButton");
+        Vector2Serializable[,] strokes = Strokes(Assert.Single(Saved()));
+        Assert.Equal(100f, strokes[1, 2].X);
+        Assert.Null(strokes[2, 0]);
+        Boot.NoErrors();
+    }
+
+    [Fact]
+    public void WriteSequenceFillsEachStrokeAlongItsLength()
+    {
+        Boot.App();
+        UIAtlas atlas = new GameObject("Atlas").AddComponent<UIAtlas>();
+        atlas.spriteList.Add(new UISpriteData { name = "word", width = 200, height = 200 });
+        atlas.spriteList.Add(new UISpriteData { name = "word01", x = 0, y = 200, width = 120, height = 20 });
+        atlas.spriteList.Add(new UISpriteData { name = "word02", x = 200, y = 0, width = 20, height = 120 });
+        WriteSequence sequence = new GameObject("WriteSequence").AddComponent<WriteSequence>();
+        sequence.InitSpriteList(atlas);
+        Assert.Equal(new[] { UIBasicSprite.FillDirection.Horizontal, UIBasicSprite.FillDirection.Vertical },
+            sequence.spriteList.Select(sprite => sprite.fillDirection));
+        Boot.NoErrors();
+    }
+
+    [Fact]
     public void WritePanelReadsTheCharacterThenShowsItsFirstStroke()
     {
         CharacterStructureWindowContral window = Study(false);
