@@ -64,7 +64,7 @@ public class AdvertisementManager : GlobalBase {
 			if(advertisement != null)
 			{
 				hasDetail = true;
-				if(advertisement.OpenUrl != null && advertisement.OpenUrl != string.Empty && detailObj.GetComponentsInChildren<OpenUrl>(true) != null)
+				if(advertisement.OpenUrl != null && advertisement.OpenUrl != string.Empty && detailObj.GetComponentsInChildren<OpenUrl>(true).Length > 0)
 					detailObj.GetComponentsInChildren<OpenUrl>(true)[0].Url = advertisement.OpenUrl;
 
 				List<string> urlList = new List<string>();

@@ -39,13 +39,15 @@ public class InitDataBase : GlobalBase {
 	public virtual void Next(){
 		try {
 				GetProcessContral().Next();
-		} catch (Exception) {
+		} catch (Exception e) {
+			Debug.LogException(e);
 		}
 	}
 	public virtual void Pre(){
 		try {
 				GetProcessContral().Pre();
-		} catch (Exception) {
+		} catch (Exception e) {
+			Debug.LogException(e);
 		}
 	}
 

@@ -54,6 +54,7 @@ public class LoadSceneByESC : MonoBehaviour
             else
             {
                 Application.LoadLevel(loadScene);
+                return;
             }
             if (scenesManager != null)
             {

@@ -158,7 +158,7 @@ public class LoadingObjContral : MonoBehaviour
                         IsLoading = false;
                     }
 
-                    else if (!download.isLoading && !download.isLoading)
+                    else if (!download.isLoading && !download.isDownloading)
                     {
                         if (dataRequest.isHiddeWhenRet)
                         {

@@ -20,7 +20,7 @@ public class MessageCenter : MonoBehaviour {
 		go.GetComponent<StringMessageContral>().showTime = showTime;
 		go.SetActive(false);
 		
-		if (this.stringMessageGrid.GetChildList().size >= 5)//显示数量已达到最大值，放到队列中
+		if (this.stringMessageGrid.GetChildList().size >= maxShowNum)//显示数量已达到最大值，放到队列中
 		{//加入队列
 			this.queueList.Add(go);
 		}
@@ -85,7 +85,7 @@ public class MessageCenter : MonoBehaviour {
 	void OnGUI()
 	{
 		//要显示
-		if (this.stringMessageGrid.GetChildList().size < 5 && this.queueList != null && this.queueList.Count > 0)
+		if (this.stringMessageGrid.GetChildList().size < maxShowNum && this.queueList != null && this.queueList.Count > 0)
 		{
 			//从队列里取
 			ShowMessageObj(GetFirstQueue());

@@ -225,7 +225,7 @@ public class MicphoneContral : MonoBehaviour {
 		}
 		else
 		{
-			isRecording = true;
+			isRecording = Microphone.IsRecording(null);
 			micObj.SetActive(true);
 		}
 	}

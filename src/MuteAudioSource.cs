@@ -93,7 +93,7 @@ public class MuteAudioSource : GlobalBase
 	}
 
 	// Use this for initialization
-	void Awake () {
+	void OnEnable () {
 		StartCoroutine("AddToManager");
 	}
 	

@@ -59,7 +59,7 @@ public class ScenesManager : MonoBehaviour {
 
 	public void ExecuteAfterLoading() {
 		DestroyLoadingScene();
-		nowScenesName = nowLoadingScene;
+		nowScenesName = Application.loadedLevelName;
 		nowLoadingScene = string.Empty;
 		isLoadingScene = false;
 		if (executeTargetTagAfterLoad != null && executeMethodAfterLoad != null && !executeMethodAfterLoad.Equals(string.Empty)) {

@@ -24,7 +24,7 @@ public class TipsShowControl : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		timeFlag += Time.fixedDeltaTime;
+		timeFlag += Time.deltaTime;
 		if (timeFlag >= changeTime) {
 			ShowTips();
 			timeFlag = 0;

@@ -41,7 +41,8 @@ public class ViewBase : MonoBehaviour {
 			this.GetComponent<AnimBase>().PlayBackAnim();
 		}else{
 			TweenAlpha tweenAlpha = TweenAlpha.Begin(this.gameObject, animTime, 0);
-			tweenAlpha.AddOnFinished(new EventDelegate(this, "Hide"));
+			tweenAlpha.callWhenFinished = "Hide";
+			tweenAlpha.eventReceiver = this.gameObject;
 		}
 	}
 

@@ -237,6 +237,25 @@ public class CourseTests
     }
 
     [Fact]
+    public void EscapeFromASceneWithNoDayToShowLoadsTheMainSceneOnce()
+    {
+        MainScene();
+        StandIn.RegisterScene("Other", () =>
+        {
+            GameScenes.BuildStudy();      // Escape goes to the main scene, here with no loading screen
+            Boot.Find<LoadSceneByESC>().showLoadingScene = false;
+        });
+        Application.LoadLevel("Other");
+        StandIn.Frames(5);
+        StandIn.PressKey(KeyCode.Escape);
+        StandIn.Frames(60);
+        Assert.Equal(GlobalStaticParameter.SCENE_MAIN, Scenes.nowScenesName);
+        Assert.False(Scenes.isLoadingScene);
+        Assert.True(Scenes.aoLoading == null || Scenes.aoLoading.isDone, "a second load of the scene left waiting");
+        Boot.NoErrors();
+    }
+
+    [Fact]
     public void ProgressShowsLearnedTodayMasteredAndThePagedProficiencyBothWays()
     {
         MainScene();

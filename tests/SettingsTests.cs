@@ -117,6 +117,11 @@ public class SettingsTests
             ViewBase badge = Boot.Camera.transform.Find("VersionCheck/NewVersion").GetComponent<ViewBase>();
             Assert.NotNull(badge.GetComponent<TweenAlpha>());
             Assert.False(badge.isShow);
+
+            // shown again after it closed (as the check's new-version actions do), it stays shown
+            badge.Show();
+            StandIn.Frames(30);
+            Assert.True(badge.isShow);
             Boot.NoErrors();
         }
         finally
