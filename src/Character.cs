@@ -88,6 +88,8 @@ public class Character : ICloneable {
         this.phrase = phrase;
 		this.phrases = phrases;
         this.sentence = sentence;
+        this.writeTrendsImgsFile = writeTrendsImgsFile;
+        this.cardAniFile = cardAniFile;
         this.totalTime = totalTime;
         this.cardTime = cardTime;
     }

@@ -1871,7 +1871,7 @@ public class DBManager : MonoBehaviour
 				r = query[0];
 
 			}else{
-				r = new ProductShow();
+				return null;
 			}
         }
         catch (Exception e)
@@ -1899,15 +1899,15 @@ public class DBManager : MonoBehaviour
         }
         if(r.AssetBundlePcUrl!=null){
             string pcurl = Util.decryptDES(key,iv,r.AssetBundlePcUrl);
-            r.AssetBundlePcUrl = pcurl.Substring(pcurl.IndexOf(":")+1);
+            r.AssetBundlePcUrl = pcurl;
         }
         if(r.AssetBundleIOSUrl!=null){
             string iosUrl = Util.decryptDES(key,iv,r.AssetBundleIOSUrl);
-            r.AssetBundleIOSUrl = iosUrl.Substring(iosUrl.IndexOf(":")+1);
+            r.AssetBundleIOSUrl = iosUrl;
         }
         if(r.AssetBundleAndroidUrl!=null){
             string androidUrl = Util.decryptDES(key,iv,r.AssetBundleAndroidUrl);
-            r.AssetBundleAndroidUrl = androidUrl.Substring(androidUrl.IndexOf(":")+1);
+            r.AssetBundleAndroidUrl = androidUrl;
         }
 
         return r;
@@ -2017,7 +2017,7 @@ public class DBManager : MonoBehaviour
                     filePath = Path.Combine(filePath,"Clips");
                     filePath = Path.Combine(filePath,p.Id+".wav");
                     if(File.Exists(filePath)){
-                        if(start1 >= start){
+                        if(start1 >= start && result3.Count < limit){
                             result3.Add(p);
                         }
                         start1++;
@@ -2210,13 +2210,14 @@ public class DBManager : MonoBehaviour
         //计算开始条目数
         int start  = (page-1)*limit;
         //组织查询语句
-		string sql1 = "select SystemMessage.*,SystemMessageState.IsRead from SystemMessage left join SystemMessageState on SystemMessageState.Id = SystemMessage.Id order by SystemMessageState.IsRead asc,SystemMessage.CreateTime desc  limit ?,? ";
+		StudentInfoManager sm = GlobalParameterDict.getGameObjectValue(GlobalStaticParameter.GLOBAL_GAMEOBJECT_STUDENTINFO).GetComponent<StudentInfoManager>();
+		string sql1 = "select SystemMessage.*,SystemMessageState.IsRead from SystemMessage left join SystemMessageState on SystemMessageState.Id = SystemMessage.Id and SystemMessageState.Sid =? order by SystemMessageState.IsRead asc,SystemMessage.CreateTime desc  limit ?,? ";
 		string sqlCount1 = "select * from SystemMessage";
 
 
         try
         {
-			result1 = sqlManager.Query<SystemMessage>(sql1,start,limit);
+			result1 = sqlManager.Query<SystemMessage>(sql1,sm.IsLoginWithOutLogin ? sm.Student.Sid : string.Empty,start,limit);
 			result2 = sqlManager.Query<SystemMessage>(sqlCount1);
 			
 			if(result2 == null || result2.Count == 0){

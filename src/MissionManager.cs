@@ -10,6 +10,7 @@ public class MissionManager: GlobalBase {
 	public List<MissionRewards> newAchievementList;//新完成成就列表
 	public DataRequestBase dataRequestAPIImp ; //远程访问
 	public List<string> writeIds ;
+	private int writeIdsSent;//已提交的书写id数
 	public MissionManager(){
 	}
 	/// <summary>
@@ -38,6 +39,7 @@ public class MissionManager: GlobalBase {
 	/// </summary>
 	public void UpdateWriteMission(){
 		string ids = string.Empty;
+		writeIdsSent = writeIds.Count;
 		foreach(string tmp in writeIds){
 			if(ids.Equals(string.Empty)){
 				ids+=tmp;
@@ -78,7 +80,9 @@ public class MissionManager: GlobalBase {
 	/// <param name="ret">Ret.</param>
 	private void UpdateWriteMissionCallBack(Hashtable ret){
 		UpdateMissionCallBack(ret);
-		writeIds = new List<string>();
+		if ((ret["message"] as ServerMessage).Code.Equals("1")) {
+			writeIds.RemoveRange(0, writeIdsSent);
+		}
 	}
 	public void AddWriteId(string id){
 		if(writeIds==null){

@@ -60,6 +60,10 @@ public class StudentInfoManager: GlobalBase {
 		learningList = null; 
 		learnedList = null; 
 		rejectList = null;
+		allLearnedList = new List<string>();
+		juniorTaskList = null;
+		bookAmountList = null;
+		taskList = new List<StudyTask>();
 		studentServiceList = null; 
 		tableTimestampList = null; 
 		studyTask = null; 
@@ -102,6 +106,9 @@ public class StudentInfoManager: GlobalBase {
 	// 用户未登录情况下，确保自动登录
 	public void ReLogin() {
 		Logout();
+		if (window != null) {
+			UnityEngine.Object.Destroy(window);
+		}
 		GameObject uiRoot = GameObject.FindGameObjectWithTag("MainCamera");
 		window = Instantiate(loginWindow) as GameObject;
 		window.transform.parent = uiRoot.transform;
@@ -398,7 +405,7 @@ public class StudentInfoManager: GlobalBase {
 	}
 	
 	public void GetDayStars() {
-		if(isRequestDayTask){
+		if(isRequestDayTask || this.Student == null){
 			return;
 		}
 		isRequestDayTask = true;

@@ -88,7 +88,7 @@ public class StudentStatisticsManager : GlobalBase {
 			statisticTable.Add("method", "saveAbilityStatistics");
 			statisticTable.Add("callBack", "SubmitAbilityStaticsCallBack");
 			statisticTable.Add("sid", getStudentInfoManager().Student.Sid);
-			statisticTable.Add("dayId", dayContent.DayId);
+			statisticTable.Add("dayId", dayContent != null ? dayContent.DayId : string.Empty);
 			statisticTable.Add("abilityStatistics", Util.ListToJson<AbilityStatistics>(saveList));
 			dataRequestAPIImp.PostToServer<object>(gameObject, statisticTable, DataRequestBase.ServerType.API, false, null);
 		}

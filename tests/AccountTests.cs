@@ -150,6 +150,43 @@ public class AccountTests
     }
 
     [Fact]
+    public void LogoutDropsTheStudentsLearnedBooksAndTasks()
+    {
+        Boot.App();
+        Register();
+        GlobalParameterDict.setValue(GlobalStaticParameter.GLOBAL_PARAMER_NOWDAY, new DayContent { DayId = "1" });
+        UpdateStudyTaskImp update = new GameObject("FinishDay").AddComponent<UpdateStudyTaskImp>();
+        update.dataRequestBase = GamePrefabs.Request(update.gameObject, false);
+        update.UpdateTask();
+        Boot.Until(() => Info.StudyTask.DayId == "2", "the finished day");
+        Boot.Fresh(StandIn.DataFolder);
+        Boot.Until(() => Info.IsLoginWithOutLogin && Info.DayStarsInited(), "the login");
+        Assert.Equal(4, Info.allLearnedList.Count);
+        Assert.NotEmpty(Info.taskList);
+        Assert.NotNull(Info.GetJuniorTaskByBookId("2"));
+        GameObject center = OpenUserCenter();
+        Click(center, "Account/LogoutButton");
+        StandIn.Frames(2);
+        Click(Boot.Camera.GetComponentInChildren<ConfirmWindow>().gameObject, "Window/ConfirmButton");
+        StandIn.Frames(20);
+        Assert.Empty(Info.allLearnedList);
+        Assert.Empty(Info.taskList);
+        Assert.Null(Info.GetJuniorTaskByBookId("2"));
+        Boot.NoErrors();
+    }
+
+    [Fact]
+    public void DayStarsAskedBeforeALoginComeAfterIt()
+    {
+        Boot.App();
+        Assert.Null(Info.DayStars);
+        Assert.NotNull(Boot.Camera.GetComponentInChildren<LoginWindowContral>());
+        Register();
+        Boot.Until(() => Info.DayStarsInited(), "the day stars");
+        Boot.NoErrors();
+    }
+
+    [Fact]
     public void ProfileShowsTheStudentAndStoresAChange()
     {
         Student student;

@@ -208,6 +208,40 @@ public class PoemTests : IDisposable
     }
 
     [Fact]
+    public void MyRecordingsShowSixAPage()
+    {
+        Boot.App();
+        OpenPoems(null);
+        ToneMicrophone();
+        foreach (string type in new[] { "1", "2", "3", "99" })
+        {
+            Click("TypeGrid/" + type);
+            StandIn.Frames(2);
+            List<string> ids = new List<string>();
+            foreach (Transform item in Find("PoemList/Grid").transform)
+            {
+                ids.Add(item.name);
+            }
+            foreach (string id in ids)
+            {
+                OpenPoem(id);
+                Click("PoemContent/ReadButton");
+                Boot.Until(() => Replay.gameObject.activeSelf, "the replay button");
+                Click("PoemContent/BackButton");
+                StandIn.Frames(2);
+            }
+        }
+        Click("TypeGrid/0");
+        StandIn.Frames(2);
+        Assert.Equal(6, Titles().Count);
+        Assert.Equal("1/2", Find("PoemList/Page").GetComponent<UILabel>().text);
+        Click("PoemList/NextButton");
+        StandIn.Frames(2);
+        Assert.Single(Titles());
+        Boot.NoErrors();
+    }
+
+    [Fact]
     public void TheUploadedRecordingComesBackOnAnotherDevice()
     {
         Boot.App();

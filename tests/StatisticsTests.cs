@@ -23,11 +23,11 @@ public class StatisticsTests
         StandIn.Frames(10);
     }
 
-    /// <summary>One round of mini games of a day as the games record it: per game (type, seconds, answers, right),
-    /// then sent to the server.</summary>
+    /// <summary>One round of mini games of a day (null: no day content) as the games record it: per game (type,
+    /// seconds, answers, right), then sent to the server.</summary>
     static void Play(string dayId, params object[] games)
     {
-        GlobalParameterDict.setValue(GlobalStaticParameter.GLOBAL_PARAMER_NOWDAY, new DayContent { DayId = dayId });
+        GlobalParameterDict.setValue(GlobalStaticParameter.GLOBAL_PARAMER_NOWDAY, dayId == null ? null : new DayContent { DayId = dayId });
         for (int i = 0; i < games.Length; i += 4)
         {
             MiniGameMainContral.Type type = (MiniGameMainContral.Type)games[i];
@@ -109,6 +109,15 @@ public class StatisticsTests
         Assert.Equal(3, recent.Length);
         Assert.Equal(new HashSet<string> { "找不同", "找相同" }, new HashSet<string>(recent.Take(2)));   // the last played first
         Assert.Contains(recent[2], new[] { "连一连", "排序" });
+        Boot.NoErrors();
+    }
+
+    [Fact]
+    public void AbilityStatisticsWithoutADayContentAreSavedAsTheCharactersAre()
+    {
+        Register();
+        Play(null, MiniGameMainContral.Type.Connection, 30.5f, 2, 1);
+        Assert.Equal(2, Boot.Server.AbilityTotals(Info.Student.Sid)["Connection"].AnswerCount);
         Boot.NoErrors();
     }
 

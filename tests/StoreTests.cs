@@ -263,6 +263,23 @@ public class StoreTests
     }
 
     [Fact]
+    public void VipWindowKeepsTheProductsContentUrlAndShowsNothingForAServiceNotInTheCatalogue()
+    {
+        Student();
+        Click(Boot.Camera, "VIPButton");
+        GameObject vip = Window("VIPInfoWindow");
+        Boot.Until(() => At(vip, "Window/PayButton").activeSelf, "the VIP product");
+        VIPInfoWindowContral window = vip.GetComponent<VIPInfoWindowContral>();
+        Assert.Equal(Boot.Server.BaseUrl + "/files/good_1.unity3d", SZUtil.getProductShowUrl(window.ProductShow));
+
+        window.serviceId = "SZ09";
+        window.ShowContent();
+        StandIn.Frames(10);
+        Assert.Equal("价格：198.00元", Text(vip, "Window/Price"));
+        Boot.NoErrors();
+    }
+
+    [Fact]
     public void VipGatesOpenTheVipOnlyWindowAndHideTheUpgradeForVipsOnly()
     {
         foreach (bool vip in new[] { false, true })
