@@ -170,13 +170,19 @@ public class StructureTests
         Boot.NoErrors();
     }
 
+    /// <summary>The write pad of the structure window, opened by its write button.</summary>
+    static GameObject WritePad()
+    {
+        CharacterStructureWindowContral window = Window();
+        Click(window.leftPanel, "WriteButton");
+        StandIn.Frames(2);
+        return window.rightPanel;
+    }
+
     [Fact]
     public void WritePadStopsAtItsLastStroke()
     {
-        CharacterStructureWindowContral window = Window();
-        GameObject pad = window.rightPanel;
-        Click(window.leftPanel, "WriteButton");
-        StandIn.Frames(2);
+        GameObject pad = WritePad();
         for (int i = 0; i < 50; i++)
         {
             Program.Draw(new Vector2(-100 + 4 * i, -100), new Vector2(-100 + 4 * i, 0));
@@ -190,10 +196,7 @@ public class StructureTests
     [Fact]
     public void WritePadTakesATouchAsOneStroke()
     {
-        CharacterStructureWindowContral window = Window();
-        GameObject pad = window.rightPanel;
-        Click(window.leftPanel, "WriteButton");
-        StandIn.Frames(2);
+        GameObject pad = WritePad();
         Vector2[] points = { new Vector2(-100, 0), new Vector2(0, 0), new Vector2(100, 0) };
         for (int i = 0; i < points.Length; i++)
         {
