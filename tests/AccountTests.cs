@@ -1,4 +1,4 @@
-// Issue 3: log in, register, auto-login, switch and log out, profile, password, settings, feedback.
+// Log in, register, auto-login, switch and log out, profile, password, settings, feedback.
 using System.Collections.Generic;
 using System.IO;
 using UnityEngine;

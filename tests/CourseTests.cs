@@ -1,4 +1,4 @@
-// Issue 6: the daily course — day list and stars, starting a day, day content, finishing a day, progress,
+// The daily course — day list and stars, starting a day, day content, finishing a day, progress,
 // and the catalogue cache behind RemoteDataManager's queries.
 using System.Linq;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// Issue 9: the dictionary — browsing, a character's content and its tabs, the learning-state editor — and the
+// The dictionary — browsing, a character's content and its tabs, the learning-state editor — and the
 // DIY review, each opened from the main scene's buttons.
 using System.Collections.Generic;
 using System.Linq;

@@ -1,4 +1,4 @@
-// Issue 10: the textbook course — choosing a book, the lesson list with its states and stars, studying a lesson,
+// The textbook course — choosing a book, the lesson list with its states and stars, studying a lesson,
 // and the chosen book's dictionary.
 using System.Collections.Generic;
 using UnityEngine;

@@ -1,4 +1,4 @@
-// Issue 11: the mini-game day list, the game scene and its six games.
+// The mini-game day list, the game scene and its six games.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;

@@ -1,4 +1,4 @@
-// Issue 13: poems — the list by type, listen, record, replay, my recordings and the upload of a recording.
+// Poems — the list by type, listen, record, replay, my recordings and the upload of a recording.
 using System;
 using System.Collections.Generic;
 using System.IO;

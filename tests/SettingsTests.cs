@@ -1,4 +1,4 @@
-// Issue 15: help and contact, caches, version check, more products, advertisement, small widgets.
+// Help and contact, caches, version check, more products, advertisement, small widgets.
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;

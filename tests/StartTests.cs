@@ -1,4 +1,4 @@
-// Issue 2: the app boots with its global managers, toasts, loading overlay, scene change, quit and mute.
+// The app boots with its global managers, toasts, loading overlay, scene change, quit and mute.
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;

@@ -1,4 +1,4 @@
-// Issue 12: the statistics window — mini-game summary, abilities and their games, accuracy charts, mastery chart.
+// The statistics window — mini-game summary, abilities and their games, accuracy charts, mastery chart.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;

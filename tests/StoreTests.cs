@@ -1,4 +1,4 @@
-// Issue 14: the store (product list, detail, pay selection, shipping address), orders, VIP info and the VIP and
+// The store (product list, detail, pay selection, shipping address), orders, VIP info and the VIP and
 // parental gates. Payment never completes: only the server's test call makes a student VIP.
 using System.Collections.Generic;
 using System.Linq;

@@ -1,4 +1,4 @@
-// Issue 8: the structure step (stroke-order narration, stroke controls), the write pad and the single writing window.
+// The structure step (stroke-order narration, stroke controls), the write pad and the single writing window.
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;

@@ -1,4 +1,4 @@
-// Issue 7: the study scene — card, associate, situation and read steps, the sentence game, scores, the whole
+// The study scene — card, associate, situation and read steps, the sentence game, scores, the whole
 // scene and loadAndDownloadTest.
 using System.Collections.Generic;
 using System.Linq;
