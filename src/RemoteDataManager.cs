@@ -103,8 +103,6 @@ public class RemoteDataManager : GlobalBase
 
     private bool CheckCharacterStatisticsTimestampIsLasted(string sid)
     {
-        GameObject gameObject = (GameObject)GlobalParameterDict.getGameObjectValue(GlobalStaticParameter.GLOBAL_GAMEOBJECT_STUDENTINFO);
-        StudentInfoManager studentInfoMananger = gameObject.GetComponent<StudentInfoManager>();
         CharacterStatisticTimestamp remoteCharacterStatisticTimestamp = getStudentInfoManager().CharacterStatisticsTimeStamp;
         CharacterStatisticTimestamp localCharacterStatisticTimestamp = getDBManager().FindCharacterStatisticTimestampBySid(sid);
         if (localCharacterStatisticTimestamp == null || localCharacterStatisticTimestamp.LastUpdateTime < remoteCharacterStatisticTimestamp.LastUpdateTime)
@@ -120,8 +118,6 @@ public class RemoteDataManager : GlobalBase
 
     private bool CheckAbilityStatisticsTimestampIsLasted(string sid)
     {
-        GameObject gameObject = (GameObject)GlobalParameterDict.getGameObjectValue(GlobalStaticParameter.GLOBAL_GAMEOBJECT_STUDENTINFO);
-        StudentInfoManager studentInfoMananger = gameObject.GetComponent<StudentInfoManager>();
         AbilityStatisticTimestamp remoteAbilityStatisticTimestamp = getStudentInfoManager().AbilityStatisticsTimeStamp;
         AbilityStatisticTimestamp localAbilityStatisticTimestamp = getDBManager().FindAbilityStatisticTimestampBySid(sid);
         if (localAbilityStatisticTimestamp == null || localAbilityStatisticTimestamp.LastUpdateTime < remoteAbilityStatisticTimestamp.LastUpdateTime)
@@ -147,8 +143,6 @@ public class RemoteDataManager : GlobalBase
 
     private bool CheckCharacterStatisticsTimestampIsLoad()
     {
-        GameObject gameObject = (GameObject)GlobalParameterDict.getGameObjectValue(GlobalStaticParameter.GLOBAL_GAMEOBJECT_STUDENTINFO);
-        StudentInfoManager studentInfoMananger = gameObject.GetComponent<StudentInfoManager>();
         if (getStudentInfoManager().CharacterStatisticsTimeStamp == null)
         {
             return false;
@@ -158,8 +152,6 @@ public class RemoteDataManager : GlobalBase
 
     private bool CheckAbilityStatisticsTimestampIsLoad()
     {
-        GameObject gameObject = (GameObject)GlobalParameterDict.getGameObjectValue(GlobalStaticParameter.GLOBAL_GAMEOBJECT_STUDENTINFO);
-        StudentInfoManager studentInfoMananger = gameObject.GetComponent<StudentInfoManager>();
         if (getStudentInfoManager().AbilityStatisticsTimeStamp == null)
         {
             return false;
@@ -204,8 +196,8 @@ public class RemoteDataManager : GlobalBase
     /// </summary>
     private void InitRemoteTableTimestamp()
     {
-        GameObject gameObject = (GameObject)GlobalParameterDict.getGameObjectValue(GlobalStaticParameter.GLOBAL_GAMEOBJECT_STUDENTINFO);
-        if (gameObject != null && getStudentInfoManager().IsLoginWithOutLogin && getStudentInfoManager().TableTimestampList != null)
+        GameObject studentInfoObject = GlobalParameterDict.getGameObjectValue(GlobalStaticParameter.GLOBAL_GAMEOBJECT_STUDENTINFO);
+        if (studentInfoObject != null && getStudentInfoManager().IsLoginWithOutLogin && getStudentInfoManager().TableTimestampList != null)
         {
             RemoteTableTimestamps = getStudentInfoManager().TableTimestampList;
         }
