@@ -84,7 +84,7 @@ public class RemoteDataManager : GlobalBase
     /// </summary>
     /// <param name="tableName">表名</param>
     /// <returns></returns>
-    private bool CheckTableIsLasted(string tableName)
+    private bool CheckTableIsLatest(string tableName)
     {
         dataRequestAPIImp.isHiddeWhenRet = true;
         InitRemoteTableTimestamp();
@@ -101,7 +101,7 @@ public class RemoteDataManager : GlobalBase
         return false;
     }
 
-    private bool CheckCharacterStatisticsTimestampIsLasted(string sid)
+    private bool CheckCharacterStatisticsTimestampIsLatest(string sid)
     {
         CharacterStatisticTimestamp remoteCharacterStatisticTimestamp = getStudentInfoManager().CharacterStatisticsTimeStamp;
         CharacterStatisticTimestamp localCharacterStatisticTimestamp = getDBManager().FindCharacterStatisticTimestampBySid(sid);
@@ -116,7 +116,7 @@ public class RemoteDataManager : GlobalBase
         return false;
     }
 
-    private bool CheckAbilityStatisticsTimestampIsLasted(string sid)
+    private bool CheckAbilityStatisticsTimestampIsLatest(string sid)
     {
         AbilityStatisticTimestamp remoteAbilityStatisticTimestamp = getStudentInfoManager().AbilityStatisticsTimeStamp;
         AbilityStatisticTimestamp localAbilityStatisticTimestamp = getDBManager().FindAbilityStatisticTimestampBySid(sid);
@@ -284,7 +284,7 @@ public class RemoteDataManager : GlobalBase
         {
             return null;
         }
-        if (CheckTableIsLasted(GlobalStaticParameter.TABLE_DAY))
+        if (CheckTableIsLatest(GlobalStaticParameter.TABLE_DAY))
         {
             DayWithPage dayWithPage = getDBManager().QueryDayByPage(page, limit);
             if (dayWithPage != null)
@@ -397,7 +397,7 @@ public class RemoteDataManager : GlobalBase
         {
             return null;
         }
-        if (CheckTableIsLasted(GlobalStaticParameter.TABLE_BOOK_CHARACTER))
+        if (CheckTableIsLatest(GlobalStaticParameter.TABLE_BOOK_CHARACTER))
         {
             List<DictCharacter> list = getDBManager().QueryDictCharacterListByIds(ids);
             if (list != null)
@@ -435,7 +435,7 @@ public class RemoteDataManager : GlobalBase
         {
             return null;
         }
-        if (CheckTableIsLasted(GlobalStaticParameter.TABLE_BOOK_CHARACTER))
+        if (CheckTableIsLatest(GlobalStaticParameter.TABLE_BOOK_CHARACTER))
         {
             DictCharacter ret = getDBManager().QueryDictCharacterListById(id);
             if (ret != null)
@@ -480,7 +480,7 @@ public class RemoteDataManager : GlobalBase
         {
             return null;
         }
-        if (CheckTableIsLasted(GlobalStaticParameter.TABLE_BOOK_CHARACTER))
+        if (CheckTableIsLatest(GlobalStaticParameter.TABLE_BOOK_CHARACTER))
         {
             DictCharacterWithPage dictCharacterWithPage = getDBManager().QueryDictCharacterByPage(bid, page, limit);
             if (dictCharacterWithPage != null)
@@ -518,7 +518,7 @@ public class RemoteDataManager : GlobalBase
         {
             return -1;
         }
-        if (CheckTableIsLasted(GlobalStaticParameter.TABLE_BOOK_CHARACTER))
+        if (CheckTableIsLatest(GlobalStaticParameter.TABLE_BOOK_CHARACTER))
         {
             int count = getDBManager().QueryCharacterCountByBookId(bid, needWrite);
             return count;
@@ -543,7 +543,7 @@ public class RemoteDataManager : GlobalBase
         {
             return null;
         }
-        if (CheckTableIsLasted(GlobalStaticParameter.TABLE_BOOK_CHARACTER))
+        if (CheckTableIsLatest(GlobalStaticParameter.TABLE_BOOK_CHARACTER))
         {
             List<Character> list = getDBManager().QueryRandomCharacterWithOutById(cid, bid, limit);
             if (list != null)
@@ -581,7 +581,7 @@ public class RemoteDataManager : GlobalBase
         {
             return null;
         }
-        if (CheckTableIsLasted(GlobalStaticParameter.TABLE_BOOK_CHARACTER))
+        if (CheckTableIsLatest(GlobalStaticParameter.TABLE_BOOK_CHARACTER))
         {
             List<Character> list = getDBManager().QueryCharacterByLesson(lesson);
             if (list != null)
@@ -660,7 +660,7 @@ public class RemoteDataManager : GlobalBase
         {
             return null;
         }
-        if (CheckTableIsLasted(GlobalStaticParameter.TABLE_READ))
+        if (CheckTableIsLatest(GlobalStaticParameter.TABLE_READ))
         {
             ReadWithPage readWithPage = getDBManager().QueryReadByPage(page, limit);
             if (readWithPage != null)
@@ -748,7 +748,7 @@ public class RemoteDataManager : GlobalBase
                 throw new UnityException(ex.Message);
             }
         }
-        if (CheckTableIsLasted(GlobalStaticParameter.TABLE_VERSION))
+        if (CheckTableIsLatest(GlobalStaticParameter.TABLE_VERSION))
         {
             ProductVersion version = getDBManager().QueryLastProductVersion();
             if (version != null)
@@ -814,7 +814,7 @@ public class RemoteDataManager : GlobalBase
 
     public ProductInfo QueryProductInfo(string code, GameObject target, string function)
     {
-        if (CheckTableIsLasted(GlobalStaticParameter.TABLE_PRODUCT_INFO))
+        if (CheckTableIsLatest(GlobalStaticParameter.TABLE_PRODUCT_INFO))
         {
             ProductInfo info = getDBManager().QueryProductInfo(code);
             if (info != null)
@@ -896,7 +896,7 @@ public class RemoteDataManager : GlobalBase
     /*-----------------------------------产品文本表------------------------------------*/
     public ProductShowWithPage QueryProductShowWithPage(int page, int limit, GameObject target, string function)
     {
-        if (CheckTableIsLasted(GlobalStaticParameter.TABLE_PRODUCT_SHOW))
+        if (CheckTableIsLatest(GlobalStaticParameter.TABLE_PRODUCT_SHOW))
         {
             ProductShowWithPage show = getDBManager().QueryProductShowWithPage(page, limit);
             if (show != null && show.ProductShowList != null && show.ProductShowList.Count > 0)
@@ -949,7 +949,7 @@ public class RemoteDataManager : GlobalBase
 
     public ProductShow QueryProductShow(string productId, string serviceId, GameObject target, string function)
     {
-        if (CheckTableIsLasted(GlobalStaticParameter.TABLE_PRODUCT_SHOW))
+        if (CheckTableIsLatest(GlobalStaticParameter.TABLE_PRODUCT_SHOW))
         {
             ProductShow show = getDBManager().QueryProductShow(productId, serviceId);
             if (show != null)
@@ -1039,7 +1039,7 @@ public class RemoteDataManager : GlobalBase
     /// <returns></returns>
     public PoemWithPage QueryPoemWithPage(int page, int limit, string type, GameObject target, string function)
     {
-        if (CheckTableIsLasted(GlobalStaticParameter.TABLE_POEM_SREAD))
+        if (CheckTableIsLatest(GlobalStaticParameter.TABLE_POEM_SREAD))
         {
             PoemWithPage poemWithPage = getDBManager().QueryPoemWithPage(page, limit, type);
             if (poemWithPage != null)
@@ -1124,7 +1124,7 @@ public class RemoteDataManager : GlobalBase
             return null;
         }
 
-        if (CheckTableIsLasted(GlobalStaticParameter.TABLE_SYSTEM_MESSAGE))
+        if (CheckTableIsLatest(GlobalStaticParameter.TABLE_SYSTEM_MESSAGE))
         {
             List<SystemMessage> list = getDBManager().QuerySystemMessageList(sid);
             if (list == null && !checkOnce)
@@ -1172,7 +1172,7 @@ public class RemoteDataManager : GlobalBase
             return null;
         }
 
-        if (CheckTableIsLasted(GlobalStaticParameter.TABLE_SYSTEM_MESSAGE))
+        if (CheckTableIsLatest(GlobalStaticParameter.TABLE_SYSTEM_MESSAGE))
         {
             SystemMessageWithPage messageWithPage = getDBManager().QuerySystemMessageWithPage(page, limit);
             if (messageWithPage == null && !checkOnce)
@@ -1219,7 +1219,7 @@ public class RemoteDataManager : GlobalBase
             remoteCallbaclFunction = function;
             return -1;
         }
-        if (CheckTableIsLasted(GlobalStaticParameter.TABLE_SYSTEM_MESSAGE))
+        if (CheckTableIsLatest(GlobalStaticParameter.TABLE_SYSTEM_MESSAGE))
         {
             int count = getDBManager().QueryUnReadSystemMessage(sid);
             return count;
@@ -1290,7 +1290,7 @@ public class RemoteDataManager : GlobalBase
             remoteCallbaclFunction = function;
             return null;
         }
-        if (CheckTableIsLasted(GlobalStaticParameter.TABLE_ACHIEVEMENT))
+        if (CheckTableIsLatest(GlobalStaticParameter.TABLE_ACHIEVEMENT))
         {
             AchievementWithPage achievementWithPage = getDBManager().QueryAchievementWithPage(ids, page, limit);
             return achievementWithPage;
@@ -1319,7 +1319,7 @@ public class RemoteDataManager : GlobalBase
             remoteCallbaclFunction = function;
             return null;
         }
-        if (CheckTableIsLasted(GlobalStaticParameter.TABLE_ACHIEVEMENT))
+        if (CheckTableIsLatest(GlobalStaticParameter.TABLE_ACHIEVEMENT))
         {
             List<Achievement> list = getDBManager().QueryAchievementWithIds(ids);
             if (list != null)
@@ -1393,7 +1393,7 @@ public class RemoteDataManager : GlobalBase
         {
             return null;
         }
-        if (CheckTableIsLasted(GlobalStaticParameter.TABLE_PINYIN_DAY))
+        if (CheckTableIsLatest(GlobalStaticParameter.TABLE_PINYIN_DAY))
         {
             List<PinyinDay> pinyinDayList = getDBManager().QueryPinyinDayList();
             if (pinyinDayList != null)
@@ -1463,7 +1463,7 @@ public class RemoteDataManager : GlobalBase
         {
             return null;
         }
-        if (CheckTableIsLasted(GlobalStaticParameter.TABLE_PINYIN))
+        if (CheckTableIsLatest(GlobalStaticParameter.TABLE_PINYIN))
         {
             PinyinWithPage pinyinWithPage = getDBManager().QueryPinyinWithPage(page, limit);
             if (pinyinWithPage != null)
@@ -1500,7 +1500,7 @@ public class RemoteDataManager : GlobalBase
         {
             return null;
         }
-        if (CheckTableIsLasted(GlobalStaticParameter.TABLE_PINYIN))
+        if (CheckTableIsLatest(GlobalStaticParameter.TABLE_PINYIN))
         {
             List<Pinyin> pinyinList = getDBManager().QueryPinyinList(texts);
             if (pinyinList != null)
@@ -1583,7 +1583,7 @@ public class RemoteDataManager : GlobalBase
             return null;
         }
 
-        if (CheckCharacterStatisticsTimestampIsLasted(sid))
+        if (CheckCharacterStatisticsTimestampIsLatest(sid))
         {
 
             CharacterStatistics characterStatistics = getDBManager().QueryCharacterStatistics(sid, cid);
@@ -1627,7 +1627,7 @@ public class RemoteDataManager : GlobalBase
             return null;
         }
 
-        if (CheckCharacterStatisticsTimestampIsLasted(sid))
+        if (CheckCharacterStatisticsTimestampIsLatest(sid))
         {
 
             List<CharacterStatistics> ret = getDBManager().QueryCharacterStatistcsList(sid);
@@ -1671,7 +1671,7 @@ public class RemoteDataManager : GlobalBase
         {
             throw new UnityException(GlobalStaticParameter.DB_NO_RECORD);
         }
-        if (!CheckCharacterStatisticsTimestampIsLasted(sid))
+        if (!CheckCharacterStatisticsTimestampIsLatest(sid))
         {
             remoteCallbackTarget = target;
             remoteCallbaclFunction = function;
@@ -1703,7 +1703,7 @@ public class RemoteDataManager : GlobalBase
             return null;
         }
 
-        if (CheckCharacterStatisticsTimestampIsLasted(sid))
+        if (CheckCharacterStatisticsTimestampIsLatest(sid))
         {
 
             List<CharacterStatistics> ret = getDBManager().QueryCharacterStatistcsListByIds(sid, ids);
@@ -1747,7 +1747,7 @@ public class RemoteDataManager : GlobalBase
             return null;
         }
 
-        if (CheckCharacterStatisticsTimestampIsLasted(sid))
+        if (CheckCharacterStatisticsTimestampIsLatest(sid))
         {
 
             CharacterStatisticsWithPage ret = getDBManager().QueryCharacterStatistcsPageByIds(sid, ids, page, limit, sort);
@@ -1796,7 +1796,7 @@ public class RemoteDataManager : GlobalBase
         {
             throw new UnityException(GlobalStaticParameter.DB_NO_RECORD);
         }
-        if (CheckCharacterStatisticsTimestampIsLasted(sid))
+        if (CheckCharacterStatisticsTimestampIsLatest(sid))
         {
             List<CharacterStatistics> characters = getDBManager().QueryMasteryCharacterStatistcsList(sid);
             if (characters != null)
@@ -1925,7 +1925,7 @@ public class RemoteDataManager : GlobalBase
             return null;
         }
 
-        if (CheckAbilityStatisticsTimestampIsLasted(sid))
+        if (CheckAbilityStatisticsTimestampIsLatest(sid))
         {
             AbilityStatistics abilityStatistics = getDBManager().QueryAbilityStatistics(sid, abilityType);
             if (abilityStatistics != null)
@@ -1985,7 +1985,7 @@ public class RemoteDataManager : GlobalBase
             return null;
         }
 
-        if (CheckAbilityStatisticsTimestampIsLasted(sid))
+        if (CheckAbilityStatisticsTimestampIsLatest(sid))
         {
             Debug.Log(1);
             List<AbilityStatistics> abilityStatisticsList = getDBManager().QueryAbilityStatisticsList(sid);
@@ -2088,7 +2088,7 @@ public class RemoteDataManager : GlobalBase
         {
             return null;
         }
-        if (CheckTableIsLasted(GlobalStaticParameter.TABLE_LESSONS))
+        if (CheckTableIsLatest(GlobalStaticParameter.TABLE_LESSONS))
         {
             BookLessonWithPage bookLessonWithPage = null;
             try
