@@ -2924,7 +2924,7 @@ public class DBManager : MonoBehaviour
         try
         {
             DeleteAbilityStatistics(data);
-            int result = sqlManager.Execute(sql, data.Sid, data.AbilityType, data.GameTime, data.AnswerCount, data.RightCount, data.GameCount, data.CreateTime);
+            sqlManager.Execute(sql, data.Sid, data.AbilityType, data.GameTime, data.AnswerCount, data.RightCount, data.GameCount, data.CreateTime);
 
         }
         catch (Exception e)
@@ -2950,7 +2950,7 @@ public class DBManager : MonoBehaviour
         try
         {
 
-            int result = sqlManager.Execute(sql, data.AbilityType, data.Sid);
+            sqlManager.Execute(sql, data.AbilityType, data.Sid);
 
         }
         catch (Exception e)
