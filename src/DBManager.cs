@@ -2149,16 +2149,16 @@ public class DBManager : MonoBehaviour
     }
 
 	public int QueryUnReadSystemMessage(string sid){
-		int unAnswerCount = 0;
+		int unReadCount = 0;
 		List<SystemMessage> result1 = null;
 		List<SystemMessage> result2 = null;
-		string sqlAnswser = @"select SystemMessage.*,SystemMessageState.IsRead from SystemMessage left join SystemMessageState on SystemMessageState.Id = SystemMessage.Id  where SystemMessageState.IsRead is not null and SystemMessageState.Sid =?";
+		string sqlRead = @"select SystemMessage.*,SystemMessageState.IsRead from SystemMessage left join SystemMessageState on SystemMessageState.Id = SystemMessage.Id  where SystemMessageState.IsRead is not null and SystemMessageState.Sid =?";
 		string sql = "select * from SystemMessage";
 		try
 		{
-			result1 = sqlManager.Query<SystemMessage>(sqlAnswser,sid);
+			result1 = sqlManager.Query<SystemMessage>(sqlRead,sid);
 			result2 = sqlManager.Query<SystemMessage>(sql);
-			unAnswerCount = result2.Count - result1.Count;
+			unReadCount = result2.Count - result1.Count;
 
 		}
 		catch (Exception e)
@@ -2167,7 +2167,7 @@ public class DBManager : MonoBehaviour
 			return 0;
 		}
 
-		return unAnswerCount;
+		return unReadCount;
 
 	}
 
