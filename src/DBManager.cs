@@ -2682,13 +2682,13 @@ public class DBManager : MonoBehaviour
 
     public List<Pinyin> QueryPinyinList(string texts)
     {
-		string[] tempH = texts.Split(new char[]{','});
+		string[] textArr = texts.Split(new char[]{','});
         List<Pinyin> result = null;
 		string sql =  "select * from Pinyin where Text in (";
-		string idStr = ") ";
+		string endStr = ") ";
 		string pinyinStr = string.Empty;
 		List<object> args = new List<object>();
-		foreach(string id in tempH){
+		foreach(string id in textArr){
 			if(pinyinStr.Equals(string.Empty)){
 				pinyinStr = "?";
 			}else{
@@ -2697,7 +2697,7 @@ public class DBManager : MonoBehaviour
 			args.Add(id);
 			
 		}
-		sql = sql+pinyinStr + idStr;
+		sql = sql+pinyinStr + endStr;
         try
         {
 			result = sqlManager.Query<Pinyin>(sql, args.ToArray());
