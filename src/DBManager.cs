@@ -2149,16 +2149,16 @@ public class DBManager : MonoBehaviour
     }
 
 	public int QueryUnReadSystemMessage(string sid){
-		int unAnswerCount = 0;
+		int unReadCount = 0;
 		List<SystemMessage> result1 = null;
 		List<SystemMessage> result2 = null;
-		string sqlAnswser = @"select SystemMessage.*,SystemMessageState.IsRead from SystemMessage left join SystemMessageState on SystemMessageState.Id = SystemMessage.Id  where SystemMessageState.IsRead is not null and SystemMessageState.Sid =?";
+		string sqlRead = @"select SystemMessage.*,SystemMessageState.IsRead from SystemMessage left join SystemMessageState on SystemMessageState.Id = SystemMessage.Id  where SystemMessageState.IsRead is not null and SystemMessageState.Sid =?";
 		string sql = "select * from SystemMessage";
 		try
 		{
-			result1 = sqlManager.Query<SystemMessage>(sqlAnswser,sid);
+			result1 = sqlManager.Query<SystemMessage>(sqlRead,sid);
 			result2 = sqlManager.Query<SystemMessage>(sql);
-			unAnswerCount = result2.Count - result1.Count;
+			unReadCount = result2.Count - result1.Count;
 
 		}
 		catch (Exception e)
@@ -2167,7 +2167,7 @@ public class DBManager : MonoBehaviour
 			return 0;
 		}
 
-		return unAnswerCount;
+		return unReadCount;
 
 	}
 
@@ -2682,13 +2682,13 @@ public class DBManager : MonoBehaviour
 
     public List<Pinyin> QueryPinyinList(string texts)
     {
-		string[] tempH = texts.Split(new char[]{','});
+		string[] textArr = texts.Split(new char[]{','});
         List<Pinyin> result = null;
 		string sql =  "select * from Pinyin where Text in (";
-		string idStr = ") ";
+		string endStr = ") ";
 		string pinyinStr = string.Empty;
 		List<object> args = new List<object>();
-		foreach(string id in tempH){
+		foreach(string id in textArr){
 			if(pinyinStr.Equals(string.Empty)){
 				pinyinStr = "?";
 			}else{
@@ -2697,7 +2697,7 @@ public class DBManager : MonoBehaviour
 			args.Add(id);
 			
 		}
-		sql = sql+pinyinStr + idStr;
+		sql = sql+pinyinStr + endStr;
         try
         {
 			result = sqlManager.Query<Pinyin>(sql, args.ToArray());
@@ -2924,7 +2924,7 @@ public class DBManager : MonoBehaviour
         try
         {
             DeleteAbilityStatistics(data);
-            int result = sqlManager.Execute(sql, data.Sid, data.AbilityType, data.GameTime, data.AnswerCount, data.RightCount, data.GameCount, data.CreateTime);
+            sqlManager.Execute(sql, data.Sid, data.AbilityType, data.GameTime, data.AnswerCount, data.RightCount, data.GameCount, data.CreateTime);
 
         }
         catch (Exception e)
@@ -2950,7 +2950,7 @@ public class DBManager : MonoBehaviour
         try
         {
 
-            int result = sqlManager.Execute(sql, data.AbilityType, data.Sid);
+            sqlManager.Execute(sql, data.AbilityType, data.Sid);
 
         }
         catch (Exception e)
