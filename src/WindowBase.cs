@@ -28,13 +28,13 @@ public class WindowBase : GlobalBase {
 				window.GetComponent<AnimBase>().PlayAnim();
 			}else{
 				window.transform.localScale = Vector3.zero;
-				TweenScale scale = TweenScale.Begin(window,animTime,Vector3.one);
+				TweenScale.Begin(window,animTime,Vector3.one);
 			}
 
 		}
 		if(background!=null){
 			TweenAlpha.Begin (background, 0, 0);
-			TweenAlpha bg = TweenAlpha.Begin(background,animTime,backgroundto);
+			TweenAlpha.Begin(background,animTime,backgroundto);
 		}
 	}
 
@@ -52,7 +52,7 @@ public class WindowBase : GlobalBase {
 			DestroySelf();
 		}
 		if(background!=null){
-			TweenAlpha bgAlpha = TweenAlpha.Begin(this.background,animTime,0);
+			TweenAlpha.Begin(this.background,animTime,0);
 		}
 		//是否需要回调
 		if(callWhenClose && calltarget!=null){
