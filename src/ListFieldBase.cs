@@ -22,7 +22,6 @@ public class ListFieldBase : MonoBehaviour {
 			Type type = data.GetType();
 			PropertyInfo[] piList = type.GetProperties();
 			foreach(PropertyInfo prop in piList){
-				string lowerName = Util.lowerFirst(prop.Name);
 				string getMethod = "get_"+prop.Name;
 				MethodInfo getM = type.GetMethod(getMethod);
 				object tmp = getM.Invoke(data, new object[]{});
