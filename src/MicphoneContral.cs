@@ -107,9 +107,6 @@ public class MicphoneContral : MonoBehaviour {
 		float[] samples = new float[clip.samples * clip.channels];
 		
 		audio.clip.GetData(samples, 0);
-		int count1=0;
-		int count2=0;
-		int count3=0;
 		float sample=0;
 		for(int i = 0; i < samples.Length; ++i)
 		{
@@ -211,7 +208,6 @@ public class MicphoneContral : MonoBehaviour {
 		}
 		
 		noVoiceObj = (GameObject)GameObject.Instantiate(Resources.Load("Prefabs/item/NoVoiceHelpWindow"));
-		Transform parent = null;
 		noVoiceObj.transform.localPosition = Vector3.zero;
 		noVoiceObj.transform.localScale = Vector3.one;
 	}
