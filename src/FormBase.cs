@@ -70,8 +70,8 @@ public class FormBase : MonoBehaviour {
 						string upName = Util.upperFirst(item.Name);
 						if(upName == fieldBase.name){
 							string setMethod = "set_"+item.Name;
-							MethodInfo mi_STA=type.GetMethod(setMethod);
-							mi_STA.Invoke(data, new object[]{fieldValue});
+							MethodInfo setter=type.GetMethod(setMethod);
+							setter.Invoke(data, new object[]{fieldValue});
 						}
 					}
 				}
