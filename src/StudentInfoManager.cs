@@ -409,11 +409,11 @@ public class StudentInfoManager: GlobalBase {
 			return;
 		}
 		isRequestDayTask = true;
-		Hashtable productTable = new Hashtable();
-		productTable.Add("method", "getTask");
-		productTable.Add("callBack", "RefreshDayStars");
-		productTable.Add("sid", this.Student.Sid);
-		dataRequestAPIImp.PostToServer<List<StudyTask>>(gameObject, productTable, DataRequestBase.ServerType.API, false, null);
+		Hashtable taskTable = new Hashtable();
+		taskTable.Add("method", "getTask");
+		taskTable.Add("callBack", "RefreshDayStars");
+		taskTable.Add("sid", this.Student.Sid);
+		dataRequestAPIImp.PostToServer<List<StudyTask>>(gameObject, taskTable, DataRequestBase.ServerType.API, false, null);
 	}
 
 	void RefreshDayStars(Hashtable ret) {
