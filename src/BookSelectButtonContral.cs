@@ -78,10 +78,10 @@ public class BookSelectButtonContral : GlobalBase {
 
     void InitAllCount()
     {
-        int m = 0;
+        int count = 0;
         try
         {
-            m = (int)remoteDataManager.QueryCharacterCountByBookId(data.Id.ToString(), false, this.gameObject, "InitAllCount");
+            count = remoteDataManager.QueryCharacterCountByBookId(data.Id.ToString(), false, this.gameObject, "InitAllCount");
         }
         catch (UnityException e)
         {
@@ -93,18 +93,18 @@ public class BookSelectButtonContral : GlobalBase {
             return;
         }
 
-        if (m != -1)
+        if (count != -1)
         {
-            All = m;
+            All = count;
         }
     }
 
     void InitWriteCount()
     {
-        int m = 0;
+        int count = 0;
         try
         {
-            m = (int)remoteDataManager2.QueryCharacterCountByBookId(data.Id.ToString(), true, this.gameObject, "InitWriteCount");
+            count = remoteDataManager2.QueryCharacterCountByBookId(data.Id.ToString(), true, this.gameObject, "InitWriteCount");
         }
         catch (UnityException e)
         {
@@ -116,9 +116,9 @@ public class BookSelectButtonContral : GlobalBase {
             return;
         }
 
-        if (m != -1)
+        if (count != -1)
         {
-            WriteCount = m;
+            WriteCount = count;
         }
     }
 
