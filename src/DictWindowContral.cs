@@ -221,10 +221,10 @@ public class DictWindowContral : GlobalBase {
     //显示一页中设置组件值，访问服务器开始
     public void ShowPage()
     {
-        DictCharacterWithPage m = null;
+        DictCharacterWithPage dictCharacterWithPage = null;
         try
         {
-            m = remoteDataManager.QueryDictCharacterList(nowBookId, nowPage, pageLimit, this.gameObject, "ShowPage");
+            dictCharacterWithPage = remoteDataManager.QueryDictCharacterList(nowBookId, nowPage, pageLimit, this.gameObject, "ShowPage");
 
         }
         catch (UnityException e)
@@ -234,9 +234,9 @@ public class DictWindowContral : GlobalBase {
             return;
         }
 
-        if (m != null)
+        if (dictCharacterWithPage != null)
         {
-            this.NowDictCharacterWithPage = m;
+            this.NowDictCharacterWithPage = dictCharacterWithPage;
         }
     }
 
