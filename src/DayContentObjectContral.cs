@@ -63,7 +63,7 @@ public class DayContentObjectContral : MonoBehaviour
 		object CharacterStudyedFlag = GlobalParameterDict.getValue ("CharacterStudied");
 		object nowDay = GlobalParameterDict.getValue (GlobalStaticParameter.GLOBAL_PARAMER_NOWDAY);
 		
-		if (CharacterStudyedFlag != null && (int)CharacterStudyedFlag == (int)1 && nowDay != null) {
+		if (CharacterStudyedFlag != null && (int)CharacterStudyedFlag == 1 && nowDay != null) {
 			
 			DayContent dayContent = (DayContent)nowDay;
 
