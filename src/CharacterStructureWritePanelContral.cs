@@ -37,8 +37,8 @@ public class CharacterStructureWritePanelContral :CharacterWindowBase
         AssetBundle b = getAssetBundleManager().getAssetBundle(SZUtil.getCharacterVoiceUrl(character));
         if (b != null)
         {
-            GameObject lab = (GameObject)b.mainAsset;
-            audio.clip = lab.GetComponent<CharacterExtend>().voice;
+            GameObject asset = (GameObject)b.mainAsset;
+            audio.clip = asset.GetComponent<CharacterExtend>().voice;
         }
         else
         {

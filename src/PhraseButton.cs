@@ -32,8 +32,8 @@ public class PhraseButton : GlobalBase
             AssetBundle b = getAssetBundleManager().getAssetBundle(SZUtil.getPhraseVoiceUrl(phrase));
             if (b != null)
             {
-                GameObject lab = (GameObject)b.mainAsset;
-                audio.clip = lab.GetComponent<PhraseParam>().voice;
+                GameObject asset = (GameObject)b.mainAsset;
+                audio.clip = asset.GetComponent<PhraseParam>().voice;
             }
             else
             {

@@ -28,8 +28,8 @@ public class SentenceButton :GlobalBase
             AssetBundle b = getAssetBundleManager().getAssetBundle(SZUtil.getSentenceVoiceUrl(character.Sentence));
             if (b != null)
             {
-                GameObject lab = (GameObject)b.mainAsset;
-                audio.clip = lab.GetComponent<SentenceParam>().voice;
+                GameObject asset = (GameObject)b.mainAsset;
+                audio.clip = asset.GetComponent<SentenceParam>().voice;
             }
             else
             {
