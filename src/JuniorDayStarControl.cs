@@ -64,21 +64,21 @@ public class JuniorDayStarControl : GlobalBase {
 		
 		List<CharacterStatistics> statisticsList= getDBManager().QueryCharacterStatistcsListByIds (getStudentInfoManager().Student.Sid,ids);
 	
-		float health=0;
+		float score=0;
 		foreach (CharacterStatistics item in statisticsList) {
 
-			health+=float.Parse((item.StudyCount*5+(item.AnswerCount==0?0f:float.Parse(item.RightCount.ToString())*150/float.Parse(item.AnswerCount.ToString()))).ToString())/GlobalStaticParameter.GLOBAL_MASTERY_SCORE;
+			score+=float.Parse((item.StudyCount*5+(item.AnswerCount==0?0f:float.Parse(item.RightCount.ToString())*150/float.Parse(item.AnswerCount.ToString()))).ToString())/GlobalStaticParameter.GLOBAL_MASTERY_SCORE;
 		}
-		health/=float.Parse(statisticsList.Count.ToString());
+		score/=float.Parse(statisticsList.Count.ToString());
 
-		if (health>1) {
+		if (score>1) {
 			
-			health=1;
+			score=1;
 		}
 		
-		if (health>0) {
+		if (score>0) {
 
-			StartCoroutine(ShowStarsTo (health));
+			StartCoroutine(ShowStarsTo (score));
 		}else{
 			SetZero();
 		}
