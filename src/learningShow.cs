@@ -5,15 +5,15 @@ public class learningShow : GlobalBase {
     public UILabel showLabel;
     public RemoteDataManager remoteDataManager;
 
-    private List<DictCharacter> learnedList;
+    private List<DictCharacter> learningList;
 
-    public List<DictCharacter> LearnedList {
-        get { return learnedList; }
+    public List<DictCharacter> LearningList {
+        get { return learningList; }
         set { 
-            learnedList = value;
+            learningList = value;
             string shows = string.Empty;
-            if (learnedList != null) {
-                foreach (DictCharacter show in learnedList) {
+            if (learningList != null) {
+                foreach (DictCharacter show in learningList) {
                     if (shows == string.Empty) {
                         shows = show.Source;
                     } else {
@@ -37,12 +37,12 @@ public class learningShow : GlobalBase {
 
         } catch (UnityException e) {
             Debug.Log(e.Message);
-            LearnedList = null;
+            LearningList = null;
             return;
         }
 
         if (list != null) {
-            LearnedList = list;        
+            LearningList = list;        
         }
     }
 
