@@ -90,15 +90,15 @@ public class CharacterProficiencyContral : GlobalBase {
 		}
 	}
 	private void RemoveGrid() {
-		foreach(Transform go in grid.GetChildList()){
-			Object.DestroyImmediate(((Component)go).gameObject);
+		foreach(Transform child in grid.GetChildList()){
+			Object.DestroyImmediate(child.gameObject);
 		}
 		grid.Reposition();
 	}
 	public void AddToGrid(CharacterStatistics data) {
-		GameObject go = (GameObject)Object.Instantiate((Object)itemPrefab);
-		Util.initGameObjectTransform(go,((Component)grid).gameObject);
-		Util.AddDepth(go,Util.MaxDepth(((Component)grid).gameObject));
+		GameObject go = (GameObject)Object.Instantiate(itemPrefab);
+		Util.initGameObjectTransform(go,grid.gameObject);
+		Util.AddDepth(go,Util.MaxDepth(grid.gameObject));
 		go.GetComponent<CharacterProficiencyShowItem>().CharacterStatistics = data;
 	}
 	public void NextPage() {

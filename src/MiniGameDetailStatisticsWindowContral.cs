@@ -53,15 +53,15 @@ public class MiniGameDetailStatisticsWindowContral : GlobalBase {
 		}
 	}
 	private void RemoveGrid() {
-		foreach(Transform go in grid.GetChildList()){
-			Object.DestroyImmediate(((Component)go).gameObject);
+		foreach(Transform child in grid.GetChildList()){
+			Object.DestroyImmediate(child.gameObject);
 		}
 		grid.Reposition();
 	}
 	public void AddToGrid(AbilityStatistics data) {
-		GameObject go = (GameObject)Object.Instantiate((Object)itemPrefab);
-		Util.initGameObjectTransform(go,((Component)grid).gameObject);
-		Util.AddDepth(go,Util.MaxDepth(((Component)grid).gameObject));
+		GameObject go = (GameObject)Object.Instantiate(itemPrefab);
+		Util.initGameObjectTransform(go,grid.gameObject);
+		Util.AddDepth(go,Util.MaxDepth(grid.gameObject));
 		go.GetComponent<gameStatisticsItemContral>().TimeTotal = timeTotal;
 		go.GetComponent<gameStatisticsItemContral>().CountTotal = countTotal;
 		go.GetComponent<gameStatisticsItemContral>().AccuracyTotal = 100f;
