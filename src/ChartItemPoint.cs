@@ -16,7 +16,7 @@ public class ChartItemPoint : ChartItem {
 			while(value < float.Parse(yValue)) {
 				float speed = Time.deltaTime;
 				if( speed < 1f) {
-					speed = (float)1;
+					speed = 1f;
 				}
 				value += speed;
 				if(valueLabel!=null)	{				

@@ -18,7 +18,7 @@ public class ChartItemPrismatical : ChartItem {
 		while(sprite.height < y) {
 			float speed = Time.deltaTime;
 			if(speed < 5f) {
-				speed = (float)5;
+				speed = 5f;
 			}
 			sprite.height += Mathf.CeilToInt(speed);
 			if(valueLabel!=null) {
