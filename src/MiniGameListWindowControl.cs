@@ -179,18 +179,18 @@ public class MiniGameListWindowControl : GlobalBase
 	private DayWithPage getDayPage (int page, int limit)
 	{
 	
-		DayWithPage x = new DayWithPage ();
-		x.Total =Mathf.CeilToInt (float.Parse(gameDayList.Count.ToString()) / float.Parse (limit.ToString()));
-		x.Page = page;
-		x.DayList = new List<Day> ();
+		DayWithPage dayWithPage = new DayWithPage ();
+		dayWithPage.Total =Mathf.CeilToInt (float.Parse(gameDayList.Count.ToString()) / float.Parse (limit.ToString()));
+		dayWithPage.Page = page;
+		dayWithPage.DayList = new List<Day> ();
 		int start = (page - 1) * limit;
 		for (int i = start; i < start + limit && i < gameDayList.Count; i++) {
 
-			x.DayList.Add (gameDayList [i]);
+			dayWithPage.DayList.Add (gameDayList [i]);
 		}
 		
 		
-		return x;
+		return dayWithPage;
 	}
 	
 	//获取miniGame天列表
