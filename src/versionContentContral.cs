@@ -33,18 +33,18 @@ public class versionContentContral : MonoBehaviour {
 
         } catch (UnityException e) {
             Debug.Log(e.Message);
-            SetIsLastedVersion();
+            SetIsLatestVersion();
             return;
         }
 
         if (this.productVersion != null) {
             ShowNewVersion(this.productVersion);
         } else {
-            SetIsLastedVersion();
+            SetIsLatestVersion();
         }
     }
 
-    void SetIsLastedVersion() {
+    void SetIsLatestVersion() {
         newVersionDes.text = "您的版本已经是最新。";
         updateButton.SetActive(false);
     }
@@ -83,7 +83,7 @@ public class versionContentContral : MonoBehaviour {
             updateButton.SetActive(true);
             updateButton.GetComponent<OpenUrl>().Url = data.Url;
         } else {
-            SetIsLastedVersion();
+            SetIsLatestVersion();
         }
 
         this.GetComponentInChildren<UIScrollBar>().value = 0;
