@@ -96,7 +96,7 @@ public class PoemContentContral : MonoBehaviour {
             textReadContral.playSound = false;
             textReadContral.PlaySound();
 
-            micphone.StartRecord((int)Mathf.CeilToInt(textReadContral.audio.clip.length) + 1);
+            micphone.StartRecord(Mathf.CeilToInt(textReadContral.audio.clip.length) + 1);
             replayRecordButton.StopPlay();
 
             StopCoroutine("WaitRecord");
