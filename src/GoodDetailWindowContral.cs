@@ -127,11 +127,11 @@ public class GoodDetailWindowContral : GlobalBase {
 
         if (assetBundle != null)
         {
-            GameObject gameObject = (GameObject)assetBundle.mainAsset;
+            GameObject content = (GameObject)assetBundle.mainAsset;
 
-            gameObject = (GameObject)Instantiate(gameObject);
+            content = (GameObject)Instantiate(content);
 
-            scrollBox.contentObject = gameObject;
+            scrollBox.contentObject = content;
         }
     }
 
