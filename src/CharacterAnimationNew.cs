@@ -45,7 +45,7 @@ public class CharacterAnimationNew : AnimationBase {
 	void Jump()
 	{
 		TweenScale scale = TweenScale.Begin(gameObject, animTime * 0.3f, new Vector3(0.7f,1.3f,1f));
-		TweenPosition position = TweenPosition.Begin(gameObject, animTime * 0.3f, new Vector3(0,JumpHeigh,1f));
+		TweenPosition.Begin(gameObject, animTime * 0.3f, new Vector3(0,JumpHeigh,1f));
 		
 		scale.callWhenFinished = "Fall";
 		scale.eventReceiver = gameObject;
@@ -54,7 +54,7 @@ public class CharacterAnimationNew : AnimationBase {
 	void Fall()
 	{
 		TweenScale scale = TweenScale.Begin(gameObject, animTime * 0.3f, new Vector3(1.2f,0.8f,1f));
-		TweenPosition position = TweenPosition.Begin(gameObject, animTime * 0.3f, new Vector3(0,-15f,1f));
+		TweenPosition.Begin(gameObject, animTime * 0.3f, new Vector3(0,-15f,1f));
 		
 		scale.callWhenFinished = "FallBack";
 		scale.eventReceiver = gameObject;
@@ -63,7 +63,7 @@ public class CharacterAnimationNew : AnimationBase {
 	void FallBack()
 	{
 		TweenScale scale = TweenScale.Begin(gameObject, animTime * 0.2f, new Vector3(0.9f,1.1f,1f));
-		TweenPosition position = TweenPosition.Begin(gameObject, animTime * 0.2f, new Vector3(0,10f,1f));
+		TweenPosition.Begin(gameObject, animTime * 0.2f, new Vector3(0,10f,1f));
 		
 		scale.callWhenFinished = "Rest";
 		scale.eventReceiver = gameObject;
@@ -72,7 +72,7 @@ public class CharacterAnimationNew : AnimationBase {
 	void Rest()
 	{
 		TweenScale scale = TweenScale.Begin(gameObject, animTime * 0.2f, new Vector3(1f,1f,1f));
-		TweenPosition position = TweenPosition.Begin(gameObject, animTime * 0.2f, new Vector3(0,0,1f));
+		TweenPosition.Begin(gameObject, animTime * 0.2f, new Vector3(0,0,1f));
 		
 		scale.callWhenFinished = "finish";
 		scale.eventReceiver = gameObject;

@@ -51,7 +51,7 @@ public class CharacterCardAnimation : AnimationBase {
 		gameObject.GetComponentInChildren<UILabel> ().gameObject.transform.localScale = new Vector3 (0.5f, 0f, 1f);
 
 		TweenScale  scale = TweenScale.Begin(gameObject.GetComponentInChildren<UISprite>().gameObject,0.4f, new Vector3(0.8f, 1.1f, 1f));
-		TweenScale  scale1 = TweenScale.Begin (gameObject.GetComponentInChildren<UILabel> ().gameObject, 0.4f, new Vector3 (0.8f, 1.1f, 1f));
+		TweenScale.Begin (gameObject.GetComponentInChildren<UILabel> ().gameObject, 0.4f, new Vector3 (0.8f, 1.1f, 1f));
 
 		scale.callWhenFinished = "anim2";
 		scale.eventReceiver = gameObject;
@@ -66,7 +66,7 @@ public class CharacterCardAnimation : AnimationBase {
 		gameObject.GetComponentInChildren<UILabel> ().gameObject.transform.localScale = new Vector3 (0.5f, 0f, 1f);
 		
 		TweenScale  scale = TweenScale.Begin(gameObject.GetComponentInChildren<UISprite>().gameObject,0.4f, new Vector3(0.8f, 1.1f, 1f));
-		TweenScale  scale1 = TweenScale.Begin (gameObject.GetComponentInChildren<UILabel> ().gameObject, 0.4f, new Vector3 (0.8f, 1.1f, 1f));
+		TweenScale.Begin (gameObject.GetComponentInChildren<UILabel> ().gameObject, 0.4f, new Vector3 (0.8f, 1.1f, 1f));
 
 		scale.callWhenFinished = "anim5"; 
 		scale.eventReceiver = this.gameObject;
@@ -76,7 +76,7 @@ public class CharacterCardAnimation : AnimationBase {
 	void anim5()
 	{
 		TweenScale  scale = TweenScale.Begin(gameObject.GetComponentInChildren<UISprite>().gameObject,0.15f, Vector3.one);
-		TweenScale  scale1 = TweenScale.Begin (gameObject.GetComponentInChildren<UILabel> ().gameObject, 0.15f, Vector3.one);
+		TweenScale.Begin (gameObject.GetComponentInChildren<UILabel> ().gameObject, 0.15f, Vector3.one);
 
 		scale.callWhenFinished = "anim6";
 		scale.eventReceiver = this.gameObject;
@@ -91,7 +91,7 @@ public class CharacterCardAnimation : AnimationBase {
 	void anim2 ()
 	{
 		TweenScale  scale = TweenScale.Begin(gameObject.GetComponentInChildren<UISprite>().gameObject,0.15f, Vector3.one);
-		TweenScale  scale1 = TweenScale.Begin (gameObject.GetComponentInChildren<UILabel> ().gameObject, 0.15f, Vector3.one);
+		TweenScale.Begin (gameObject.GetComponentInChildren<UILabel> ().gameObject, 0.15f, Vector3.one);
 
 		scale.callWhenFinished = "anim3";
 		scale.eventReceiver = this.gameObject;
@@ -111,7 +111,7 @@ public class CharacterCardAnimation : AnimationBase {
 
 	void moveLeft2 ()
 	{
-		TweenPosition  position = TweenPosition.Begin (this.gameObject, 0.5f, new Vector3 (mPosition.x-250, mPosition.y, mPosition.z));
+		TweenPosition.Begin (this.gameObject, 0.5f, new Vector3 (mPosition.x-250, mPosition.y, mPosition.z));
 	}
 
 	void anim4 ()

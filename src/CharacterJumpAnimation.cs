@@ -38,7 +38,7 @@ public class CharacterJumpAnimation : AnimationBase {
 
 	void anim2()
 	{
-		TweenScale  scale = TweenScale.Begin(gameObject,animTime * 0.2f,Vector3.one);
+		TweenScale.Begin(gameObject,animTime * 0.2f,Vector3.one);
 		TweenPosition position = TweenPosition.Begin(gameObject,animTime * 0.2f, new Vector3(0,20,0));
 		position.callWhenFinished = "anim3";
 		position.eventReceiver = gameObject;

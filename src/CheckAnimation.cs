@@ -24,7 +24,7 @@ public class CheckAnimation : AnimationBase {
 
 	void anim2()
 	{
-		TweenScale scale = TweenScale.Begin(gameObject, animTime * 0.2f, Vector3.one);
+		TweenScale.Begin(gameObject, animTime * 0.2f, Vector3.one);
 	}
 
 	// Use this for initialization
