@@ -77,7 +77,7 @@ public class LineTool : MonoBehaviour
 	public void RemoveLines (List<int> indexs)
 	{
 		List<VectorLine> deletes = new List<VectorLine> ();
-		List<VectorLine> removes = new List<VectorLine> ();
+		List<VectorLine> remains = new List<VectorLine> ();
 		for (int i=0; i<lines.Count; i++) {
 			bool isRemove = false;
 			foreach (int index in indexs) {
@@ -89,7 +89,7 @@ public class LineTool : MonoBehaviour
 			if (isRemove) {
 				deletes.Add (lines [i]);
 			} else {
-				removes.Add (lines [i]);
+				remains.Add (lines [i]);
 			}
 		}
 
@@ -97,7 +97,7 @@ public class LineTool : MonoBehaviour
 			Destroy (vl.vectorObject);
 		}
 
-		lines = removes;
+		lines = remains;
 	}
 
 	public void ClearLines ()
