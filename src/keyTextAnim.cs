@@ -78,8 +78,8 @@ public class keyTextAnim : MonoBehaviour
 	
 	public void InitLabel()
 	{
-		GameObject HFTangYuan = Resources.Load("Fonts/FZKT_FIX") as GameObject;
-		keyLabel.SetFont(HFTangYuan.GetComponent<UIFont>());
+		GameObject fontObject = Resources.Load("Fonts/FZKT_FIX") as GameObject;
+		keyLabel.SetFont(fontObject.GetComponent<UIFont>());
 		keyLabel.color = Color.white;
 		keyLabel.text = "[" + keyColorString +"]" + keyText + "[-]";
 	}

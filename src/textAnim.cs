@@ -93,12 +93,12 @@ public class textAnim : situationAnimBase {
 	
 	void InitLabel()
 	{
-		GameObject HFTangYuan = Resources.Load("Fonts/FZKT_FIX") as GameObject;
+		GameObject fontObject = Resources.Load("Fonts/FZKT_FIX") as GameObject;
 		
 		UILabel[] labelList = GetComponentsInChildren<UILabel>(true);
 		
 		foreach(UILabel label in labelList){
-			label.SetFont(HFTangYuan.GetComponent<UIFont>());
+			label.SetFont(fontObject.GetComponent<UIFont>());
 			label.color = Color.white;
 			if(label != backLabel){
 				label.text = "[" + backColorString +"]" + label.text + "[-]";
@@ -121,12 +121,12 @@ public class textAnim : situationAnimBase {
 		
 		GetComponent<GrowUpAnimation> ().PlayAnim ();
 		
-		GameObject HFTangYuan = Resources.Load("Fonts/FZKT_FIX") as GameObject;
+		GameObject fontObject = Resources.Load("Fonts/FZKT_FIX") as GameObject;
 		
 		UILabel[] labelList = GetComponentsInChildren<UILabel>(true);
 		
 		foreach(UILabel label in labelList){
-			label.SetFont(HFTangYuan.GetComponent<UIFont>());
+			label.SetFont(fontObject.GetComponent<UIFont>());
 		}
 	}
 	
