@@ -315,12 +315,12 @@ public class Write : MonoBehaviour {
         relines = new List<VectorLine>();
         linePointss = new Vector2Serializable[maxBi, maxPoints];
 
-        System.IO.MemoryStream ss = new System.IO.MemoryStream();
-        BinaryFormatter bb = new BinaryFormatter();
+        System.IO.MemoryStream stream = new System.IO.MemoryStream();
+        BinaryFormatter formatter = new BinaryFormatter();
 
-        ss.Write(wd.Data, 0, wd.Data.Length);
-        ss.Position = 0;
-        Vector2Serializable[,] u = (Vector2Serializable[,])bb.Deserialize(ss);
+        stream.Write(wd.Data, 0, wd.Data.Length);
+        stream.Position = 0;
+        Vector2Serializable[,] u = (Vector2Serializable[,])formatter.Deserialize(stream);
         
 
         linePointss = u;
@@ -399,27 +399,27 @@ public class Write : MonoBehaviour {
 
     public void SaveWrite()
     {
-        System.IO.MemoryStream ss = new System.IO.MemoryStream();
-        BinaryFormatter bb = new BinaryFormatter();
+        System.IO.MemoryStream stream = new System.IO.MemoryStream();
+        BinaryFormatter formatter = new BinaryFormatter();
 
-        bb.Serialize(ss, linePointss);
+        formatter.Serialize(stream, linePointss);
         
 
-        byte[] buffer = ss.GetBuffer();
+        byte[] buffer = stream.GetBuffer();
 
 
-        Student sss = GlobalParameterDict.getGameObjectValue(GlobalStaticParameter.GLOBAL_GAMEOBJECT_STUDENTINFO).GetComponent<StudentInfoManager>().Student;
+        Student student = GlobalParameterDict.getGameObjectValue(GlobalStaticParameter.GLOBAL_GAMEOBJECT_STUDENTINFO).GetComponent<StudentInfoManager>().Student;
 
 
         string sqlDeleteSql = "delete from WriteData where Sid = ? and Cid = ?";
 
-        sqlManager.Execute(sqlDeleteSql, new object[] { sss.Sid, this.character.Id });
+        sqlManager.Execute(sqlDeleteSql, new object[] { student.Sid, this.character.Id });
 
         string sqlInsert = "insert into WriteData (Sid,Cid,Text,Path,Data,CreateTime) values (?,?,?,?,?,?)";
-        sqlManager.Execute(sqlInsert, new object[] {sss.Sid, this.character.Id, this.character.Source, Path.Combine(picPath,"temp.png"), buffer, Util.GetTimeStamp() });
+        sqlManager.Execute(sqlInsert, new object[] {student.Sid, this.character.Id, this.character.Source, Path.Combine(picPath,"temp.png"), buffer, Util.GetTimeStamp() });
 
         string selectSql = @"select * from WriteData where Sid = ? and Cid = ? order by CreateTime desc";
-        WriteData wd = sqlManager.Query<WriteData>(selectSql, new object[] { sss.Sid, this.character.Id })[0];
+        WriteData wd = sqlManager.Query<WriteData>(selectSql, new object[] { student.Sid, this.character.Id })[0];
         string updatePath = @"update WriteData set path=? where id=?";
         sqlManager.Execute(updatePath, new object[] { Path.Combine(picPath, wd.Id+".png"), wd.Id });
         nowId = wd.Id.ToString();
@@ -472,10 +472,10 @@ public class Write : MonoBehaviour {
         }
         relines = new List<VectorLine>();
 
-        Student sss = GlobalParameterDict.getGameObjectValue(GlobalStaticParameter.GLOBAL_GAMEOBJECT_STUDENTINFO).GetComponent<StudentInfoManager>().Student;
+        Student student = GlobalParameterDict.getGameObjectValue(GlobalStaticParameter.GLOBAL_GAMEOBJECT_STUDENTINFO).GetComponent<StudentInfoManager>().Student;
 
         string sqlSelectUnique = "select * from WriteData where Sid = ? and Cid = ?";
-        object[] selectArgs = new object[] { sss.Sid, this.character.Id };
+        object[] selectArgs = new object[] { student.Sid, this.character.Id };
 
         List<WriteData> list = sqlManager.Query<WriteData>(sqlSelectUnique, selectArgs);
 
@@ -490,11 +490,11 @@ public class Write : MonoBehaviour {
         WriteData wd = sqlManager.Query<WriteData>(sqlSelectUnique, selectArgs)[0];
         
         
-        System.IO.MemoryStream ss = new System.IO.MemoryStream();
-        BinaryFormatter bb = new BinaryFormatter();
-        ss.Write(wd.Data, 0, wd.Data.Length);
-        ss.Position = 0;
-        Vector2Serializable[,] u = (Vector2Serializable[,])bb.Deserialize(ss);
+        System.IO.MemoryStream stream = new System.IO.MemoryStream();
+        BinaryFormatter formatter = new BinaryFormatter();
+        stream.Write(wd.Data, 0, wd.Data.Length);
+        stream.Position = 0;
+        Vector2Serializable[,] u = (Vector2Serializable[,])formatter.Deserialize(stream);
        
         linePointss = u;
         nowId = wd.Id.ToString();
