@@ -320,10 +320,9 @@ public class Write : MonoBehaviour {
 
         stream.Write(wd.Data, 0, wd.Data.Length);
         stream.Position = 0;
-        Vector2Serializable[,] u = (Vector2Serializable[,])formatter.Deserialize(stream);
+        linePointss = (Vector2Serializable[,])formatter.Deserialize(stream);
         
 
-        linePointss = u;
         nowId = wd.Id.ToString();
 
         ReWrite();
@@ -494,9 +493,8 @@ public class Write : MonoBehaviour {
         BinaryFormatter formatter = new BinaryFormatter();
         stream.Write(wd.Data, 0, wd.Data.Length);
         stream.Position = 0;
-        Vector2Serializable[,] u = (Vector2Serializable[,])formatter.Deserialize(stream);
+        linePointss = (Vector2Serializable[,])formatter.Deserialize(stream);
        
-        linePointss = u;
         nowId = wd.Id.ToString();
 
         
