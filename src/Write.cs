@@ -205,7 +205,7 @@ public class Write : MonoBehaviour {
     }
 
     //重置书写范围
-    public void RestRect()
+    public void ResetRect()
     {
         if (UICamera.currentCamera != null)
         {
@@ -582,12 +582,12 @@ public class Write : MonoBehaviour {
 
         if (!relution.width.Equals(lastResolution.width) || !Screen.height.Equals(lastResolution.height))
         {
-            RestRect();
+            ResetRect();
         }
 
         if (!isInit)
         {
-            RestRect();
+            ResetRect();
             return;
         }
 
